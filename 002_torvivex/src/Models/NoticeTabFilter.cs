@@ -1,0 +1,7 @@
+namespace torvivex.Models
+{
+    public class NoticeTabFilter
+    {
+        public int SkinId { get; set; }
+    }
+}

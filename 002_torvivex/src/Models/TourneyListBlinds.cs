@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace torvivex.Models
+{
+    public class TourneyListBlinds : List<RunningTourneyInfoBlinds>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace torvivex.Views.Chat
+{
+    /// <summary>
+    /// Command arrives as a string array.
+    /// </summary>
+    public delegate void ChatCommandDelegate(string[] ChatCommand);
+}

@@ -1,0 +1,25 @@
+using System;
+using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Extensions;
+using torvivex.CocossharpClasses.RoomModel;
+using torvivex.UtilityClasses;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PlayerHandHistory : Rg.Plugins.Popup.Pages.PopupPage, IDisposable
+    {
+        /// <summary>
+        /// The row binds to PlayerPosition, Nickname, ActionType, ActionAmount and
+        /// PlayerCurrentCredit, so its binding context must expose these.
+        /// </summary>
+        public PlayerHandHistory()
+        {
+            // The converters the XAML uses are not declared on this page, so they must come from
+            // application resources.
+            InitializeComponent();
+        }
+    }
+}

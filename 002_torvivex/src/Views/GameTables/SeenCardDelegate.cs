@@ -1,0 +1,7 @@
+namespace torvivex.Views.GameTables
+{
+    /// <summary>
+    /// Notification with no arguments.
+    /// </summary>
+    public delegate void SeenCardDelegate();
+}

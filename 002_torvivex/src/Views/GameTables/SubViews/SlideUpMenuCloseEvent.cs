@@ -1,0 +1,7 @@
+namespace torvivex.Views.GameTables.SubViews
+{
+    /// <summary>
+    /// Close signal with no arguments.
+    /// </summary>
+    public delegate void SlideUpMenuCloseEvent();
+}

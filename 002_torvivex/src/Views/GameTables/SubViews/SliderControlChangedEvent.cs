@@ -1,0 +1,7 @@
+namespace torvivex.Views.GameTables.SubViews
+{
+    /// <summary>
+    /// New slider value as a double.
+    /// </summary>
+    public delegate void SliderControlChangedEvent(double SliderValue);
+}

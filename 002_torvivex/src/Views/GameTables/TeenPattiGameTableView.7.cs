@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Rg.Plugins.Popup.Extensions;
+using Microcharts;
+using SkiaSharp;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using System.Timers;
+using Xamarin.Essentials;
+using ScanbotSDK.Xamarin.Forms;
+using static torvivex.Enums;
+using torvivex.Views.GameTables.SubViews;
+using torvivex.Models;
+using torvivex.UtilityClasses;
+using torvivex.ViewModels.GameTables;
+
+
+namespace torvivex.Views.GameTables
+{
+	public partial class TeenPattiGameTableView : ContentPage
+    {
+        #region Functions--
+        private void OnButtonClickEvent(string ActionType , double Actionvalue)
+        {
+            try
+            {
+                IsActionTaken = true;
+                string Actionvalues = string.Empty;
+                switch (ActionType)
+                {
+                    case "PACK":
+                        Actionvalues = $"FOLD\t{App.objMainUserViewModel.UserEmail}\t{objGameTablesViewModel.tableid}\n";
+                        break;
+                    case "BLIND":
+                        double RemainingBetBlind = GetPlayerComponent(objGameTablesViewModel.MySeatNo).PlayerCredit - Actionvalue;
+                        if (RemainingBetBlind < 1) //We will sen full value to leave some credit margin , so that next player can play with higher bet
+                            Actionvalue += RemainingBetBlind;
+                        
+                        Actionvalues = $"SAVEBETVALUE\t{Actionvalue}\n" +
+                             $"{"BET"}\t{App.objMainUserViewModel.UserEmail}\t{Actionvalue}\n";
+                        break;
+                    case "CHAAL":
+                        double RemainingBetChall = GetPlayerComponent(objGameTablesViewModel.MySeatNo).PlayerCredit - Actionvalue;
+                        if (RemainingBetChall < 1) //We will sen full value to leave some credit margin , so that next player can play with higher bet
+                            Actionvalue += RemainingBetChall;
+
+                        Actionvalues = $"CHAAL\t{App.objMainUserViewModel.UserEmail}\t{Actionvalue}\n";
+                        break;
+                    case "SHOW":
+                        Actionvalues = $"SHOWCARD\t{App.objMainUserViewModel.UserEmail}\n";
+                        break;
+                    case "SIDESHOW":
+                        Actionvalues = $"SIDESHOW\t{App.objMainUserViewModel.UserEmail}\n";
+                        break;
+                    default:
+                        break;
+                }
+               
+                if (!string.IsNullOrWhiteSpace(Actionvalues))
+                {
+                    if (objGameTablesViewModel.objAsyncSocketClient.SendCommand != null)
+                    {
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(Actionvalues);
+
+                        objBaseGameTableAction?.NotifyPlayerControl(0, "HIDECONTROL", new string[] { ""});
+                        objBaseGameTablePrePlayeAction?.NotifyPlayerControl(0, "HIDEPREPLAY", new string[] { ""});
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error OnButtonClickEvent " + ex.Message.ToString() + ex.StackTrace);
+            }
+
+        }
+
+        void OnCloseTapped()
+        {
+            try
+            {
+                OnExitTable(true);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("GameTable OnCloseClicked" + ex.Message);
+            }
+        }
+        public void OnExitTable(bool FromTable)
+        {
+            try
+            {
+
+                if (objGameTablesViewModel != null)
+                {
+                    objGameTablesViewModel.isCloseApplication = true;
+
+                    if (ObjPlayerCards != null)
+                        ObjPlayerCards.HighLightCard = GameTableCard.DNTHIGHTLIGHT;
+
+                    objGameTablesViewModel.IsGameTabActive = false;
+                    objBaseGameTable?.NotifyPlayerControl(0, "SETACTIVETAB", new string[] { "0" });
+                    PlayerActionButton.IsActiveTab = false;
+                }
+
+                if (ObjPlayerCards != null)
+                {
+                    if (App.PlayerCardsList.Contains(ObjPlayerCards))
+                        App.PlayerCardsList.Remove(ObjPlayerCards);
+                }
+
+                MessagingCenter.Send<App>((App)Application.Current, "ChangeTopHeader");
+
+                if (objGameTablesViewModel.objAsyncSocketClient != null)
+                {
+                    if (objGameTablesViewModel.objAsyncSocketClient.SendCommand != null)
+                    {
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute($"LOGGEDOUTPLAYER\t{objGameTablesViewModel.GameID}\t{objGameTablesViewModel.tableid}\t" +
+                                                                                        $"{App.objMainUserViewModel.UserEmail}\t{objGameTablesViewModel.MySeatNo}\n");
+                    }
+                }
+                if (FromTable)
+                {
+                    if (!IsTourney)
+                        MessagingCenter.Send<App, string>((App)Application.Current, "CloseTab", objGameTablesViewModel.tableid.ToString());
+                    else
+                    {
+                        MessagingCenter.Send<App, string>((App)Application.Current, "CloseTab", objGameTablesViewModel.TourneyID.ToString() + "-" + objGameTablesViewModel.tableid.ToString());
+                        if (objGameTablesViewModel.MySeatNo <= 0) //This condition can be possibitle only if, its watcher and not removed from tableid
+                            MessagingCenter.Send<App, string>((App)Application.Current, "RemoveTourneyWatcherTables", objGameTablesViewModel.TourneyID.ToString() + "-" + objGameTablesViewModel.tableid.ToString());
+                    }
+                }
+                if (IsTourney && objGameTablesViewModel != null)
+                {
+                    objGameTablesViewModel.CloseSocketConnection();
+                }
+                if (App.objMainUserViewModel.objAsyncSocketClient.SendCommand != null)
+                {
+                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute($"CREDITINFO\n");
+                }
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error OnExitTable Catch Main " + ex.Message.ToString() + ex.StackTrace);
+
+                if (FromTable)
+                {
+                    MessagingCenter.Send<App, bool>((App)Application.Current, "ShowTableGameTable", false);
+                }
+                if (IsTourney && objGameTablesViewModel != null)
+                {
+                    objGameTablesViewModel.CloseSocketConnection();
+                }
+            }
+        }
+        #endregion
+    }
+}

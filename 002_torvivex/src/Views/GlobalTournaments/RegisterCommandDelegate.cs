@@ -1,0 +1,9 @@
+using torvivex.Views.GlobalTournaments.Custom;
+
+namespace torvivex.Views.GlobalTournaments
+{
+    /// <summary>
+    /// Signal with no arguments.
+    /// </summary>
+    public delegate void RegisterCommandDelegate();
+}

@@ -1,0 +1,314 @@
+using System;
+using torvivex.CustomViews;
+using torvivex.ModelClasses;
+using torvivex.Services;
+using torvivex.Services.Api;
+using torvivex.Services.IRepository;
+using torvivex.UtilityClasses;
+using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using Xamarin.Forms.Xaml;
+using Plugin.Multilingual;
+using Language = torvivex.Services.Language;
+
+namespace torvivex.Views.GlobalTournaments
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class TournamentGameDetails : ContentPage, IDisposable
+    {
+        #region Setter Getter
+
+        TableDetailsResponce Tabledetails = new TableDetailsResponce();
+        APIServices apiService = null;
+        UserInformation _userdetails;
+        bool IsPlayerSeated;
+        private double flowListViewHeight;
+        int TSeatNo;
+        int ByPlayerSeatNo;
+        string NumberOfChips;
+        Page mpage;
+        #endregion
+
+
+        /// <summary>
+        /// _Tpage supplies the Navigation used to push the table view, so it must not be null when
+        /// the load finishes.
+        /// </summary>
+        public TournamentGameDetails (bool _IsPlayerSeated, int _TSeatNo, int _ByPlayerSeatNo, string _NumberOfChip, Page _Tpage)
+		{
+            try
+            {
+                InitializeComponent();
+                IsPlayerSeated = _IsPlayerSeated;
+                TSeatNo = _TSeatNo;
+                ByPlayerSeatNo = _ByPlayerSeatNo;
+                NumberOfChips = _NumberOfChip;
+                mpage = _Tpage;
+            }catch(Exception ex)
+            {
+                
+            }
+
+           
+        }
+
+        /// <summary>
+        /// Each appearance makes a new service, reads the current user again and starts a fresh
+        /// load, so details refresh each time the page is shown.
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            apiService = new APIServices();
+            _userdetails = UserInformation.GetUserInfoInstance;
+            // Not awaited; OnAppearing returns at once and the result is shown later.
+            GetTableDetailsAsync();
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            try
+            {
+                // Back is consumed and returning true keeps the page on screen; the flag only
+                // stops a table view that has not opened yet from opening.
+                CloseCallrequested = true;
+                PlaySoundLocally.PlaySound(ButtonClick);
+                return true;
+            }
+            catch (Exception _ex)
+            {
+
+                return false;
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            // Reset so that returning to this page loads and opens the table view again.
+            CloseCallrequested=false;
+        }
+
+        bool CloseCallrequested =false;
+        /// <summary>
+        /// async void: exceptions raised here after the await are not caught by OnAppearing.
+        /// </summary>
+        async void GetTableDetailsAsync()
+        {
+            await GetGameInfoAs();
+            // GetGameInfoAs can set Tabledetails to null when the server gives nothing, and it
+            // leaves the previous value in place when the call throws.
+            if (Tabledetails == null)
+                return;
+            var mproperty = new CellModel
+            {
+                CellItems = Tabledetails.PlayerDetails
+            };
+            
+            // Opens the table view a second time, after GetGameInfoAs has returned, unless back
+            // was pressed. With StatusId 1 the callback in GetGameInfoAs can also open it, so both
+            // paths can push the view.
+            if(!CloseCallrequested)
+            {
+                // RunningPlayerCount is read as "running - total" with spaces allowed; only the
+                // part before the first '-' is kept, so "12 - 40" gives 12. With no '-' the whole
+                // string is used.
+                int Cnt= Tabledetails.RunningPlayerCount.Replace(" ","").Split('-')[0].ToInt();
+                Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID,Cnt ,IsPlayerSeated, mproperty, TSeatNo, ByPlayerSeatNo,Tabledetails.CurrentLevel,Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table , mpage.Navigation);
+            }
+        }
+
+        private async System.Threading.Tasks.Task GetGameInfoAs()
+        {
+            try
+            {
+                ProcessingRequests.IsVisible = true;
+                CallApis obj = new CallApis();
+                Tabledetails = await obj.GetTableDetails(_userdetails.Player.PlayerId, IsPlayerSeated); ;
+                // The spinner is hidden only on success; if the call throws, the catch below
+                // leaves it showing.
+                ProcessingRequests.IsVisible = false;
+                if (Tabledetails!=null)
+                {
+                    // A popup is scheduled only for status 1; other status values just return the
+                    // data to the caller.
+                    if (Tabledetails.StatusId == 1)
+                    {
+                        // Skips the popup when another one is already opening or open, so only one
+                        // table view is pushed.
+                        if (!Common.OpeningPopup)
+                        {
+                            // Runs on a pool thread and then switches back to the main thread for
+                            // the UI work. It is not awaited, so this method can return before the
+                            // popup opens.
+                            _ = System.Threading.Tasks.Task.Run(async () =>
+                            {
+                                await Device.InvokeOnMainThreadAsync(async () =>
+                                {
+                                    try
+                                    {
+                                        // Checked again inside the main-thread callback because
+                                        // the back button may have been pressed between the server
+                                        // reply and this callback running.
+                                        if (!CloseCallrequested)
+                                        {
+                                            // Set before the popup opens so that a second load
+                                            // that arrives while this one is still running sees
+                                            // the flag and opens no second table view.
+                                            Common.OpeningPopup = true;
+                                            var mproperty = new CellModel
+                                            {
+                                                CellItems = Tabledetails.PlayerDetails
+                                            };
+                                            int Cnt = Tabledetails.RunningPlayerCount.Replace(" ", "").Split('-')[0].ToInt();
+                                            Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID, Cnt,IsPlayerSeated, mproperty, TSeatNo, ByPlayerSeatNo, Tabledetails.CurrentLevel, Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table, mpage.Navigation);
+                                        }
+                                    }
+                                    catch { }
+                                });
+                            });
+                        }
+                    }
+                }
+            }
+            catch (Exception _ex)
+            {
+              
+            }
+        }
+
+        /// <summary>
+        /// Builds one list row: a table image with the table id and a seated marker, the player
+        /// count, chips above level, and a right arrow.
+        /// </summary>
+        private sealed class TableCellTemplate
+        {
+            internal object LoadDataTemplate()
+            {
+                // Ten star-weighted columns sum to 105, so the 25-weight columns each get about
+                // 24% of the width. The 2-weight columns at each edge act as side padding.
+                var grid = new Grid
+                {
+                    ColumnSpacing = 0,
+                    RowSpacing = 0,
+                    BackgroundColor = Color.FromHex("#212121"),
+                    Margin = new Thickness(0, 4, 0, 4),
+                    Padding = new Thickness(0),
+                    ColumnDefinitions = {
+
+                         new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(25, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(5, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(8, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(8, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(5, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(25, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(20, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(5, GridUnitType.Star) },
+                         new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) }
+
+                     },
+                    RowDefinitions = new RowDefinitionCollection { new RowDefinition { Height = AnimationCLS.RowHeight70PX }, new RowDefinition { Height = AnimationCLS.RowHeight70PX } }
+                };
+
+                var tableImage = new Image {
+                  Source="Tournamenttable",
+                  HorizontalOptions=LayoutOptions.CenterAndExpand,
+                  VerticalOptions=LayoutOptions.CenterAndExpand
+                };
+                // The seated marker and table id span the same cells as the table image and are
+                // drawn above it in the order they are added.
+                grid.Children.Add(tableImage, 1, 2, 0, 2);
+
+                var seatedImage = new Image {
+                  Source="RunningTurney",
+                  HorizontalOptions=LayoutOptions.End,
+                  VerticalOptions=LayoutOptions.Start,
+                  WidthRequest = AnimationCLS.Radiobtn1Width,
+                  HeightRequest = AnimationCLS.Radiobtn1Height
+                };
+                seatedImage.SetBinding(VisualElement.IsVisibleProperty, "IsPlayerSeated");
+                grid.Children.Add(seatedImage, 1, 2, 0, 2);
+
+                var tableIdLabel = new Label {
+                  FontSize=App.DefaultFontSize10,
+                  TextColor=Color.White,
+                  VerticalTextAlignment=TextAlignment.Center,
+                  HorizontalTextAlignment=TextAlignment.Center,
+                  Margin=new Thickness(3,0,0,5)
+                };
+                tableIdLabel.SetBinding(Label.TextProperty, "TableID");
+                grid.Children.Add(tableIdLabel, 1, 2, 0, 2);
+
+                var profileImage = new Image {
+                  Source= "ProfileTourney",
+                  HeightRequest=AnimationCLS.TUserIconHeight,
+                  WidthRequest=AnimationCLS.TUserIconWidth,
+                  HorizontalOptions=LayoutOptions.StartAndExpand,
+                  VerticalOptions=LayoutOptions.CenterAndExpand
+                };
+                grid.Children.Add(profileImage, 2, 3, 0, 2);
+
+                var countLabel = new Label {
+                  FontSize=App.DefaultFontSize14,
+                  TextColor=Color.White,
+                  VerticalTextAlignment=TextAlignment.Center,
+                  HorizontalTextAlignment=TextAlignment.Start,
+                  Margin=new Thickness(4,0,0,0)
+                };
+                countLabel.SetBinding(Label.TextProperty, "Cnt");
+                grid.Children.Add(countLabel, 3, 5, 0, 2);
+
+                var chipImage = new Image {
+                  Source= "chip",
+                  HeightRequest=AnimationCLS.CommonIconHeight,
+                  WidthRequest=AnimationCLS.CommonIconWidth,
+                  HorizontalOptions=LayoutOptions.CenterAndExpand,
+                  VerticalOptions=LayoutOptions.CenterAndExpand,
+                  Margin=new Thickness(0,2,0,-2)
+                };
+                // The chip icon and chips text sit in the top row only; the level text takes the
+                // bottom row across the same columns.
+                grid.Children.Add(chipImage, 5, 6, 0, 1);
+
+                var chipsLabel = new Label {
+                  FontSize=App.DefaultFontSize14,
+                  TextColor=Color.White,
+                  VerticalTextAlignment=TextAlignment.Center,
+                  HorizontalTextAlignment=TextAlignment.Start,
+                  Margin=new Thickness(4,2,0,-2),
+                  LineBreakMode=LineBreakMode.NoWrap
+                };
+                chipsLabel.SetBinding(Label.TextProperty, "TTChips");
+                grid.Children.Add(chipsLabel, 6, 8, 0, 1);
+
+                var levelLabel = new Label {
+                  FontSize=App.DefaultFontSize14,
+                  TextColor=Color.White,
+                  VerticalTextAlignment=TextAlignment.Center,
+                  HorizontalTextAlignment=TextAlignment.Start,
+                  Margin=new Thickness(4,-2,0,2),
+                  LineBreakMode=LineBreakMode.NoWrap
+                };
+                levelLabel.SetBinding(Label.TextProperty, "CurrentLevel");
+                grid.Children.Add(levelLabel, 5, 8, 1, 2);
+
+                var arrowImage = new Image {
+                  VerticalOptions=LayoutOptions.Center,
+                  HorizontalOptions=LayoutOptions.Center,
+                  Source="IconrightArrow",
+                  HeightRequest=AnimationCLS.RArrowHeight,
+                  WidthRequest=AnimationCLS.RArrowWidth
+                };
+                grid.Children.Add(arrowImage, 8, 9, 0, 2);
+
+                // A ripple view cell wraps the grid, so the whole row responds to a touch.
+                return new torvivex.NativeControls.RippleViewCell()
+                {
+                    View = grid
+                };
+            }
+        }
+}
+}

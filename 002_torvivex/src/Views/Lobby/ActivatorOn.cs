@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace torvivex.Views.Lobby
+{
+    /// <summary>
+    /// Awaitable, with no arguments.
+    /// </summary>
+    public delegate Task ActivatorOn();
+}

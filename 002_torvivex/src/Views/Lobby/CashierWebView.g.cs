@@ -1,0 +1,82 @@
+#pragma warning disable 1591
+
+namespace torvivex.Views.Lobby {
+    using System;
+    using Xamarin.Forms;
+    
+    
+    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\Lobby\\CashierWebView.xaml")]
+    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public class CashierWebView : Xamarin.Forms.ContentPage {
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private Grid grdCashTab;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private torvivex.NativeControls.NativeWebView MyWebView;
+        
+         public static readonly BindableProperty WebPageUrlProperty = BindableProperty.Create("WebPageUrl", typeof(string), typeof(CashierWebView), "", BindingMode.TwoWay);
+
+        public string WebPageUrl
+        {
+            get{return (string) GetValue(WebPageUrlProperty);}
+              set{ SetValue(WebPageUrlProperty,value);}
+        }
+    
+        public CashierWebView ()
+        {
+		
+                this.BindingContext = this;
+                InitializeComponent ();
+		
+		        MessagingCenter.Subscribe<App>(Application.Current, "LoadValuesAfterLogin", (sender) =>
+                {
+                    try
+                    {
+                        var encryption = new UtilityClasses.Encryption();
+                        string encrStr = encryption.Encrypt(App.objMainUserViewModel.UserEmail + "|" +  App.objMainUserViewModel.Password + "|" + App.objMainUserViewModel.SkinID + "|" + 0);
+                        WebPageUrl = UtilityClasses.ModCommon.BaseURL + "/setSession2.asp?sid=" + System.Net.WebUtility.UrlEncode(encrStr);
+      }
+                    catch (Exception ex)
+                    {
+                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView LoadValuesAfterLogin :" + ex.Message.ToString());
+                    }
+                });
+                MessagingCenter.Subscribe<App>(Application.Current, "SetCahierViewCashierPage", (sender) =>
+                {
+                    try
+                    {
+                        var encryption = new UtilityClasses.Encryption();
+                        string encrStr = encryption.Encrypt(App.objMainUserViewModel.UserEmail + "|" +  App.objMainUserViewModel.Password + "|" + App.objMainUserViewModel.SkinID + "|" + 1);
+                        WebPageUrl = UtilityClasses.ModCommon.BaseURL + "/setSession2.asp?sid=" + System.Net.WebUtility.UrlEncode(encrStr);
+                    }
+                    catch (Exception ex)
+                    {
+                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView SetCahierViewCashierPage :" + ex.Message.ToString());
+                    }
+                });
+                MessagingCenter.Subscribe<App>(Application.Current, "SetCahierViewProfilePage", (sender) =>
+                {
+                    try
+                    {
+                        var encryption = new UtilityClasses.Encryption();
+                        string encrStr = encryption.Encrypt(App.objMainUserViewModel.UserEmail + "|" + App.objMainUserViewModel.Password + "|" + App.objMainUserViewModel.SkinID + "|" + 0);
+                        WebPageUrl = UtilityClasses.ModCommon.BaseURL + "/setSession2.asp?sid=" + System.Net.WebUtility.UrlEncode(encrStr);
+                    }
+                    catch (Exception ex)
+                    {
+                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView SetCahierViewProfilePage :" + ex.Message.ToString());
+                    }
+                });
+        }
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void InitializeComponent() {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(CashierWebView));
+            global::Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(this, new global::System.Uri("D:\\torvivex\\torvivex\\torvivex\\torvivex\\Views\\Lobby\\CashierWebView.xaml" +
+                    ";assembly=torvivex.Android", System.UriKind.RelativeOrAbsolute), 2, 2);
+            grdCashTab = NameScopeExtensions.FindByName<Grid>(this, "grdCashTab");
+            MyWebView = NameScopeExtensions.FindByName<torvivex.NativeControls.NativeWebView>(this, "MyWebView");
+        }
+    }
+}
