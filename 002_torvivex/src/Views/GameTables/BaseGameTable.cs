@@ -1,6 +1,4 @@
 using System;
-using torvivex.Backend;
-using torvivex.Services.SocketDataModels;
 
 namespace torvivex.Views.GameTables
 {

@@ -1,4 +1,3 @@
-using torvivex.Views.GlobalTournaments.Custom;
 
 namespace torvivex.Views.GlobalTournaments
 {

@@ -2,8 +2,7 @@
 
 namespace torvivex.Views.Lobby {
 	public partial class NewGameLobby : global::Xamarin.Forms.ContentPage, global::System.IDisposable {
-		private void InitializeComponent() {
-			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(NewGameLobby));
+		public void Dispose() {
 		}
 	}
 }

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using torvivex.UtilityClasses;
+using Xamarin.Forms;
+
+namespace torvivex.Helpers.SocketHelpers
+{
+    /// <summary>
+    /// Connection to a game server socket. Commands are tab-separated fields ending in a newline;
+    /// SendCommand writes one as it is, and each line read is split on tabs and handed on through
+    /// CommandReceived, on the reading thread.
+    /// </summary>
+    public class AsyncSocketClient
+    {
+        TcpClient ObjTcpClient;
+        NetworkStream ObjStream;
+        readonly object SendLock = new object();
+
+        public ICommand SendCommand { get; }
+
+        public event Action<string[]> CommandReceived;
+
+        public bool IsConnected => ObjTcpClient != null && ObjTcpClient.Connected;
+
+        public AsyncSocketClient()
+        {
+            SendCommand = new Command<string>(Send);
+        }
+
+        public async Task Connect(string Host, int Port)
+        {
+            ObjTcpClient = new TcpClient();
+            await ObjTcpClient.ConnectAsync(Host, Port);
+            ObjStream = ObjTcpClient.GetStream();
+            _ = Task.Run(ReadCommands);
+        }
+
+        void Send(string Command)
+        {
+            byte[] Data = Encoding.UTF8.GetBytes(Command);
+            lock (SendLock)
+            {
+                ObjStream.Write(Data, 0, Data.Length);
+            }
+        }
+
+        async Task ReadCommands()
+        {
+            try
+            {
+                using (StreamReader ObjReader = new StreamReader(ObjStream, Encoding.UTF8))
+                {
+                    string Line;
+                    while ((Line = await ObjReader.ReadLineAsync()) != null)
+                    {
+                        if (Line.Length > 0)
+                            CommandReceived?.Invoke(Line.Split('\t'));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ModCommon.ConsoleWriteLine("Error AsyncSocketClient-ReadCommands " + ex.Message);
+            }
+        }
+
+        public void Disconnect()
+        {
+            ObjTcpClient?.Close();
+            ObjTcpClient = null;
+        }
+    }
+}

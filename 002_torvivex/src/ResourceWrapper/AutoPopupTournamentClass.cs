@@ -1,0 +1,6 @@
+namespace torvivex.ResourceWrapper
+{
+    public class AutoPopupTournamentClass
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace torvivex.UtilityClasses
+{
+    public class GTSlideMenuView : ContentView
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using torvivex.Models;
+
+namespace torvivex.UtilityClasses
+{
+    public class GameTableDetail : ChangePropertyClass
+    {
+    }
+}

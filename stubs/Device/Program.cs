@@ -1,0 +1,10 @@
+namespace TorvivexPhone
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            Phone.Start();
+        }
+    }
+}
