@@ -1,13 +1,196 @@
+using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using torvivex.Helpers;
 using torvivex.Models;
+using torvivex.UtilityClasses;
+using torvivex.Utility;
 using torvivex.ViewModels;
+using torvivex.Views.CommanPages;
+using torvivex.Views.Lobby;
 using Xamarin.Forms;
 
 namespace torvivex
 {
     public class App : Application
     {
+        public static App Instance;
         public static MainUserViewModel objMainUserViewModel;
         public static List<PlayerCards> PlayerCardsList = new List<PlayerCards>();
+        public static IpadLoginInfo IpadLoginData;
+        public static bool isFreshCoins;
+        public static string CurrentLobby;
+
+        /// <summary>
+        /// Display scale factor: design sizes are multiplied by it.
+        /// </summary>
+        public static double DSF = 1;
+        public static double DefaultFontSize12 = 12;
+        public static double DefaultFontSize13 = 13;
+        public static double DefaultFontSize14 = 14;
+        public static double DefaultFontSize15 = 15;
+        public static double DefaultFontSize16 = 16;
+
+        public App()
+        {
+            Instance = this;
+            Resources = new ResourceDictionary
+            {
+                { "NavigationBarTemplate", new ControlTemplate(CreateNavigationBar) }
+            };
+            MainPage = new ContentPage { Content = new ActivityIndicator { IsRunning = true } };
+        }
+
+        protected override async void OnStart()
+        {
+            await StartSession();
+        }
+
+        /// <summary>
+        /// Loads the server configuration, this device's address and the game list, connects the
+        /// player's main socket and asks for the balances, then shows the cash-game lobby.
+        /// </summary>
+        public async Task StartSession()
+        {
+            try
+            {
+                ModCommon.SetDefaultValues();
+                await ModCommon.LoadDefaults();
+                await ModCommon.GetMyIPAddress();
+                await ModCommon.GetGameList();
+
+                objMainUserViewModel = new MainUserViewModel
+                {
+                    UserEmail = SettingsImplementationChanges.UserEmail,
+                    Password = SettingsImplementationChanges.Password
+                };
+                await objMainUserViewModel.objAsyncSocketClient.Connect(ModCommon.IP_ADDRESS, ModCommon.PORT);
+                ModCommon.IsUserLogin = true;
+                SubscribeMessages();
+                SendCreditInfo();
+                ModCommon.CreditInfoTimer = new SharedTimer(TimeSpan.FromSeconds(30), SendCreditInfo);
+                ShowCashGameLobby();
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error App-StartSession " + ex.Message);
+            }
+        }
+
+        static void SendCreditInfo()
+        {
+            objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
+        }
+
+        /// <summary>
+        /// Asks the server for fresh balances (chips and tickets).
+        /// </summary>
+        public static void OnWoozerTicketHOD(bool IsShowLoader)
+        {
+            try
+            {
+                SendCreditInfo();
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error App-OnWoozerTicketHOD " + ex.Message);
+            }
+        }
+
+        public static double ConvertWidthPixelsToDp(int Pixels)
+        {
+            return Pixels / Device.Info.ScalingFactor;
+        }
+
+        void ShowCashGameLobby()
+        {
+            CurrentLobby = Constants.SCREEN_LOBBY_PAGE;
+            MainPage = new NavigationPage(new NewGameLobby());
+        }
+
+        void SubscribeMessages()
+        {
+            ModCommon.ImplemultiTable = new ObjInvokeGameTable();
+            ModCommon.ImplemultiTable.UpdateMultiTable += OpenGameTable;
+            MessagingCenter.Subscribe<App, bool>(this, "ShowTableGameTable", (s, IsShow) => ModCommon.IsGameTableOpen = IsShow);
+            MessagingCenter.Subscribe<App, string>(this, "CloseTab", (s, TableId) => ModCommon.ActiveGameList.TryRemove(TableId, out _));
+            MessagingCenter.Subscribe<App, string>(this, "CardTabInfo", (s, TableId) => ModCommon.IsGameTableOpen = true);
+            MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
+            MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
+            MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => CurrentLobby = Constants.SCREEN_TOURNEY_PAGE);
+            MessagingCenter.Subscribe<App>(this, "OpenCashierPage", s => CurrentLobby = Constants.SCREEN_CASHIER_PAGE);
+            MessagingCenter.Subscribe<App>(this, "SETPROFILEPAGE", s => CurrentLobby = Constants.SCREEN_PROFILE_PAGE);
+            MessagingCenter.Subscribe<App>(this, "AddLoadingPage", async s => await ModCommon.ShowGamePageLoading());
+            MessagingCenter.Subscribe<App>(this, "RemoveLoadingPage", async s => await ModCommon.ClosePopupPage());
+            MessagingCenter.Subscribe<App>(this, "AddGameLoadingPage", async s => await ModCommon.ShowGamePageLoading());
+            MessagingCenter.Subscribe<App>(this, "RemoveGameLoadingPage", async s => await ModCommon.ClosePopupPage());
+            MessagingCenter.Subscribe<App, string>(this, "ShowLogoutPage", (s, UserEmail) => Logout());
+        }
+
+        /// <summary>
+        /// A table chosen in a lobby joins the open tables.
+        /// </summary>
+        Task OpenGameTable(object TableData)
+        {
+            dynamic ObjTable = TableData;
+            ModCommon.ActiveGameList[(string)ObjTable.tableid] = Convert.ToInt32(ObjTable.GameID);
+            return Task.CompletedTask;
+        }
+
+        void Logout()
+        {
+            ModCommon.UnsubscribeMessage();
+            objMainUserViewModel.objAsyncSocketClient.Disconnect();
+            SettingsImplementationChanges.Password = "";
+            MainPage = new ContentPage { Content = new Label { Text = "You have logged out.", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center } };
+        }
+
+        /// <summary>
+        /// The lobby's top bar: the player's balances, the count of the player's open tables and the
+        /// key of the lobby menu, over the page's content.
+        /// </summary>
+        static View CreateNavigationBar()
+        {
+            var lblBalance = new Label { TextColor = Color.White, VerticalOptions = LayoutOptions.Center };
+            lblBalance.SetBinding(Label.TextProperty, new MultiBinding
+            {
+                Bindings = { new Binding("PlayerPlayChip", source: objMainUserViewModel), new Binding("PlayerChip", source: objMainUserViewModel) },
+                StringFormat = "Chips: {0}  Cash: {1}"
+            });
+            var lblActiveTables = new Label { TextColor = Color.White, VerticalOptions = LayoutOptions.Center };
+            lblActiveTables.SetBinding(Label.TextProperty, new TemplateBinding("BindingContext.ActiveTableCount", stringFormat: "My Tables: {0}"));
+            var imgMenu = new Image { Source = "icon_menu", WidthRequest = 40, HeightRequest = 40 };
+            var ObjMenuTap = new TapGestureRecognizer();
+            ObjMenuTap.Tapped += (s, e) =>
+            {
+                Element ObjParent = (Element)s;
+                while (ObjParent != null && !(ObjParent is IMenuContainerPage))
+                    ObjParent = ObjParent.Parent;
+                if (ObjParent is IMenuContainerPage ObjPage)
+                    (ObjPage.IsShown ? ObjPage.HideMenuAction : ObjPage.ShowMenuAction)();
+            };
+            imgMenu.GestureRecognizers.Add(ObjMenuTap);
+            var ObjBar = new Grid { BackgroundColor = Color.FromHex("#101010"), Padding = new Thickness(10, 5) };
+            ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+            ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            ObjBar.Children.Add(imgMenu, 0, 0);
+            ObjBar.Children.Add(lblBalance, 1, 0);
+            ObjBar.Children.Add(lblActiveTables, 2, 0);
+            var ObjLayout = new Grid { RowSpacing = 0 };
+            ObjLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            ObjLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
+            ObjLayout.Children.Add(ObjBar, 0, 0);
+            ObjLayout.Children.Add(new ContentPresenter(), 0, 1);
+            return ObjLayout;
+        }
+    }
+
+    /// <summary>
+    /// A game to open as soon as the lobby appears, handed over by a sign-in on a tablet.
+    /// </summary>
+    public class IpadLoginInfo
+    {
+        public string gameID { get; set; }
     }
 }

@@ -84,7 +84,7 @@ namespace TorvivexPhone
                     done.SetException(ex);
                 }
             });
-            if (!done.Task.Wait(timeoutMs))
+            if (!((IAsyncResult)done.Task).AsyncWaitHandle.WaitOne(timeoutMs)) // Task.Wait would wrap the exception
                 throw new TimeoutException("the main thread did not finish in time");
             done.Task.GetAwaiter().GetResult();
         }

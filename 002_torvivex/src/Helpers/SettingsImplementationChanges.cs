@@ -15,5 +15,20 @@ namespace torvivex.Helpers
             get => AppSettings.GetValueOrDefault(nameof(CARDDECK), "facecards2");
             set => AppSettings.AddOrUpdateValue(nameof(CARDDECK), value);
         }
+
+        /// <summary>
+        /// The signed-in player's e-mail and password, saved at sign-in.
+        /// </summary>
+        public static string UserEmail
+        {
+            get => AppSettings.GetValueOrDefault(nameof(UserEmail), "");
+            set => AppSettings.AddOrUpdateValue(nameof(UserEmail), value);
+        }
+
+        public static string Password
+        {
+            get => AppSettings.GetValueOrDefault(nameof(Password), "");
+            set => AppSettings.AddOrUpdateValue(nameof(Password), value);
+        }
     }
 }

@@ -24,6 +24,8 @@ namespace torvivex.Models
         public string AvgPot { get; set; }
         public string StakeType { get; set; }
         public string StakeAmt { get; set; }
+        public double MinStake { get; set; }
+        public double MaxStake { get; set; }
         private string _Blinds;
         /// <summary>
         /// Uses SetProperty so a bound view refreshes when the value changes on a table that is

@@ -1,13 +1,24 @@
 using Plugin.SimpleAudioPlayer;
+using Xamarin.Forms;
 
 namespace torvivex.UtilityClasses
 {
     /// <summary>
-    /// Shared sounds of the table's alerts and emoji animations; each is created on first use and
-    /// released at logout.
+    /// Shared images of the lobby and table, and the sounds of the alerts and emoji animations; each
+    /// sound is created on first use and released at logout.
     /// </summary>
     public static class AnimationCLS
     {
+        public static ImageSource newrowbg = "newrowbg";
+        public static ImageSource Image_Badbeat = "Icon_IsBadbeat";
+        public static ImageSource Image_Private = "Icon_IsPrivate";
+        public static ImageSource Image_Anonymous = "Icon_IsAnonymous";
+        public static ImageSource Image_Runittwice = "Icon_Runittwice";
+        public static ImageSource Image_Fast = "Icon_Fast";
+        public static ImageSource Image_Turbo = "Icon_Turbo";
+        public static ImageSource Image_Waiting = "Icon_Waiting";
+        public static ImageSource Image_BombPot = "icon_bombpot";
+        public static ImageSource Image_User1 = "icon_user";
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;

@@ -501,7 +501,7 @@ namespace torvivex.UtilityClasses
                 MessagingCenter.Unsubscribe<App>((App)App.Current, "SETTURNIESPAGE");
                 MessagingCenter.Unsubscribe<App, string>((App)App.Current, "ShowLogoutPage");
                 MessagingCenter.Unsubscribe<App, string>((App)App.Current, "CloseTab");
-                MessagingCenter.Unsubscribe<App, object>((App)App.Current, "CardTabInfo");
+                MessagingCenter.Unsubscribe<App, string>((App)App.Current, "CardTabInfo");
                 MessagingCenter.Unsubscribe<App, object>((App)App.Current, "ShowTableFromActiveList");
                 MessagingCenter.Unsubscribe<App, object>((App)App.Current, "CloseTableFromActiveList");
                 MessagingCenter.Unsubscribe<App, string[]>((App)App.Current, "ActiveTableList");

@@ -64,14 +64,17 @@ namespace torvivex.Helpers.SocketHelpers
             }
             catch (Exception ex)
             {
-                ModCommon.ConsoleWriteLine("Error AsyncSocketClient-ReadCommands " + ex.Message);
+                // A read cut short by Disconnect is the end of the session, not an error.
+                if (ObjTcpClient != null)
+                    ModCommon.ConsoleWriteLine("Error AsyncSocketClient-ReadCommands " + ex.Message);
             }
         }
 
         public void Disconnect()
         {
-            ObjTcpClient?.Close();
+            TcpClient ObjClient = ObjTcpClient;
             ObjTcpClient = null;
+            ObjClient?.Close();
         }
     }
 }

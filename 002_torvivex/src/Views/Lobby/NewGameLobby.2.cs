@@ -3,6 +3,7 @@
 namespace torvivex.Views.Lobby {
 	public partial class NewGameLobby : global::Xamarin.Forms.ContentPage, global::System.IDisposable {
 		public void Dispose() {
+			DestroyTableListTimer();
 		}
 	}
 }

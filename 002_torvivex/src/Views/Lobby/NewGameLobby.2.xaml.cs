@@ -6,15 +6,13 @@ using DLToolkit.Forms.Controls;
 using torvivex.Views.GameTables;
 using Xamarin.Essentials;
 using torvivex.Env;
-using torvivex.Views.GameTables.ViewComponents;
+using torvivex.Utility;
 using torvivex.Views.GameTables.SubViews;
 using torvivex.Views.ActionButton;
 using torvivex.Views.Menu;
 using torvivex.Views.IPhone;
 using torvivex.UtilityClasses;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
-using torvivex.Views.Signup_Signin;
 using torvivex.NativeControls;
 using Rg.Plugins.Popup.Contracts;
 
@@ -70,6 +68,8 @@ namespace torvivex.Views.Lobby
             try
             {
                 InitializeComponent();
+                BindingContext = vm;
+                vm.UpdateGameLobby = LoadLobbydata;
                 Utility.NavigationService.currOpendIDialog = this;
                 setFontSize(lblGeastureLable);
 
@@ -453,7 +453,7 @@ namespace torvivex.Views.Lobby
             button.SetValue(SubmitImage.PressedScaleProperty, 0.9);
             // Selection is raised through Completed here. Tapped is wired separately in
             // OnAppearing.
-            button.Completed += OnQuickTeenPattiFilterClick;
+            button.Completed += OnQuickActionClick;
             button.SetValue(SubmitImage.CommandParameterProperty, commandParameter);
             button.SetValue(BiDi.HeightProperty, 90d);
             button.SetValue(BiDi.WidthProperty, width);

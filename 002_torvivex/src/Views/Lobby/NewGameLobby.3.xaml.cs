@@ -1,14 +1,12 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using torvivex.Views.Report;
 using torvivex.Models;
 using Plugin.Settings;
 using torvivex.UtilityClasses;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using DLToolkit.Forms.Controls;
-using Xamarin.RangeSlider;
 using Plugin.SimpleAudioPlayer;
 
 namespace torvivex.Views.Lobby {
@@ -33,9 +31,9 @@ namespace torvivex.Views.Lobby {
 
                     return;
                 }
-                // Set before OnTapOpenGameTable is called. That method is async void and is not
-                // awaited, so it is the one that clears the flag when it finishes, on both its
-                // success and failure paths.
+                // Set before OnTapOpenGameTable is called. That method is not awaited, so it is
+                // the one that clears the flag when it finishes, on both its success and failure
+                // paths.
                 IsTapped = true;
 
                 OnTapOpenGameTable();
@@ -153,7 +151,7 @@ namespace torvivex.Views.Lobby {
 
         // Tabling Feature : Open MultiTable
         //
-        private async void OnTapOpenGameTable() {
+        private async void OpenMultiTable() {
             try {
 
                 if (!ModCommon.IsGameTableOpen) {

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace torvivex.Views.Lobby
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewGameLobby : ContentPage, IDisposable
     {
         private sealed partial class gn

@@ -1,11 +1,8 @@
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Threading.Tasks;
 using torvivex.DAL;
 using torvivex.Models;
-using torvivex.Services;
-using torvivex.Services.LobbyService;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels.Lobby;
 using Xamarin.Essentials;
@@ -56,7 +53,7 @@ namespace torvivex.Views.Lobby
                     vm.IsBusy = true;
                     Device.BeginInvokeOnMainThread(async () =>
                                 {
-                                    await vm.GetGameById(ObjLobbyData.tableid.ToString(), ObjLobbyData.gametypename);
+                                    OpenMultiTable();
                                 });
                 }
                 else

@@ -1,0 +1,6 @@
+namespace torvivex.Env
+{
+    public class ConverterDict2Img
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace torvivex.Env
+{
+    public interface IDialogNotifier
+    {
+    }
+}

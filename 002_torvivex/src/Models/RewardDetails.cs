@@ -1,0 +1,6 @@
+namespace torvivex.Models
+{
+    public class RewardDetails
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace torvivex.NativeControls
+{
+    /// <summary>
+    /// List cell that the platform renderer draws with a touch ripple.
+    /// </summary>
+    public class RippleViewCell : ViewCell
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace torvivex.Views.Lobby
+{
+    public class LobbyPage : ContentPage
+    {
+    }
+}

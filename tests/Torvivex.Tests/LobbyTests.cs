@@ -1,0 +1,197 @@
+using System.IO;
+using System.Linq;
+using torvivex;
+using torvivex.Utility;
+using torvivex.UtilityClasses;
+using torvivex.Views.Lobby;
+using TorvivexPhone;
+using TorvivexServer;
+using Xamarin.Forms;
+using Xunit;
+using static Torvivex.Tests.LobbyApp;
+
+namespace Torvivex.Tests
+{
+    /// <summary>
+    /// The cash-game lobby, each job run from the app's start through the phone's screen.
+    /// </summary>
+    [Collection("stand-ins")]
+    public class LobbyTests
+    {
+        readonly StandIns standIns;
+        readonly NewGameLobby lobby;
+
+        public LobbyTests(StandIns standIns)
+        {
+            this.standIns = standIns;
+            lobby = Start(standIns);
+        }
+
+        [Fact]
+        public void Start_LoadsConfigurationAndBalances_ThenShowsTheLobby()
+        {
+            string[] requests = standIns.Server.ApiRequests.ToArray();
+            Assert.Contains(requests, r => r.StartsWith("GetClientDetails/TORVIVEX"));
+            Assert.Contains(requests, r => r.StartsWith("GetMyIP"));
+            Assert.Contains(requests, r => r.StartsWith("GetGameList"));
+            Assert.Contains("CREDITINFO", standIns.Server.ReceivedLines);
+            Assert.Equal(10000, App.objMainUserViewModel.PlayerPlayChip);
+            Assert.Contains("== NavigationPage > NewGameLobby ==", Render());
+        }
+
+        [Fact]
+        public void TableList_ShowsNameVariantBootPlayersAndBadges_OrNoDataWhenEmpty()
+        {
+            string screen = Render();
+            Assert.Contains("\"Jhandu Night\"", screen);
+            Assert.Contains("src=Jhandu", screen);
+            Assert.Contains("\"2.5K\"", screen);
+            Assert.Contains("Progress=0.6", screen);
+            Assert.Contains("src=Icon_IsPrivate", screen);
+            Assert.DoesNotContain("NoDataFound", screen);
+
+            string empty = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllText(Path.Combine(empty, "GetTeenPattiTablesFilters.json"), "{\"TeenPattiGameTables\":[]}");
+            using (var emptyServer = new GameServer(empty, "") { Quiet = true })
+            {
+                emptyServer.Start();
+                ModCommon.WebAPi = emptyServer.ApiBase;
+                Do(() => NewGameLobby.FetchandUpdateGameTablesList(false));
+                Assert.True(StandIns.Eventually(() => Render().Contains("src=NoDataFound") && !Render().Contains("Jhandu Night")));
+            }
+        }
+
+        [Fact]
+        public void VariantButton_SendsItsVariant_AndIsHighlighted()
+        {
+            Do(() => Screen.Tap("BtnAK47Games"));
+
+            Assert.True(StandIns.Eventually(() => LastRequest(standIns, "GetTeenPattiTablesFilters").Contains("\"GameVariant\":\"AK47\"")));
+            Assert.Contains("src=BtnGameTypeSel", LineAfter("BtnAK47Games"));
+            Assert.Contains("src=BtnGameTypeUnSel", LineAfter("BtnALLGames"));
+        }
+
+        [Fact]
+        public void HideFullAndEmptyTables_AreSentWithTheRequest()
+        {
+            Do(() => Screen.Tap("Hide Full Tables"));
+            Assert.True(StandIns.Eventually(() => LastRequest(standIns, "GetTeenPattiTablesFilters").Contains("\"HE\":\"False\",\"HF\":\"True\"")));
+
+            Do(() => Screen.Tap("Hide Empty Tables"));
+            Assert.True(StandIns.Eventually(() => LastRequest(standIns, "GetTeenPattiTablesFilters").Contains("\"HE\":\"True\",\"HF\":\"True\"")));
+        }
+
+        [Fact]
+        public void FilterPanel_OpensFromTheMenu_AndAppliesItsChoices()
+        {
+            Do(() => Screen.Tap("icon_menu"));
+            Do(() => Screen.Tap("FILTER"));
+            Assert.Contains("APPLY", Render());
+
+            Do(() => Screen.Tap("Fast"));
+            Do(() => Screen.Tap("NL"));
+            Do(() => Screen.Tap("APPLY"));
+
+            Assert.True(StandIns.Eventually(() => LastRequest(standIns, "GetTeenPattiTablesFilters").Contains("\"GameSpeed\":[\"Fast\"],\"Limit\":[\"NL\"]")));
+            Assert.DoesNotContain("APPLY", Render());
+        }
+
+        [Fact]
+        public void TableList_RefreshesByPullAndByTheTimer()
+        {
+            // The timer's first tick follows the first load.
+            Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters")) >= 2));
+
+            int before = standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters"));
+            Do(() => Field<ListView>(lobby, "GameTableList").RefreshCommand.Execute(null));
+            Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters")) > before));
+        }
+
+        [Fact]
+        public void RotateGesture_SwitchesListAndGrid()
+        {
+            Do(() => ((MR.Gestures.RelativeLayout)lobby.Content).OnRotated(90));
+
+            string screen = Render();
+            Assert.Contains("FlowListView GameTableList2", screen);
+            Assert.DoesNotContain("ListView GameTableList\n", screen);
+            Assert.Contains("\"Private Muflis\"", screen);
+        }
+
+        [Fact]
+        public void OpenTable_ReachesApp_UpToThreeTables()
+        {
+            Do(() => Screen.Pick("GameTableList", 1));
+            Assert.True(ModCommon.ActiveGameList.ContainsKey("101"));
+            Assert.True(ModCommon.IsGameTableOpen);
+
+            ModCommon.IsGameTableOpen = false;
+            ModCommon.ActiveGameList["201"] = 7;
+            ModCommon.ActiveGameList["202"] = 7;
+            Do(() => Screen.Pick("GameTableList", 2));
+
+            Assert.Contains("You can play 3 tables at a time!!!", Render());
+            Assert.False(ModCommon.ActiveGameList.ContainsKey("102"));
+        }
+
+        [Fact]
+        public void ProtectedTable_OpensWithItsPasswordOnly()
+        {
+            Do(() => Screen.Pick("GameTableList", 3));
+            Do(() => Screen.Type("PasswordEntry", "0000"));
+            Do(() => Screen.Tap("OK"));
+            Assert.Contains("Wrong password!", Render());
+            Assert.False(ModCommon.ActiveGameList.ContainsKey("103"));
+
+            Do(() => Screen.Type("PasswordEntry", "1234"));
+            Do(() => Screen.Tap("OK"));
+            Assert.True(ModCommon.ActiveGameList.ContainsKey("103"));
+            Assert.DoesNotContain("password protected", Render());
+        }
+
+        [Fact]
+        public void Lobby_ShowsBannerAndMyTableCount_AndAsksForRewards()
+        {
+            Assert.True(StandIns.Eventually(() => Render().Contains("My Tables: 2")));
+            Assert.Contains("src=http://127.0.0.1/banners/teenpatti-weekend.html", Render());
+            string[] requests = standIns.Server.ApiRequests.ToArray();
+            Assert.Contains(requests, r => r.StartsWith("GetMyActiveTableData {\"SkinId\":0,\"PlayerName\":\"player@test\"}"));
+            Assert.Contains(requests, r => r.StartsWith("GetRewards"));
+        }
+
+        [Theory]
+        [InlineData("TOURNAMENTS", Constants.SCREEN_TOURNEY_PAGE)]
+        [InlineData("CASHIER", Constants.SCREEN_CASHIER_PAGE)]
+        [InlineData("PROFILE", Constants.SCREEN_PROFILE_PAGE)]
+        public void SideMenu_TakesTheRequestToApp(string item, string screen)
+        {
+            Do(() => Screen.Tap("icon_menu"));
+            Do(() => Screen.Tap(item));
+
+            Assert.Equal(screen, App.CurrentLobby);
+            Assert.DoesNotContain(item, Render());
+        }
+
+        [Fact]
+        public void Logout_ClearsTheSession()
+        {
+            Do(() => Screen.Tap("icon_menu"));
+            Do(() => Screen.Tap("LOGOUT"));
+
+            Assert.False(ModCommon.IsUserLogin);
+            Assert.Contains("You have logged out.", Render());
+            Do(() => MessagingCenter.Send((App)Application.Current, "SETCASHGAMEPAGE"));
+            Assert.DoesNotContain("NewGameLobby", Render());
+        }
+
+        [Fact]
+        public void LobbyError_ReachesTheServerAsAppsErrorLog()
+        {
+            ModCommon.WebAPi = standIns.Server.ApiBase + "Nowhere/";
+            Do(() => NewGameLobby.FetchandUpdateGameTablesList(false));
+
+            Assert.True(StandIns.Eventually(() => standIns.Server.ReceivedLines.Any(l => l.StartsWith("APPSERRORLOG\tplayer@test\t1\tANDROID- Error Home-GetLobbyTables"))));
+            ModCommon.WebAPi = standIns.Server.ApiBase;
+        }
+    }
+}
