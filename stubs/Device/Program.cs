@@ -12,7 +12,7 @@ namespace TorvivexPhone
     public static class Program
     {
         const string Usage = "options: --data <folder> --rules <file> --api <url> --email <e-mail> --password <pw>";
-        const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | back | server <line> | quit";
+        const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | pull <list> | rotate <#n|name> | back | server <line> | quit";
 
         static int Main(string[] args)
         {
@@ -66,6 +66,8 @@ namespace TorvivexPhone
                 else if (command == "type" && target != "") Act(() => Screen.Type(target, after));
                 else if (command == "pick" && int.TryParse(after, out int row)) Act(() => Screen.Pick(target, row));
                 else if (command == "back") Act(Screen.Back);
+                else if (command == "pull" && rest != "") Act(() => Screen.Pull(rest));
+                else if (command == "rotate" && rest != "") Act(() => Screen.Rotate(rest));
                 else if (command == "server" && server == null) Console.WriteLine("[phone] no server stand-in runs here (--api was given)");
                 else if (command == "server") server.Send(rest.Replace("\\t", "\t"));
                 else { Console.WriteLine("[phone] " + Help); continue; }

@@ -315,6 +315,27 @@ namespace TorvivexPhone
             PickRow(list ?? throw new ScreenException(Describe(lv) + " has " + rows.Values.Count(r => r.List == lv) + " rows shown"), group, index);
         }
 
+        /// <summary>Pulls a list (or the list around target) down to refresh it.</summary>
+        public static void Pull(string target)
+        {
+            Element e = Find(target);
+            while (e != null && !(e is ListView)) e = e.Parent;
+            ((IListViewController)(e as ListView ?? throw new ScreenException("no list at '" + target + "'"))).SendRefreshing();
+        }
+
+        /// <summary>Turns two fingers on an element, reported by the nearest layout (it or a parent)
+        /// that takes rotations through its OnRotated(angle).</summary>
+        public static void Rotate(string target)
+        {
+            for (Element e = Find(target); e != null; e = e.Parent)
+                if (e.GetType().GetMethod("OnRotated") is MethodInfo rotated)
+                {
+                    rotated.Invoke(e, new object[] { 90d });
+                    return;
+                }
+            throw new ScreenException("nothing takes a rotation at '" + target + "'");
+        }
+
         /// <summary>A row's place; a cell from an earlier screen of a recycling list is found by its item.</summary>
         static (ListView List, int Group, int Row) RowOf(Cell c) =>
             rows.TryGetValue(c, out var r) ? r : rows.FirstOrDefault(x => c.Parent != null && x.Key.Parent == c.Parent && Equals(x.Key.BindingContext, c.BindingContext)).Value;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using torvivex;
 using torvivex.Helpers;
 using torvivex.Models;
@@ -65,10 +64,6 @@ namespace Torvivex.Tests
             return lines[index + 1];
         }
 
-        public static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
 
         public static string LastRequest(StandIns standIns, string api)
         {

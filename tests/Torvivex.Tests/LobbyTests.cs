@@ -19,12 +19,11 @@ namespace Torvivex.Tests
     public class LobbyTests
     {
         readonly StandIns standIns;
-        readonly NewGameLobby lobby;
 
         public LobbyTests(StandIns standIns)
         {
             this.standIns = standIns;
-            lobby = Start(standIns);
+            Start(standIns);
         }
 
         [Fact]
@@ -103,14 +102,14 @@ namespace Torvivex.Tests
             Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters")) >= 2));
 
             int before = standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters"));
-            Do(() => Field<ListView>(lobby, "GameTableList").RefreshCommand.Execute(null));
+            Do(() => Screen.Pull("GameTableList"));
             Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters")) > before));
         }
 
         [Fact]
         public void RotateGesture_SwitchesListAndGrid()
         {
-            Do(() => ((MR.Gestures.RelativeLayout)lobby.Content).OnRotated(90));
+            Do(() => Screen.Rotate("GameTableList"));
 
             string screen = Render();
             Assert.Contains("FlowListView GameTableList2", screen);
