@@ -105,7 +105,16 @@ namespace torvivex
         void ShowCashGameLobby()
         {
             CurrentLobby = Constants.SCREEN_LOBBY_PAGE;
-            MainPage = new NavigationPage(new NewGameLobby());
+            ShowPage(new NavigationPage(new NewGameLobby()));
+        }
+
+        /// <summary>
+        /// Shows a page in place of the one on screen, whose timers stop.
+        /// </summary>
+        void ShowPage(Page ObjPage)
+        {
+            ((MainPage as NavigationPage)?.RootPage as IDisposable)?.Dispose();
+            MainPage = ObjPage;
         }
 
         void SubscribeMessages()
@@ -142,7 +151,7 @@ namespace torvivex
             ModCommon.UnsubscribeMessage();
             objMainUserViewModel.objAsyncSocketClient.Disconnect();
             SettingsImplementationChanges.Password = "";
-            MainPage = new ContentPage { Content = new Label { Text = "You have logged out.", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center } };
+            ShowPage(new ContentPage { Content = new Label { Text = "You have logged out.", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center } });
         }
 
         /// <summary>

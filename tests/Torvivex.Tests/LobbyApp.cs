@@ -19,6 +19,7 @@ namespace Torvivex.Tests
         {
             Phone.Run(() =>
             {
+                ((Application.Current?.MainPage as NavigationPage)?.RootPage as IDisposable)?.Dispose();
                 if (Application.Current is App && ModCommon.IsUserLogin)
                     ModCommon.UnsubscribeMessage();
                 ModCommon.ActiveGameList.Clear();

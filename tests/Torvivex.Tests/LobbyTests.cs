@@ -96,14 +96,18 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void TableList_RefreshesByPullAndByTheTimer()
+        public void TableList_RefreshesByTheTimerAndByPull()
         {
-            // The timer's first tick follows the first load.
-            Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters")) >= 2));
+            int TableRequests() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters"));
 
-            int before = standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters"));
+            // The first load, then the timer's first tick.
+            int before = TableRequests();
+            Start(standIns);
+            Assert.True(StandIns.Eventually(() => TableRequests() == before + 2));
+
+            before = TableRequests();
             Do(() => Screen.Pull("GameTableList"));
-            Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetTeenPattiTablesFilters")) > before));
+            Assert.True(StandIns.Eventually(() => TableRequests() == before + 1));
         }
 
         [Fact]
