@@ -16,6 +16,8 @@ namespace Rg.Plugins.Popup.Pages
             set => SetValue(CloseWhenBackgroundIsClickedProperty, value);
         }
 
+        public Rg.Plugins.Popup.Animations.MoveAnimation Animation { get; set; }
+
         public bool HasKeyboardOffset
         {
             get => (bool)GetValue(HasKeyboardOffsetProperty);

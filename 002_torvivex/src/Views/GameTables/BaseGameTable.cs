@@ -10,12 +10,12 @@ namespace torvivex.Views.GameTables
     {
         public int tableId;
         public string tableName = "";
-        public BaseGameTable(int id, string name)
+        public BaseGameTable(object sender, int tableId, string TableName)
         {
-            tableId = id;
-            tableName = name;
+            this.tableId = tableId;
+            tableName = TableName;
         }
-        public void NotifyPlayerControl(int seatNo, string Command, string[] objCommandDetails)
+        public void NotifyPlayerControl(int seatNo, string Command, params string[] objCommandDetails)
         {
             if (UpdatePlayerControl != null)
             {

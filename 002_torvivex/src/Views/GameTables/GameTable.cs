@@ -6,7 +6,7 @@ using Xamarin.Forms;
 
 namespace torvivex.Views.GameTables
 {
-    public partial class GameTable : ContentPage
+    public partial class TeenPattiGameTableView : ContentPage
     {
         public async Task RunCardAniationNew(List<string> playerCardArray, int cardIndex)
         {

@@ -1,5 +1,4 @@
 using System;
-using torvivex.Controls;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels.GameTables;
 using torvivex.Models;

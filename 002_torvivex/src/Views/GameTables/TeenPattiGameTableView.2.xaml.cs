@@ -1,7 +1,6 @@
 using System;
 using System.Timers;
 using torvivex.Droid;
-using torvivex.Droid.EventArgsHandler;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels.GameTables;
 using Xamarin.Forms;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Diagnostics;
 
 using Xamarin.Forms;
-using ProgressRingControl.Forms.Plugin;
 
 using Plugin.Settings;
 using torvivex.Views;
@@ -12,10 +11,7 @@ using torvivex.Models;
 
 using System.Text;
 using torvivex.UtilityClasses;
-using SkiaSharp.Views.Forms;
-using SkiaSharp;
 using DLToolkit.Forms.Controls;
-using Lottie.Forms;
 
 namespace torvivex.Views.GameTables
 {

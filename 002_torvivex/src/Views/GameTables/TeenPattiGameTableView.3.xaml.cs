@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using torvivex.Models;
 using torvivex.UtilityClasses;
-using torvivex.EnumList;
 using torvivex.ViewModels.GameTables;
 
 namespace torvivex.Views.GameTables

@@ -1,24 +1,10 @@
-using Plugin.CurrentActivity;
-using Plutonium.GameEngine;
-using Plutonium.GameEngine.Sources.Base;
-using Plutonium.GameEngine.Sources.Details;
-using Plutonium.GameEngine.Sources.Details.Base;
-using Plutonium.GameEngine.Sources.Entities.Base;
-using Plutonium.GameEngine.Sources.Enums;
-using Plutonium.GameEngine.Sources.Enums.Game;
-using Plutonium.GameEngine.Sources.Events.Commands;
-using Plutonium.GameEngine.Sources.Types;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Android.App;
 using Android.Graphics;
-using Android.OS;
 using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 using DLToolkit.Forms.Controls;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup;
@@ -27,15 +13,10 @@ using torvivex.ViewModels;
 using torvivex.ViewModels.GameTables;
 using torvivex.Views.ActionButton;
 using torvivex.Views.CocossharpGameTable;
-using torvivex.Views.CocossharpGameTable.LayerBuilders;
-using torvivex.Views.CocossharpGameTable.PlutonumGame.Components;
-using torvivex.Views.CocossharpGameTable.PopUp;
 using torvivex.Views.CocossharpGameTable.POPUPPAGES;
 using torvivex.Views.GameTables.SubViews;
-using torvivex.Views.Store;
 using torvivex.WebCall;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 
 namespace torvivex.Views.GameTables
 {

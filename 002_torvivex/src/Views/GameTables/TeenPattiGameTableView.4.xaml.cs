@@ -1,15 +1,10 @@
 using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using Plugin.Multilingual;
 using Plugin.SimpleAudioPlayer;
-using ProgressRing.Forms.Plugin;
-using Lottie.Forms;
-using torvivex.Services;
 using System.Resources;
 using torvivex.UtilityClasses;
 using torvivex.Models;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 
 namespace torvivex.Views.GameTables

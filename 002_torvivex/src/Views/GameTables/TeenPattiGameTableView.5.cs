@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using CstScanbotSDK.Forms.Controls;
 using torvivex.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

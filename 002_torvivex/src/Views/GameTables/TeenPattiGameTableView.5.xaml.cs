@@ -5,5 +5,8 @@ namespace torvivex.Views.GameTables
 {
     public partial class TeenPattiGameTableView : ContentPage, IDisposable
     {
+        public void Dispose()
+        {
+        }
     }
 }

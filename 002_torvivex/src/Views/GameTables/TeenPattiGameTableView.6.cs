@@ -1,9 +1,7 @@
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using System;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels.GameTables;
-using torvivex.Views.Animation;
 using torvivex.Views.GameTables.SubViews;
 using Xamarin.Forms;
 using Image = Xamarin.Forms.Image;

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rg.Plugins.Popup.Extensions;
-using Microcharts;
-using SkiaSharp;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Timers;
 using Xamarin.Essentials;
-using ScanbotSDK.Xamarin.Forms;
-using static torvivex.Enums;
 using torvivex.Views.GameTables.SubViews;
 using torvivex.Models;
 using torvivex.UtilityClasses;

@@ -8,8 +8,6 @@ using torvivex.UtilityClasses;
 using System.Net.Sockets;
 using Xamarin.Essentials;
 using Android.Graphics;
-using Android.Views;
-using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Services;
 using torvivex.ViewModels.Lobby;
 using torvivex.Views.GameTables.SubViews;

@@ -1,24 +1,10 @@
 using System;
-using torvivex.Common;
-using torvivex.CustomControls;
-using torvivex.Models.Game;
-using torvivex.Services.Backend;
-using torvivex.Services.Game;
-using torvivex.Services.Popup;
-using torvivex.Services.Settings;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels;
-using torvivex.Views.Game;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static torvivex.Convertors.GameEnum;
 using Newtonsoft.Json;
-using Convertors;
 using Newtonsoft.Json.Linq;
-using torvivex.Models.BackendAPI;
-using torvivex.Services.BackendAPI;
-using Plugin.Badge.Abstractions;
 
 
 namespace torvivex.Views.GameTables

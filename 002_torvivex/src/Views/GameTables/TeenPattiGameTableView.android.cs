@@ -6,10 +6,7 @@ using System.Collections.ObjectModel;
 using torvivex;
 using torvivex.UtilityClasses;
 using static torvivex.ViewModels.GameTables.TeenPattiGameTableViewModel;
-using Plugin.Multilingual;
 using Plugin.SimpleAudioPlayer;
-using static torvivex.UtilityClasses.CSTCoreClass;
-using torvivex.Views.Popups.Sounds_Effect;
 using static torvivex.Views.GameTables.SubViews.CSTGameTableMenuControl;
 
 namespace torvivex.Views.GameTables

@@ -238,7 +238,7 @@ namespace torvivex.Views.GameTables {
 		public bool IsGpsRestrictedTable;
 		public bool IsDeviceGPSIsEnable;
 		private double defualtCardYLocation;
-		private object objTable;
+		private dynamic objTable;
 		public int SeatNoUsedForCalltime;
 		public string ActionTypeUsedForCalltime;
 		private FoldCheckPopup ObjFoldCheckPopup;

@@ -1,4 +1,3 @@
-using Plugin.Multilingual;
 using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Pages;
 using System;
@@ -8,10 +7,7 @@ using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels;
 using Xamarin.Forms;
-using torvivex.Views.Popups;
 using torvivex.ViewModels.GameTables;
-using torvivex.Assets.LanguageResource;
-using torvivex.Utilities;
 using Xamarin.Essentials;
 using torvivex.Views;
 using torvivex.Views.CocossharpGameTable.POPUPPAGES;

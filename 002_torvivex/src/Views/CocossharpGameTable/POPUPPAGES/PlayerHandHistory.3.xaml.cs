@@ -1,14 +1,11 @@
 using System;
 using Rg.Plugins.Popup.Animations;
-using Rg.Plugins.Popup.Extensions;
-using torvivex.CocossharpClasses.RoomModel;
 using torvivex.UtilityClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerHandHistory : Rg.Plugins.Popup.Pages.PopupPage, IDisposable
     {
         /// <summary>
@@ -20,6 +17,10 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             // The converters the XAML uses are not declared on this page, so they must come from
             // application resources.
             InitializeComponent();
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace torvivex.Models
+{
+    public class PlayerChipCoOrdinates
+    {
+    }
+}

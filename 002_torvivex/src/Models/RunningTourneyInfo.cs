@@ -1,0 +1,10 @@
+using System;
+using Xamarin.Forms;
+using Rg.Plugins.Popup.Pages;
+
+namespace torvivex.Models
+{
+    public class RunningTourneyInfo : PopupPage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace torvivex.NativeControls
+{
+    public class CSTTeenPattiActionBtns : ContentView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace torvivex.UtilityClasses
+{
+    public class CSTTeenPattiPlayerControl : ContentView
+    {
+    }
+}

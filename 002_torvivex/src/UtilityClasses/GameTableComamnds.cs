@@ -1,0 +1,6 @@
+namespace torvivex
+{
+    public static class GameTableComamnds
+    {
+    }
+}

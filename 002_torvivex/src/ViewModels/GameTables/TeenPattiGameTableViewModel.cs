@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace torvivex.ViewModels.GameTables
+{
+    public class TeenPattiGameTableViewModel : Models.ChangePropertyClass
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace torvivex.Views.GameTables.SubViews
+{
+    public class CSTGameTableMenuControl : ContentView
+    {
+    }
+}
