@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using torvivex.Helpers;
 using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Utility;
@@ -12,7 +11,7 @@ using Xamarin.Forms;
 
 namespace torvivex
 {
-    public class App : Application
+    public partial class App : Application
     {
         public static App Instance;
         public static MainUserViewModel objMainUserViewModel;
@@ -25,11 +24,17 @@ namespace torvivex
         /// Display scale factor: design sizes are multiplied by it.
         /// </summary>
         public static double DSF = 1;
+        public static double DisplayScaleX = 1;
+        public static double DisplayScaleY = 1;
+        public static double DefaultFontSize8 = 8;
+        public static double DefaultFontSize10 = 10;
         public static double DefaultFontSize12 = 12;
         public static double DefaultFontSize13 = 13;
         public static double DefaultFontSize14 = 14;
         public static double DefaultFontSize15 = 15;
         public static double DefaultFontSize16 = 16;
+        public static double DefaultFontSize18 = 18;
+        public static double DefaultFontSize19 = 19;
 
         public App()
         {
@@ -102,6 +107,11 @@ namespace torvivex
             return Pixels / Device.Info.ScalingFactor;
         }
 
+        public static double ConvertHeightPixelsToDp(int Pixels)
+        {
+            return Pixels / Device.Info.ScalingFactor;
+        }
+
         void ShowCashGameLobby()
         {
             CurrentLobby = Constants.SCREEN_LOBBY_PAGE;
@@ -134,7 +144,15 @@ namespace torvivex
             MessagingCenter.Subscribe<App>(this, "AddGameLoadingPage", async s => await ModCommon.ShowGamePageLoading());
             MessagingCenter.Subscribe<App>(this, "RemoveGameLoadingPage", async s => await ModCommon.ClosePopupPage());
             MessagingCenter.Subscribe<App, string>(this, "ShowLogoutPage", (s, UserEmail) => Logout());
+            SubscribeGameTableMessages();
         }
+
+        /// <summary>
+        /// The Teen Patti table's part (App.GameTables.cs): the table page made from the row a lobby
+        /// passed, and the table messages that show, switch and close it.
+        /// </summary>
+        partial void CreateGameTable(object TableData);
+        partial void SubscribeGameTableMessages();
 
         /// <summary>
         /// A table chosen in a lobby joins the open tables.
@@ -143,6 +161,7 @@ namespace torvivex
         {
             dynamic ObjTable = TableData;
             ModCommon.ActiveGameList[(string)ObjTable.tableid] = Convert.ToInt32(ObjTable.GameID);
+            CreateGameTable(TableData);
             return Task.CompletedTask;
         }
 

@@ -3,7 +3,7 @@
 using System;
 using System.IO;
 using System.Threading;
-using torvivex.Helpers;
+using torvivex;
 using torvivex.UtilityClasses;
 using TorvivexServer;
 
@@ -46,6 +46,9 @@ namespace TorvivexPhone
                 server.Logged += line => Console.WriteLine("[server] " + line);
                 server.Start();
                 api = server.ApiBase;
+                // The Teen Patti tables' socket goes to the stand-in too.
+                ModCommon.TEENPATTIIP_ADDRESS = "127.0.0.1";
+                ModCommon.TEENPATTIPORT = server.SocketPort.ToString();
                 Console.WriteLine("[phone] server stand-in at " + api + ", socket port " + server.SocketPort + " (data " + data + ")");
             }
             // The app must never reach the addresses ModCommon names: both API bases go to the stand-in.

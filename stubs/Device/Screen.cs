@@ -26,6 +26,13 @@ namespace TorvivexPhone
         static List<Item> last = new List<Item>(), now = new List<Item>();
         static List<Page> shown = new List<Page>();
         static bool syncQueued;
+        static readonly List<string> sounds = new List<string>();
+
+        /// <summary>The phone has no speaker: a sound the app plays is named under the next screen.</summary>
+        static Screen()
+        {
+            Plugin.SimpleAudioPlayer.CrossSimpleAudioPlayer.SoundPlayed += name => { lock (sounds) sounds.Add(name); };
+        }
 
         /// <summary>Starts the app as a platform head does: OnStart, then the shown pages' Appearing, and
         /// from then on Disappearing/Appearing whenever the page on top changes (popups see to their own).</summary>
@@ -80,7 +87,9 @@ namespace TorvivexPhone
         public static string Render()
         {
             now = last = Walk();
-            return string.Concat(last.Select(i => i.Line + Environment.NewLine));
+            string played;
+            lock (sounds) { played = string.Concat(sounds.Select(name => "(sound " + name + ")" + Environment.NewLine)); sounds.Clear(); }
+            return string.Concat(last.Select(i => i.Line + Environment.NewLine)) + played;
         }
 
         static List<Item> Walk()

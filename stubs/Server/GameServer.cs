@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using torvivex.UtilityClasses;
 
@@ -18,7 +19,8 @@ namespace TorvivexServer
         readonly string dataFolder, rulesFile;
         readonly HttpListener http = new HttpListener();
         readonly TcpListener tcp;
-        readonly List<StreamWriter> clients = new List<StreamWriter>();
+        readonly Dictionary<int, StreamWriter> clients = new Dictionary<int, StreamWriter>();
+        int connections;
         readonly List<string> received = new List<string>(), apiRequests = new List<string>();
         volatile bool stopped;
 
@@ -132,8 +134,9 @@ namespace TorvivexServer
         {
             var stream = client.GetStream();
             var writer = new StreamWriter(stream, new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
-            lock (clients) clients.Add(writer);
-            Log("CONNECT " + client.Client.RemoteEndPoint);
+            int id = Interlocked.Increment(ref connections);
+            lock (clients) clients.Add(id, writer);
+            Log("CONNECT #" + id + " " + client.Client.RemoteEndPoint);
             try
             {
                 using (var reader = new StreamReader(stream, Encoding.UTF8))
@@ -150,7 +153,7 @@ namespace TorvivexServer
             catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException) { }
             finally
             {
-                lock (clients) clients.Remove(writer);
+                lock (clients) clients.Remove(id);
                 client.Close();
                 if (!stopped) Log("DISCONNECT");
             }
@@ -182,10 +185,14 @@ namespace TorvivexServer
             catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException) { }
         }
 
+        /// <summary>Sends a line to every connection, or with "@n " in front to connection n alone
+        /// (numbered from 1 in the order they connected).</summary>
         public void Send(string line)
         {
             StreamWriter[] all;
-            lock (clients) all = clients.ToArray();
+            Match to = Regex.Match(line, @"^@(\d+) ");
+            if (to.Success) line = line.Substring(to.Length);
+            lock (clients) all = clients.Where(c => !to.Success || c.Key == int.Parse(to.Groups[1].Value)).Select(c => c.Value).ToArray();
             if (all.Length == 0) Log("SEND (no client connected) " + line.Replace("\t", " | "));
             foreach (var w in all) Write(w, line);
         }
@@ -197,7 +204,7 @@ namespace TorvivexServer
             try { http.Close(); } catch { }
             try { tcp.Stop(); } catch { }
             StreamWriter[] all;
-            lock (clients) { all = clients.ToArray(); clients.Clear(); }
+            lock (clients) { all = clients.Values.ToArray(); clients.Clear(); }
             foreach (var w in all) try { w.BaseStream.Dispose(); } catch { }
         }
     }

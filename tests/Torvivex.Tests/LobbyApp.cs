@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using torvivex;
-using torvivex.Helpers;
 using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Views.Lobby;

@@ -1,4 +1,4 @@
-using torvivex.Helpers;
+using torvivex;
 using torvivex.UtilityClasses;
 using Xunit;
 

@@ -1,7 +1,7 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 
-namespace torvivex.Helpers
+namespace torvivex
 {
     /// <summary>
     /// The player's saved settings, kept by the settings plug-in across runs of the app.
@@ -29,6 +29,34 @@ namespace torvivex.Helpers
         {
             get => AppSettings.GetValueOrDefault(nameof(Password), "");
             set => AppSettings.AddOrUpdateValue(nameof(Password), value);
+        }
+
+        /// <summary>
+        /// How the player sits at a table: SITMINILIMIT or SITMAXLIMIT buy in at once with the
+        /// table's limit; anything else opens the buy-in popup.
+        /// </summary>
+        public static string DefaultCreditSit
+        {
+            get => AppSettings.GetValueOrDefault(nameof(DefaultCreditSit), "");
+            set => AppSettings.AddOrUpdateValue(nameof(DefaultCreditSit), value);
+        }
+
+        public static bool DisableEmoticons
+        {
+            get => AppSettings.GetValueOrDefault(nameof(DisableEmoticons), false);
+            set => AppSettings.AddOrUpdateValue(nameof(DisableEmoticons), value);
+        }
+
+        public static bool IsDisablePopup
+        {
+            get => AppSettings.GetValueOrDefault(nameof(IsDisablePopup), false);
+            set => AppSettings.AddOrUpdateValue(nameof(IsDisablePopup), value);
+        }
+
+        public static string TABLENAME
+        {
+            get => AppSettings.GetValueOrDefault(nameof(TABLENAME), "GameTable1");
+            set => AppSettings.AddOrUpdateValue(nameof(TABLENAME), value);
         }
     }
 }

@@ -1,9 +1,18 @@
-using System;
-using Xamarin.Forms;
-
 namespace torvivex.Models
 {
+    /// <summary>
+    /// What the credit (buy-in / top-up) popup shows and checks: the table limits, the player's
+    /// available balance, the chips already on the table and the seat it is for.
+    /// </summary>
     public class AskCreditData
     {
+        public double Min_Limit { get; set; }
+        public double Max_Limit { get; set; }
+        public double Credit { get; set; }
+        /// <summary>True when opened from the menu to top up; false when buying in at a reserved seat.</summary>
+        public bool IsManually { get; set; }
+        public double TableCredit { get; set; }
+        public int SeatNo { get; set; }
+        public double BigBlind { get; set; }
     }
 }

@@ -19,6 +19,15 @@ namespace torvivex.UtilityClasses
         public static ImageSource Image_Waiting = "Icon_Waiting";
         public static ImageSource Image_BombPot = "icon_bombpot";
         public static ImageSource Image_User1 = "icon_user";
+        public static ImageSource Icon_MainChip = "Icon_MainChip";
+        public static ImageSource Icon_PlayerChip = "Icon_PlayerChip";
+        public static ImageSource Icon_SideChip = "Icon_SideChip";
+        public static double CardWidth = App.ConvertWidthPixelsToDp(96);
+        public static double CardHeight = App.ConvertHeightPixelsToDp(141);
+        public static double BtnBlankWidth = App.ConvertWidthPixelsToDp(360);
+        public static double BtnBlankHeight = App.ConvertHeightPixelsToDp(120);
+        public static double RowHeight12PX = App.ConvertHeightPixelsToDp(12);
+        public static double RowHeight300PX = App.ConvertHeightPixelsToDp(300);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;

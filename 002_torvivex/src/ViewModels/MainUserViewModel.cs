@@ -17,6 +17,8 @@ namespace torvivex.ViewModels
         public string Password { get; set; }
         public string UserId { get; set; }
         public int SkinID { get; set; }
+        public bool IsTourney { get; set; }
+        public ProfileMedia ProfilePix { get; set; } = new ProfileMedia();
         public bool IsFreeChipPopupClosed { get; set; }
         public AsyncSocketClient objAsyncSocketClient { get; set; } = new AsyncSocketClient();
 
@@ -57,5 +59,13 @@ namespace torvivex.ViewModels
                 ModCommon.TraceLog("Error MainUserViewModel-SetCredits " + ex.Message);
             }
         }
+    }
+
+    /// <summary>
+    /// The player's profile picture as the server stores it.
+    /// </summary>
+    public class ProfileMedia
+    {
+        public string MediaFullPath { get; set; }
     }
 }

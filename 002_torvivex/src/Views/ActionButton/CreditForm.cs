@@ -1,10 +1,130 @@
+using System.Linq;
 using System;
-using Xamarin.Forms;
+using System.Globalization;
+using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using torvivex.Models;
+using torvivex.UtilityClasses;
+using torvivex.Views.CocossharpGameTable.POPUPPAGES;
+using Xamarin.Forms;
 
 namespace torvivex.Views.ActionButton
 {
+    /// <summary>
+    /// Buy-in / top-up popup. Shows the table limits and the available credit, takes an amount
+    /// (the minimum by default) and reports through PopupCommand:
+    /// ["SEATONTABLE", "", amount, seat] when buying in at a reserved seat (IsManually false),
+    /// ["CREDIT", "", amount] for a top-up, ["CLOSECREDITPOPUP", "", seat] when closed without OK.
+    /// </summary>
     public class CreditForm : PopupPage
     {
+        public event PopupCommandDelegate PopupCommand;
+
+        readonly AskCreditData ObjCreditData;
+        readonly Entry AmountEntry;
+
+        public CreditForm(AskCreditData ObjCredit)
+        {
+            ObjCreditData = ObjCredit;
+            CloseWhenBackgroundIsClicked = false;
+            AmountEntry = new Entry { Keyboard = Keyboard.Numeric, Text = ObjCreditData.Min_Limit.ToString(CultureInfo.InvariantCulture), TextColor = Color.White, WidthRequest = 200, HorizontalOptions = LayoutOptions.Center };
+            SubmitImage BtnOK = NewButton("OK");
+            BtnOK.Completed += async (s, e) => await OnBtnOK();
+            SubmitImage BtnClose = NewButton("Close");
+            BtnClose.Completed += async (s, e) => await OnBtnClose();
+            Content = new StackLayout
+            {
+                BackgroundColor = Color.FromHex("#E6101010"),
+                Padding = 20,
+                Spacing = 8,
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Center,
+                Children =
+                {
+                    NewLabel(ObjCreditData.IsManually ? "Top Up" : "Buy In", 20),
+                    NewLabel("Minimum : " + ObjCreditData.Min_Limit),
+                    NewLabel("Maximum : " + ObjCreditData.Max_Limit),
+                    NewLabel("Available Credit : " + ObjCreditData.Credit),
+                    NewLabel("Table Credit : " + ObjCreditData.TableCredit),
+                    NewLabel("Big Blind : " + ObjCreditData.BigBlind),
+                    AmountEntry,
+                    new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Center, Children = { BtnOK, BtnClose } }
+                }
+            };
+        }
+
+        /// <summary>
+        /// Refuses an amount that is not a number, outside [Min_Limit, Max_Limit] or above the
+        /// available credit; otherwise closes and sends the buy-in or top-up.
+        /// </summary>
+        async Task OnBtnOK()
+        {
+            try
+            {
+                if (!double.TryParse(AmountEntry.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double Amount) || Amount < ObjCreditData.Min_Limit || Amount > ObjCreditData.Max_Limit)
+                {
+                    CustomToast.ShortMessage("Amount must be between " + ObjCreditData.Min_Limit + " and " + ObjCreditData.Max_Limit);
+                    return;
+                }
+                if (Amount > ObjCreditData.Credit)
+                {
+                    CustomToast.ShortMessage("Not enough balance");
+                    return;
+                }
+                await ClosePopup();
+                string StrAmount = Amount.ToString(CultureInfo.InvariantCulture);
+                if (ObjCreditData.IsManually)
+                    PopupCommand?.Invoke(new string[] { "CREDIT", "", StrAmount });
+                else
+                    PopupCommand?.Invoke(new string[] { "SEATONTABLE", "", StrAmount, ObjCreditData.SeatNo.ToString() });
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error CreditForm OnBtnOK " + ex.Message);
+            }
+        }
+
+        async Task OnBtnClose()
+        {
+            try
+            {
+                await ClosePopup();
+                PopupCommand?.Invoke(new string[] { "CLOSECREDITPOPUP", "", ObjCreditData.SeatNo.ToString() });
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error CreditForm OnBtnClose " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Removes this page if it is still on the popup stack.
+        /// </summary>
+        async Task ClosePopup()
+        {
+            try
+            {
+                if (PopupNavigation.Instance.PopupStack.Contains(this))
+                    await PopupNavigation.Instance.RemovePageAsync(this);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error CreditForm ClosePopup " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Hardware back works like the Close button.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            _ = OnBtnClose();
+            return true;
+        }
+
+        static Label NewLabel(string Text, double FontSize = 16) => new Label { Text = Text, FontSize = FontSize, TextColor = Color.White, HorizontalTextAlignment = TextAlignment.Center };
+
+        static SubmitImage NewButton(string Text) => new SubmitImage { RegularSource = "BtnBlank", LabelText = Text, WidthRequest = 120, HeightRequest = 45 };
     }
 }

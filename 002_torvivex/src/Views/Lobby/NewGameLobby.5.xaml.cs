@@ -3,7 +3,6 @@ using MR.Gestures;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Diagnostics;
-using torvivex.Helpers;
 using torvivex.Env;
 using torvivex.Models;
 using torvivex.NativeControls;
