@@ -1,9 +1,6 @@
-using System.Linq;
 using System.Globalization;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using torvivex.UtilityClasses;
-using torvivex.Views.ActionButton;
 using Xamarin.Forms;
 
 namespace torvivex.Models
@@ -22,27 +19,13 @@ namespace torvivex.Models
         public string ProfileURL { get; set; }
 
         readonly Image ImgProfile = new Image { WidthRequest = 80, HeightRequest = 80, HorizontalOptions = LayoutOptions.Center };
-        readonly Label LblName = NewLabel(20);
-        readonly Label LblPlayerID = NewLabel(16);
-        readonly Label LblSeatNo = NewLabel(16);
+        readonly Label LblName = TablePopupLayout.NewLabel(FontSize: 20);
+        readonly Label LblPlayerID = TablePopupLayout.NewLabel();
+        readonly Label LblSeatNo = TablePopupLayout.NewLabel();
 
         public ShowOtherProfileData()
         {
-            SubmitImage BtnClose = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Close", WidthRequest = 120, HeightRequest = 45, HorizontalOptions = LayoutOptions.Center };
-            BtnClose.Completed += async (s, e) =>
-            {
-                if (PopupNavigation.Instance.PopupStack.Contains(this))
-                    await PopupNavigation.Instance.RemovePageAsync(this);
-            };
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 8,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children = { ImgProfile, LblName, LblPlayerID, LblSeatNo, BtnClose }
-            };
+            Content = TablePopupLayout.NewPanel(ImgProfile, LblName, LblPlayerID, LblSeatNo, TablePopupLayout.NewCloseButton(this));
         }
 
         protected override void OnAppearing()
@@ -59,7 +42,5 @@ namespace torvivex.Models
             base.OnDisappearing();
             IsPageOpen = false;
         }
-
-        static Label NewLabel(double FontSize) => new Label { TextColor = Color.White, FontSize = FontSize, HorizontalTextAlignment = TextAlignment.Center };
     }
 }

@@ -1,7 +1,5 @@
-using System.Linq;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
-using torvivex.Views.ActionButton;
+using torvivex.UtilityClasses;
 using Xamarin.Forms;
 
 namespace torvivex.Models
@@ -19,28 +17,14 @@ namespace torvivex.Models
         public int EmojiLeft { get; set; }
         public int TimeBankLeft { get; set; }
 
-        readonly Label LblName = NewLabel(20);
-        readonly Label LblPlayerID = NewLabel(16);
-        readonly Label LblEmojiLeft = NewLabel(16);
-        readonly Label LblTimeBankLeft = NewLabel(16);
+        readonly Label LblName = TablePopupLayout.NewLabel(FontSize: 20);
+        readonly Label LblPlayerID = TablePopupLayout.NewLabel();
+        readonly Label LblEmojiLeft = TablePopupLayout.NewLabel();
+        readonly Label LblTimeBankLeft = TablePopupLayout.NewLabel();
 
         public ShowOwnProfileData()
         {
-            SubmitImage BtnClose = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Close", WidthRequest = 120, HeightRequest = 45, HorizontalOptions = LayoutOptions.Center };
-            BtnClose.Completed += async (s, e) =>
-            {
-                if (PopupNavigation.Instance.PopupStack.Contains(this))
-                    await PopupNavigation.Instance.RemovePageAsync(this);
-            };
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 8,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children = { LblName, LblPlayerID, LblEmojiLeft, LblTimeBankLeft, BtnClose }
-            };
+            Content = TablePopupLayout.NewPanel(LblName, LblPlayerID, LblEmojiLeft, LblTimeBankLeft, TablePopupLayout.NewCloseButton(this));
         }
 
         protected override void OnAppearing()
@@ -57,7 +41,5 @@ namespace torvivex.Models
             base.OnDisappearing();
             IsPageOpen = false;
         }
-
-        static Label NewLabel(double FontSize) => new Label { TextColor = Color.White, FontSize = FontSize, HorizontalTextAlignment = TextAlignment.Center };
     }
 }

@@ -1,9 +1,7 @@
-using System.Linq;
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Views.CocossharpGameTable.POPUPPAGES;
@@ -29,29 +27,19 @@ namespace torvivex.Views.ActionButton
             ObjCreditData = ObjCredit;
             CloseWhenBackgroundIsClicked = false;
             AmountEntry = new Entry { Keyboard = Keyboard.Numeric, Text = ObjCreditData.Min_Limit.ToString(CultureInfo.InvariantCulture), TextColor = Color.White, WidthRequest = 200, HorizontalOptions = LayoutOptions.Center };
-            SubmitImage BtnOK = NewButton("OK");
+            SubmitImage BtnOK = TablePopupLayout.NewButton("OK");
             BtnOK.Completed += async (s, e) => await OnBtnOK();
-            SubmitImage BtnClose = NewButton("Close");
+            SubmitImage BtnClose = TablePopupLayout.NewButton("Close");
             BtnClose.Completed += async (s, e) => await OnBtnClose();
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 8,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children =
-                {
-                    NewLabel(ObjCreditData.IsManually ? "Top Up" : "Buy In", 20),
-                    NewLabel("Minimum : " + ObjCreditData.Min_Limit),
-                    NewLabel("Maximum : " + ObjCreditData.Max_Limit),
-                    NewLabel("Available Credit : " + ObjCreditData.Credit),
-                    NewLabel("Table Credit : " + ObjCreditData.TableCredit),
-                    NewLabel("Big Blind : " + ObjCreditData.BigBlind),
-                    AmountEntry,
-                    new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Center, Children = { BtnOK, BtnClose } }
-                }
-            };
+            Content = TablePopupLayout.NewPanel(
+                TablePopupLayout.NewLabel(ObjCreditData.IsManually ? "Top Up" : "Buy In", 20),
+                TablePopupLayout.NewLabel("Minimum : " + ObjCreditData.Min_Limit),
+                TablePopupLayout.NewLabel("Maximum : " + ObjCreditData.Max_Limit),
+                TablePopupLayout.NewLabel("Available Credit : " + ObjCreditData.Credit),
+                TablePopupLayout.NewLabel("Table Credit : " + ObjCreditData.TableCredit),
+                TablePopupLayout.NewLabel("Big Blind : " + ObjCreditData.BigBlind),
+                AmountEntry,
+                TablePopupLayout.NewButtonRow(BtnOK, BtnClose));
         }
 
         /// <summary>
@@ -72,7 +60,7 @@ namespace torvivex.Views.ActionButton
                     CustomToast.ShortMessage("Not enough balance");
                     return;
                 }
-                await ClosePopup();
+                await TablePopupLayout.ClosePopup(this);
                 string StrAmount = Amount.ToString(CultureInfo.InvariantCulture);
                 if (ObjCreditData.IsManually)
                     PopupCommand?.Invoke(new string[] { "CREDIT", "", StrAmount });
@@ -89,28 +77,12 @@ namespace torvivex.Views.ActionButton
         {
             try
             {
-                await ClosePopup();
+                await TablePopupLayout.ClosePopup(this);
                 PopupCommand?.Invoke(new string[] { "CLOSECREDITPOPUP", "", ObjCreditData.SeatNo.ToString() });
             }
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error CreditForm OnBtnClose " + ex.Message);
-            }
-        }
-
-        /// <summary>
-        /// Removes this page if it is still on the popup stack.
-        /// </summary>
-        async Task ClosePopup()
-        {
-            try
-            {
-                if (PopupNavigation.Instance.PopupStack.Contains(this))
-                    await PopupNavigation.Instance.RemovePageAsync(this);
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error CreditForm ClosePopup " + ex.Message);
             }
         }
 
@@ -122,9 +94,5 @@ namespace torvivex.Views.ActionButton
             _ = OnBtnClose();
             return true;
         }
-
-        static Label NewLabel(string Text, double FontSize = 16) => new Label { Text = Text, FontSize = FontSize, TextColor = Color.White, HorizontalTextAlignment = TextAlignment.Center };
-
-        static SubmitImage NewButton(string Text) => new SubmitImage { RegularSource = "BtnBlank", LabelText = Text, WidthRequest = 120, HeightRequest = 45 };
     }
 }

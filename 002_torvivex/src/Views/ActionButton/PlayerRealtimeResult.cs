@@ -1,9 +1,7 @@
-using System.Linq;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using torvivex.Models;
 using torvivex.UtilityClasses;
 using Xamarin.Forms;
@@ -33,32 +31,16 @@ namespace torvivex.Views.ActionButton
             set => _objWatcherPlayerList = Watch(_objWatcherPlayerList, value);
         }
 
-        readonly Label LblHeader = new Label { TextColor = Color.White, FontSize = 20, HorizontalTextAlignment = TextAlignment.Center };
+        readonly Label LblHeader = TablePopupLayout.NewLabel(FontSize: 20);
         readonly Grid PlayerRows = new Grid { ColumnSpacing = 10 };
         readonly StackLayout WatcherRows = new StackLayout { Spacing = 2 };
 
         public PlayerRealtimeResult()
         {
-            SubmitImage BtnClose = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Close", WidthRequest = 120, HeightRequest = 45, HorizontalOptions = LayoutOptions.Center };
-            BtnClose.Completed += async (s, e) =>
-            {
-                if (PopupNavigation.Instance.PopupStack.Contains(this))
-                    await PopupNavigation.Instance.RemovePageAsync(this);
-            };
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 8,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children =
-                {
-                    LblHeader,
-                    new ScrollView { Content = new StackLayout { Children = { PlayerRows, new Label { Text = "Watchers", TextColor = Color.White, FontSize = 18 }, WatcherRows } } },
-                    BtnClose
-                }
-            };
+            Content = TablePopupLayout.NewPanel(
+                LblHeader,
+                new ScrollView { Content = new StackLayout { Children = { PlayerRows, new Label { Text = "Watchers", TextColor = Color.White, FontSize = 18 }, WatcherRows } } },
+                TablePopupLayout.NewCloseButton(this));
         }
 
         ObservableCollection<TableResult> Watch(ObservableCollection<TableResult> OldList, ObservableCollection<TableResult> NewList)

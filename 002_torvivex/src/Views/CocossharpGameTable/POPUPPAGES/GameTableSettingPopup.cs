@@ -1,7 +1,5 @@
-using System.Linq;
 using System;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using torvivex.UtilityClasses;
 using torvivex.Views.ActionButton;
 using Xamarin.Forms;
@@ -48,27 +46,11 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                     ModCommon.TraceLog("Error GameTableSettingPopup AutoMuck " + ex.Message);
                 }
             };
-            SubmitImage BtnClose = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Close", WidthRequest = 120, HeightRequest = 45, HorizontalOptions = LayoutOptions.Center };
-            BtnClose.Completed += async (s, e) =>
-            {
-                if (PopupNavigation.Instance.PopupStack.Contains(this))
-                    await PopupNavigation.Instance.RemovePageAsync(this);
-            };
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 10,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children =
-                {
-                    new Label { Text = "Settings", TextColor = Color.White, FontSize = 20, HorizontalTextAlignment = TextAlignment.Center },
-                    new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = "Auto Muck", TextColor = Color.White, FontSize = 16, WidthRequest = 160, VerticalTextAlignment = TextAlignment.Center }, BtnAutoMuck } },
-                    new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = "Auto Post Blind", TextColor = Color.White, FontSize = 16, WidthRequest = 160, VerticalTextAlignment = TextAlignment.Center }, LblAutoPostBlind } },
-                    BtnClose
-                }
-            };
+            Content = TablePopupLayout.NewPanel(
+                TablePopupLayout.NewLabel("Settings", 20),
+                new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = "Auto Muck", TextColor = Color.White, FontSize = 16, WidthRequest = 160, VerticalTextAlignment = TextAlignment.Center }, BtnAutoMuck } },
+                new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = "Auto Post Blind", TextColor = Color.White, FontSize = 16, WidthRequest = 160, VerticalTextAlignment = TextAlignment.Center }, LblAutoPostBlind } },
+                TablePopupLayout.NewCloseButton(this));
         }
     }
 }

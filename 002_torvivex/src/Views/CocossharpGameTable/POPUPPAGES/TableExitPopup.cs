@@ -1,8 +1,6 @@
-using System.Linq;
 using System;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using torvivex.UtilityClasses;
 using torvivex.Views.ActionButton;
 using Xamarin.Forms;
@@ -19,32 +17,19 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
         /// <summary>True while the player holds cards in the running hand.</summary>
         public bool IsInGame { get; set; }
 
-        readonly Label LblMessage = new Label { TextColor = Color.White, FontSize = 16, HorizontalTextAlignment = TextAlignment.Center };
+        readonly Label LblMessage = TablePopupLayout.NewLabel();
 
         public TableExitPopup()
         {
-            SubmitImage BtnYes = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Yes", WidthRequest = 120, HeightRequest = 45 };
+            SubmitImage BtnYes = TablePopupLayout.NewButton("Yes");
             BtnYes.Completed += async (s, e) =>
             {
                 await ClosePopup();
                 PopupCommand?.Invoke(new string[] { "EXITTABLE" });
             };
-            SubmitImage BtnNo = new SubmitImage { RegularSource = "BtnBlank", LabelText = "No", WidthRequest = 120, HeightRequest = 45 };
+            SubmitImage BtnNo = TablePopupLayout.NewButton("No");
             BtnNo.Completed += async (s, e) => await ClosePopup();
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 10,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children =
-                {
-                    new Label { Text = "Leave Table", TextColor = Color.White, FontSize = 20, HorizontalTextAlignment = TextAlignment.Center },
-                    LblMessage,
-                    new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Center, Children = { BtnYes, BtnNo } }
-                }
-            };
+            Content = TablePopupLayout.NewPanel(TablePopupLayout.NewLabel("Leave Table", 20), LblMessage, TablePopupLayout.NewButtonRow(BtnYes, BtnNo));
         }
 
         protected override void OnAppearing()
@@ -57,8 +42,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
         {
             try
             {
-                if (PopupNavigation.Instance.PopupStack.Contains(this))
-                    await PopupNavigation.Instance.RemovePageAsync(this);
+                await TablePopupLayout.ClosePopup(this);
             }
             catch (Exception ex)
             {

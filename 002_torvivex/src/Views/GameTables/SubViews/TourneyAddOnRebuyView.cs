@@ -16,7 +16,7 @@ namespace torvivex.Views.GameTables.SubViews
         public event PopupCommandDelegate PopupCommand;
 
         readonly StackLayout InfoRows = new StackLayout { Spacing = 4 };
-        readonly SubmitImage BtnAction = new SubmitImage { RegularSource = "BtnBlank", WidthRequest = 120, HeightRequest = 45 };
+        readonly SubmitImage BtnAction = TablePopupLayout.NewButton(null);
         string ActionCommand;
 
         public TourneyAddOnRebuyView()
@@ -26,21 +26,9 @@ namespace torvivex.Views.GameTables.SubViews
                 PopupCommand?.Invoke(new string[] { ActionCommand });
                 ClosePopup();
             };
-            SubmitImage BtnClose = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Close", WidthRequest = 120, HeightRequest = 45 };
+            SubmitImage BtnClose = TablePopupLayout.NewButton("Close");
             BtnClose.Completed += (s, e) => ClosePopup();
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 10,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children =
-                {
-                    InfoRows,
-                    new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Center, Children = { BtnAction, BtnClose } }
-                }
-            };
+            Content = TablePopupLayout.NewPanel(InfoRows, TablePopupLayout.NewButtonRow(BtnAction, BtnClose));
         }
 
         public void LoadTourneyAddonRebuyInfo(TournamentRebuyAddOnData ObjData)
@@ -48,22 +36,22 @@ namespace torvivex.Views.GameTables.SubViews
             try
             {
                 InfoRows.Children.Clear();
-                InfoRows.Children.Add(NewLabel(ObjData.HeaderText, 20));
+                InfoRows.Children.Add(TablePopupLayout.NewLabel(ObjData.HeaderText, 20));
                 if (ObjData.HeaderText == "Add on")
                 {
                     ActionCommand = "ADDON";
-                    InfoRows.Children.Add(NewLabel("Add-on Chips : " + ObjData.AddOnChips, 16));
-                    InfoRows.Children.Add(NewLabel("Add-on Amount : " + ObjData.AddOnAmount, 16));
+                    InfoRows.Children.Add(TablePopupLayout.NewLabel("Add-on Chips : " + ObjData.AddOnChips, 16));
+                    InfoRows.Children.Add(TablePopupLayout.NewLabel("Add-on Amount : " + ObjData.AddOnAmount, 16));
                 }
                 else
                 {
                     ActionCommand = "REBUYBREAK";
-                    InfoRows.Children.Add(NewLabel("Eligible Balance : " + ObjData.EligibleBalance, 16));
-                    InfoRows.Children.Add(NewLabel("Rebuy Cost : " + ObjData.RubuyCost, 16));
-                    InfoRows.Children.Add(NewLabel("Chips To Be Added : " + ObjData.ChipsToAdded, 16));
-                    InfoRows.Children.Add(NewLabel("Total Rebuys : " + ObjData.TotalRebuys, 16));
+                    InfoRows.Children.Add(TablePopupLayout.NewLabel("Eligible Balance : " + ObjData.EligibleBalance, 16));
+                    InfoRows.Children.Add(TablePopupLayout.NewLabel("Rebuy Cost : " + ObjData.RubuyCost, 16));
+                    InfoRows.Children.Add(TablePopupLayout.NewLabel("Chips To Be Added : " + ObjData.ChipsToAdded, 16));
+                    InfoRows.Children.Add(TablePopupLayout.NewLabel("Total Rebuys : " + ObjData.TotalRebuys, 16));
                 }
-                InfoRows.Children.Add(NewLabel("Time : " + ObjData.TotalTime, 16));
+                InfoRows.Children.Add(TablePopupLayout.NewLabel("Time : " + ObjData.TotalTime, 16));
                 BtnAction.LabelText = ObjData.HeaderText;
             }
             catch (Exception ex)
@@ -83,7 +71,5 @@ namespace torvivex.Views.GameTables.SubViews
                 ModCommon.TraceLog("Error TourneyAddOnRebuyView ClosePopup " + ex.Message);
             }
         }
-
-        static Label NewLabel(string Text, double FontSize) => new Label { Text = Text, TextColor = Color.White, FontSize = FontSize, HorizontalTextAlignment = TextAlignment.Center };
     }
 }

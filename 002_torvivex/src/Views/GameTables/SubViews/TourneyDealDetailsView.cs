@@ -23,40 +23,25 @@ namespace torvivex.Views.GameTables.SubViews
         }
 
         int TotalPlayers;
-        readonly Label LblDealDetails = NewLabel(16);
-        readonly Label LblDealAmount = NewLabel(16);
-        readonly Label LblReady = NewLabel(16);
+        readonly Label LblDealDetails = TablePopupLayout.NewLabel();
+        readonly Label LblDealAmount = TablePopupLayout.NewLabel();
+        readonly Label LblReady = TablePopupLayout.NewLabel();
 
         public TourneyDealDetailsView()
         {
-            SubmitImage BtnAccept = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Accept", WidthRequest = 120, HeightRequest = 45 };
+            SubmitImage BtnAccept = TablePopupLayout.NewButton("Accept");
             BtnAccept.Completed += (s, e) =>
             {
                 PopupCommand?.Invoke(new string[] { "ICMACCEPT" });
                 ClosePopup();
             };
-            SubmitImage BtnDecline = new SubmitImage { RegularSource = "BtnBlank", LabelText = "Decline", WidthRequest = 120, HeightRequest = 45 };
+            SubmitImage BtnDecline = TablePopupLayout.NewButton("Decline");
             BtnDecline.Completed += (s, e) =>
             {
                 PopupCommand?.Invoke(new string[] { "ICMDECLINED" });
                 ClosePopup();
             };
-            Content = new StackLayout
-            {
-                BackgroundColor = Color.FromHex("#E6101010"),
-                Padding = 20,
-                Spacing = 8,
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                Children =
-                {
-                    new Label { Text = "Deal", TextColor = Color.White, FontSize = 20, HorizontalTextAlignment = TextAlignment.Center },
-                    LblDealDetails,
-                    LblDealAmount,
-                    LblReady,
-                    new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Center, Children = { BtnAccept, BtnDecline } }
-                }
-            };
+            Content = TablePopupLayout.NewPanel(TablePopupLayout.NewLabel("Deal", 20), LblDealDetails, LblDealAmount, LblReady, TablePopupLayout.NewButtonRow(BtnAccept, BtnDecline));
         }
 
         /// <summary>
@@ -91,7 +76,5 @@ namespace torvivex.Views.GameTables.SubViews
                 ModCommon.TraceLog("Error TourneyDealDetailsView ClosePopup " + ex.Message);
             }
         }
-
-        static Label NewLabel(double FontSize) => new Label { TextColor = Color.White, FontSize = FontSize, HorizontalTextAlignment = TextAlignment.Center };
     }
 }
