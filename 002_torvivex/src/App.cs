@@ -1,17 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Utility;
 using torvivex.ViewModels;
 using torvivex.Views.CommanPages;
+using torvivex.Views.GameTables;
 using torvivex.Views.Lobby;
 using Xamarin.Forms;
 
 namespace torvivex
 {
-    public partial class App : Application
+    public class App : Application
     {
         public static App Instance;
         public static MainUserViewModel objMainUserViewModel;
@@ -19,6 +21,8 @@ namespace torvivex
         public static IpadLoginInfo IpadLoginData;
         public static bool isFreshCoins;
         public static string CurrentLobby;
+        readonly Dictionary<string, TeenPattiGameTableView> GameTables = new Dictionary<string, TeenPattiGameTableView>();
+        TeenPattiGameTableView CurrentGameTable;
 
         /// <summary>
         /// Display scale factor: design sizes are multiplied by it.
@@ -131,9 +135,16 @@ namespace torvivex
         {
             ModCommon.ImplemultiTable = new ObjInvokeGameTable();
             ModCommon.ImplemultiTable.UpdateMultiTable += OpenGameTable;
-            MessagingCenter.Subscribe<App, bool>(this, "ShowTableGameTable", (s, IsShow) => ModCommon.IsGameTableOpen = IsShow);
-            MessagingCenter.Subscribe<App, string>(this, "CloseTab", (s, TableId) => ModCommon.ActiveGameList.TryRemove(TableId, out _));
-            MessagingCenter.Subscribe<App, string>(this, "CardTabInfo", (s, TableId) => ModCommon.IsGameTableOpen = true);
+            MessagingCenter.Subscribe<App, bool>(this, "ShowTableGameTable", (s, IsShow) => ShowGameTable(IsShow));
+            MessagingCenter.Subscribe<App, string>(this, "CloseTab", (s, TableId) => CloseGameTable(TableId));
+            MessagingCenter.Subscribe<App, string>(this, "CardTabInfo", (s, TableId) =>
+            {
+                if (GameTables.TryGetValue(TableId, out TeenPattiGameTableView ObjGameTable))
+                {
+                    CurrentGameTable = ObjGameTable;
+                    ShowGameTable(true);
+                }
+            });
             MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => CurrentLobby = Constants.SCREEN_TOURNEY_PAGE);
@@ -144,25 +155,49 @@ namespace torvivex
             MessagingCenter.Subscribe<App>(this, "AddGameLoadingPage", async s => await ModCommon.ShowGamePageLoading());
             MessagingCenter.Subscribe<App>(this, "RemoveGameLoadingPage", async s => await ModCommon.ClosePopupPage());
             MessagingCenter.Subscribe<App, string>(this, "ShowLogoutPage", (s, UserEmail) => Logout());
-            SubscribeGameTableMessages();
         }
 
         /// <summary>
-        /// The Teen Patti table's part (App.GameTables.cs): the table page made from the row a lobby
-        /// passed, and the table messages that show, switch and close it.
-        /// </summary>
-        partial void CreateGameTable(object TableData);
-        partial void SubscribeGameTableMessages();
-
-        /// <summary>
-        /// A table chosen in a lobby joins the open tables.
+        /// A table chosen in a lobby joins the open tables and comes to the front; a table already
+        /// open is brought back as it is.
         /// </summary>
         Task OpenGameTable(object TableData)
         {
             dynamic ObjTable = TableData;
             ModCommon.ActiveGameList[(string)ObjTable.tableid] = Convert.ToInt32(ObjTable.GameID);
-            CreateGameTable(TableData);
+            if (!GameTables.TryGetValue((string)ObjTable.tableid, out CurrentGameTable))
+                GameTables[(string)ObjTable.tableid] = CurrentGameTable = new TeenPattiGameTableView(TableData);
             return Task.CompletedTask;
+        }
+        /// <summary>
+        /// The table in front is shown over the lobby, or the lobby alone.
+        /// </summary>
+        async void ShowGameTable(bool IsShow)
+        {
+            try
+            {
+                ModCommon.IsGameTableOpen = IsShow;
+                INavigation ObjNavigation = MainPage.Navigation;
+                if (ObjNavigation.ModalStack.Count > 0)
+                    await ObjNavigation.PopModalAsync(false);
+                if (IsShow && CurrentGameTable != null)
+                    await ObjNavigation.PushModalAsync(CurrentGameTable, false);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error App ShowGameTable " + ex.Message);
+            }
+        }
+
+        void CloseGameTable(string TableId)
+        {
+            ModCommon.ActiveGameList.TryRemove(TableId, out _);
+            if (GameTables.Remove(TableId, out TeenPattiGameTableView ObjGameTable))
+            {
+                ObjGameTable.Dispose();
+                if (ObjGameTable == CurrentGameTable)
+                    CurrentGameTable = GameTables.Values.FirstOrDefault();
+            }
         }
 
         void Logout()

@@ -11,12 +11,12 @@ namespace TorvivexPhone
 {
     public static class Program
     {
-        const string Usage = "options: --data <folder> --rules <file> --api <url> --email <e-mail> --password <pw>";
+        const string Usage = "options: --data <folder> --rules <file> --api <url> --table-port <port> --email <e-mail> --password <pw>";
         const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | pull <list> | rotate <#n|name> | back | server <line> | quit";
 
         static int Main(string[] args)
         {
-            string data = null, rules = null, api = null;
+            string data = null, rules = null, api = null, tablePort = null;
             for (int i = 0; i < args.Length; i += 2)
             {
                 string value = i + 1 < args.Length ? args[i + 1] : null;
@@ -25,6 +25,7 @@ namespace TorvivexPhone
                     case "--data": data = value; break;
                     case "--rules": rules = value; break;
                     case "--api": api = value; break;
+                    case "--table-port": tablePort = value; break;
                     // As a phone that signed in earlier, the account is in the app's saved settings.
                     case "--email": SettingsImplementationChanges.UserEmail = value; break;
                     case "--password": SettingsImplementationChanges.Password = value; break;
@@ -46,12 +47,12 @@ namespace TorvivexPhone
                 server.Logged += line => Console.WriteLine("[server] " + line);
                 server.Start();
                 api = server.ApiBase;
-                // The Teen Patti tables' socket goes to the stand-in too.
-                ModCommon.TEENPATTIIP_ADDRESS = "127.0.0.1";
-                ModCommon.TEENPATTIPORT = server.SocketPort.ToString();
                 Console.WriteLine("[phone] server stand-in at " + api + ", socket port " + server.SocketPort + " (data " + data + ")");
             }
-            // The app must never reach the addresses ModCommon names: both API bases go to the stand-in.
+            // The app must never reach the addresses ModCommon names: both API bases and the Teen
+            // Patti tables' socket go to the stand-in.
+            ModCommon.TEENPATTIIP_ADDRESS = "127.0.0.1";
+            ModCommon.TEENPATTIPORT = tablePort ?? server?.SocketPort.ToString() ?? ModCommon.TEENPATTIPORT;
             ModCommon.MainAPIService_URL = api;
             ModCommon.WebAPi = api;
             Console.WriteLine("[phone] the app's API base: " + api + ", account " + SettingsImplementationChanges.UserEmail);

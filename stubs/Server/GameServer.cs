@@ -137,6 +137,7 @@ namespace TorvivexServer
             int id = Interlocked.Increment(ref connections);
             lock (clients) clients.Add(id, writer);
             Log("CONNECT #" + id + " " + client.Client.RemoteEndPoint);
+            foreach (string reply in Answers("CONNECT")) Write(writer, reply);
             try
             {
                 using (var reader = new StreamReader(stream, Encoding.UTF8))

@@ -127,8 +127,11 @@ namespace Torvivex.Tests
             Do(() => Screen.Pick("GameTableList", 1));
             Assert.True(ModCommon.ActiveGameList.ContainsKey("101"));
             Assert.True(ModCommon.IsGameTableOpen);
+            Assert.Contains("== modal TeenPattiGameTableView ==", Render());
 
-            ModCommon.IsGameTableOpen = false;
+            // The table menu's Lobby: the table is hidden and the lobby shown.
+            Do(() => MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false));
+            Assert.DoesNotContain("TeenPattiGameTableView", Render());
             ModCommon.ActiveGameList["201"] = 7;
             ModCommon.ActiveGameList["202"] = 7;
             Do(() => Screen.Pick("GameTableList", 2));

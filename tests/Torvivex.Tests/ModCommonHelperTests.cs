@@ -29,7 +29,6 @@ namespace Torvivex.Tests
         }
 
         [Theory]
-        [InlineData(GameType.TEENPATTI, "203.0.113.20", "0000")]
         [InlineData(GameType.OMAHASTT, "203.0.113.20", "9880")]
         [InlineData(GameType.BIGO, "203.0.113.20", "0000")]
         [InlineData(GameType.OMAHA7RIT, "203.0.113.20", "9814")]

@@ -12,7 +12,7 @@ namespace Torvivex.Tests
 {
     /// <summary>
     /// The phone's platform services and one server stand-in on free ports of 127.0.0.1, with the
-    /// app's API base pointed at it as the program's start does.
+    /// app's API base and table socket pointed at it as the program's start does.
     /// </summary>
     public class StandIns : IDisposable
     {
@@ -26,6 +26,8 @@ namespace Torvivex.Tests
             Server.Start();
             ModCommon.MainAPIService_URL = Server.ApiBase;
             ModCommon.WebAPi = Server.ApiBase;
+            ModCommon.TEENPATTIIP_ADDRESS = "127.0.0.1";
+            ModCommon.TEENPATTIPORT = Server.SocketPort.ToString();
         }
 
         static string FindRepoRoot()

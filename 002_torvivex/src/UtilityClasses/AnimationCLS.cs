@@ -22,6 +22,10 @@ namespace torvivex.UtilityClasses
         public static ImageSource Icon_MainChip = "Icon_MainChip";
         public static ImageSource Icon_PlayerChip = "Icon_PlayerChip";
         public static ImageSource Icon_SideChip = "Icon_SideChip";
+        public static ImageSource Icon_PopupBackground = "Icon_PopupBackground";
+        public static ImageSource Icon_PopupHeader = "Icon_PopupHeader";
+        public static ImageSource Icon_PopupFooter = "Icon_PopupFooter";
+        public static ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
         public static double CardWidth = App.ConvertWidthPixelsToDp(96);
         public static double CardHeight = App.ConvertHeightPixelsToDp(141);
         public static double BtnBlankWidth = App.ConvertWidthPixelsToDp(360);

@@ -24,6 +24,12 @@ namespace torvivex
 
         public static readonly BindableProperty RowHeightProperty = BindableProperty.CreateAttached("RowHeight", typeof(GridLength), typeof(BiDi), GridLength.Auto, propertyChanged: (b, o, n) => ((RowDefinition)b).Height = (GridLength)n);
 
+        public static Thickness GetMargin(BindableObject ObjView) => (Thickness)ObjView.GetValue(MarginProperty);
+
+        public static double GetHeight(BindableObject ObjView) => (double)ObjView.GetValue(HeightProperty);
+
+        public static double GetWidth(BindableObject ObjView) => (double)ObjView.GetValue(WidthProperty);
+
         public static void SetHeight(VisualElement ObjView, double Value) => ObjView.SetValue(HeightProperty, Value);
 
         public static void SetWidth(VisualElement ObjView, double Value) => ObjView.SetValue(WidthProperty, Value);

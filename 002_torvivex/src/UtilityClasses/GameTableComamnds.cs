@@ -87,7 +87,7 @@ namespace torvivex
     /// </summary>
     public static class GameCardValues
     {
-        public const int SETTEENPATTIBACKCARD = -1;
+        public const string SETTEENPATTIBACKCARD = "-1";
     }
 
     public enum ModGameTypes

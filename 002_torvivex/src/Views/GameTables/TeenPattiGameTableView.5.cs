@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using torvivex.ViewModels;
+using torvivex.Views.GameTables.SubViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -124,21 +124,16 @@ namespace torvivex.Views.GameTables
         /// </summary>
         void AddPopups()
         {
-            ObjTableCreditForm = new CreditForm();
-            ObjTableCreditForm.PopupCommand += All_PopupCommand;
             ObjTableExitPopup = new TableExitPopup();
             ObjTableExitPopup.PopupCommand += All_PopupCommand;
             ObjTableSettingPopup = new GameTableSettingPopup();
             ObjTableSettingPopup.PopupCommand += All_PopupCommand;
             ObjChatBox = new Chat.ChatBox();
-            ObjChatBox.PopupCommand += SendChatToServer;
             ObjPlayerHandHistory = new PlayerHandHistory();
             ObjplayerRealtimeResult = new PlayerRealtimeResult();
             objWaitingPlayersPage = new WaitingPlayersPage();
             ObjShowOwnProfileData = new ShowOwnProfileData();
-            ObjShowOwnProfileData.PopupCommand += All_PopupCommand;
             ObjShowOtherProfileData = new ShowOtherProfileData();
-            ObjShowOtherProfileData.PopupCommand += All_PopupCommand;
         }
 
         void SubscribeMessages()
@@ -202,7 +197,8 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// MOVE [1] seat to act, [2] blind amount, [3] chaal amount: my turn shows my buttons.
+        /// MOVE [1] seat to act, [2] blind amount, [3] chaal amount, [4] show and [5] side show
+        /// allowed ("Y"): my turn shows my buttons.
         /// </summary>
         Task ObjGameTablesViewModel_UpdateGameTableMove(CmdEventArgs e)
         {
@@ -210,8 +206,8 @@ namespace torvivex.Views.GameTables
             {
                 if (e.playerSeatNo == objGameTablesViewModel.MySeatNo)
                 {
-                    PlayerActionButton.SetActionValues(Convert.ToDouble(e.objCommandDetails[2]), Convert.ToDouble(e.objCommandDetails[3]));
-                    PlayerActionButton.IsVisible = true;
+                    string[] Fields = e.objCommandDetails;
+                    PlayerActionButton.ShowActionButtons(Convert.ToDouble(Fields[2]), Convert.ToDouble(Fields[3]), Fields.Length > 4 && Fields[4] == "Y", Fields.Length > 5 && Fields[5] == "Y");
                 }
                 else
                     HideActionControlButtons();
@@ -298,7 +294,8 @@ namespace torvivex.Views.GameTables
         {
             try
             {
-                ObjTableCreditForm.SetCreditData(CreditData, IsSitOnTable, TimeOut);
+                ObjTableCreditForm = new CreditForm(CreditData);
+                ObjTableCreditForm.PopupCommand += All_PopupCommand;
                 PopupNavigation.Instance.PushAsync(ObjTableCreditForm, true);
             }
             catch (Exception ex)

@@ -11,8 +11,8 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
     {
         /// <summary>
         /// Builds one hand-history row as a NativeViewCell. Every call returns a fresh cell with
-        /// its own controls, so rows share no views; only the converters looked up from the
-        /// application resources are shared between rows.
+        /// its own controls, so rows share no views; only the converters looked up with
+        /// GetConverter (the page's resources first) are shared between rows.
         /// </summary>
         private object LoadHandTemplate()
         {
@@ -73,7 +73,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             // only ConverterParameter tells them apart. The converter therefore gets the card
             // index "1" to "7" as a string, and any change to its parsing must keep these exact
             // strings.
-            Card1.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "1", Path = "HHCurentHandGameID" });
+            Card1.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "1", Path = "HHCurentHandGameID" });
 
             // All hand cards sit in the same two columns, 1 and 2, and overlap. They are spread
             // only by TranslationX from the converter, so removing that binding stacks all seven
@@ -94,7 +94,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 WidthRequest = AnimationCLS.CardWidth
             };
             Card4.SetBinding(Image.SourceProperty, "MyCard4");
-            Card4.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "4", Path = "HHCurentHandGameID" });
+            Card4.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "4", Path = "HHCurentHandGameID" });
 
             Grid.SetRow(Card4, 0);
             Grid.SetColumn(Card4, 1);
@@ -109,7 +109,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 WidthRequest = AnimationCLS.CardWidth
             };
             Card2.SetBinding(Image.SourceProperty, "MyCard2");
-            Card2.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "2", Path = "HHCurentHandGameID" });
+            Card2.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "2", Path = "HHCurentHandGameID" });
 
             Grid.SetRow(Card2, 0);
             Grid.SetColumn(Card2, 1);
@@ -124,7 +124,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 WidthRequest = AnimationCLS.CardWidth
             };
             Card3.SetBinding(Image.SourceProperty, "MyCard3");
-            Card3.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "3", Path = "HHCurentHandGameID" });
+            Card3.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "3", Path = "HHCurentHandGameID" });
 
             Grid.SetRow(Card3, 0);
             Grid.SetColumn(Card3, 1);
@@ -139,7 +139,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 WidthRequest = AnimationCLS.CardWidth
             };
             Card5.SetBinding(Image.SourceProperty, "MyCard5");
-            Card5.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "5", Path = "HHCurentHandGameID" });
+            Card5.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "5", Path = "HHCurentHandGameID" });
 
             Grid.SetRow(Card5, 0);
             Grid.SetColumn(Card5, 1);
@@ -154,7 +154,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 WidthRequest = AnimationCLS.CardWidth
             };
             Card6.SetBinding(Image.SourceProperty, "MyCard6");
-            Card6.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "6", Path = "HHCurentHandGameID" });
+            Card6.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "6", Path = "HHCurentHandGameID" });
 
             Grid.SetRow(Card6, 0);
             Grid.SetColumn(Card6, 1);
@@ -169,7 +169,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 WidthRequest = AnimationCLS.CardWidth
             };
             Card7.SetBinding(Image.SourceProperty, "MyCard7");
-            Card7.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["HHCardPOSX"], ConverterParameter = "7", Path = "HHCurentHandGameID" });
+            Card7.SetBinding(VisualElement.TranslationXProperty, new Binding { Converter = GetConverter("HHCardPOSX"), ConverterParameter = "7", Path = "HHCurentHandGameID" });
 
             Grid.SetRow(Card7, 0);
             Grid.SetColumn(Card7, 1);
@@ -186,7 +186,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             // Open table cards go through cardConverter, while hand cards bind MyCardN straight to
             // Source. The open card values must therefore be in the form cardConverter accepts,
             // not ready image sources.
-            OpenCard1.SetBinding(Image.SourceProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["cardConverter"], Path = "OpenCard1" });
+            OpenCard1.SetBinding(Image.SourceProperty, new Binding { Converter = GetConverter("cardConverter"), Path = "OpenCard1" });
 
             Grid.SetRow(OpenCard1, 0);
             // Each open card has its own column, 4 to 8, and no span, so HorizontalOptions.Center
@@ -202,7 +202,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 HeightRequest = AnimationCLS.CardHeight,
                 WidthRequest = AnimationCLS.CardWidth
             };
-            OpenCard2.SetBinding(Image.SourceProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["cardConverter"], Path = "OpenCard2" });
+            OpenCard2.SetBinding(Image.SourceProperty, new Binding { Converter = GetConverter("cardConverter"), Path = "OpenCard2" });
 
             Grid.SetRow(OpenCard2, 0);
             Grid.SetColumn(OpenCard2, 5);
@@ -216,7 +216,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 HeightRequest = AnimationCLS.CardHeight,
                 WidthRequest = AnimationCLS.CardWidth
             };
-            OpenCard3.SetBinding(Image.SourceProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["cardConverter"], Path = "OpenCard3" });
+            OpenCard3.SetBinding(Image.SourceProperty, new Binding { Converter = GetConverter("cardConverter"), Path = "OpenCard3" });
 
             Grid.SetRow(OpenCard3, 0);
             Grid.SetColumn(OpenCard3, 6);
@@ -230,7 +230,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 HeightRequest = AnimationCLS.CardHeight,
                 WidthRequest = AnimationCLS.CardWidth
             };
-            OpenCard4.SetBinding(Image.SourceProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["cardConverter"], Path = "OpenCard4" });
+            OpenCard4.SetBinding(Image.SourceProperty, new Binding { Converter = GetConverter("cardConverter"), Path = "OpenCard4" });
 
             Grid.SetRow(OpenCard4, 0);
             Grid.SetColumn(OpenCard4, 7);
@@ -244,7 +244,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
                 HeightRequest = AnimationCLS.CardHeight,
                 WidthRequest = AnimationCLS.CardWidth
             };
-            OpenCard5.SetBinding(Image.SourceProperty, new Binding { Converter = (IValueConverter)App.Current.Resources["cardConverter"], Path = "OpenCard5" });
+            OpenCard5.SetBinding(Image.SourceProperty, new Binding { Converter = GetConverter("cardConverter"), Path = "OpenCard5" });
 
             Grid.SetRow(OpenCard5, 0);
             Grid.SetColumn(OpenCard5, 8);

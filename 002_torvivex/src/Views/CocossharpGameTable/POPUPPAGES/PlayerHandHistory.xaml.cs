@@ -417,7 +417,10 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
 
             BasePopupGrid.Children.Add(BaseDetailGrid, 0, 0);
 
-            MainLayout.Children.Add(BasePopupGrid);
+            // Added through ICollection<View>: the one-argument Add of RelativeLayout's children is
+            // ambiguous between its Constraint and Expression overloads, and both would reset the
+            // width and height constraints set above.
+            ((System.Collections.Generic.ICollection<View>)MainLayout.Children).Add(BasePopupGrid);
 
             Content = MainLayout;
         }

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace torvivex.NativeControls
+{
+    /// <summary>
+    /// List cell whose View is drawn by the platform's native cell renderer.
+    /// </summary>
+    public class NativeViewCell : ViewCell
+    {
+    }
+}
