@@ -169,14 +169,23 @@ namespace torvivex
                 GameTables[(string)ObjTable.tableid] = CurrentGameTable = new TeenPattiGameTableView(TableData);
             return Task.CompletedTask;
         }
+
         /// <summary>
-        /// The table in front is shown over the lobby, or the lobby alone.
+        /// The table in front is shown over the lobby, or the lobby alone; only the table in front
+        /// has its tab highlighted and takes touches.
         /// </summary>
         async void ShowGameTable(bool IsShow)
         {
             try
             {
                 ModCommon.IsGameTableOpen = IsShow;
+                foreach (TeenPattiGameTableView ObjGameTable in GameTables.Values)
+                {
+                    if (IsShow && ObjGameTable == CurrentGameTable)
+                        ObjGameTable.ChangeSetTopTable();
+                    else
+                        ObjGameTable.ChangeHideTopTable();
+                }
                 INavigation ObjNavigation = MainPage.Navigation;
                 if (ObjNavigation.ModalStack.Count > 0)
                     await ObjNavigation.PopModalAsync(false);

@@ -12,7 +12,7 @@ namespace TorvivexPhone
     public static class Program
     {
         const string Usage = "options: --data <folder> --rules <file> --api <url> --table-port <port> --email <e-mail> --password <pw>";
-        const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | pull <list> | rotate <#n|name> | back | server <line> | quit";
+        const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | pull <list> | rotate <#n|name> | back | notify <message> | server <line> | quit";
 
         static int Main(string[] args)
         {
@@ -72,6 +72,8 @@ namespace TorvivexPhone
                 else if (command == "back") Act(Screen.Back);
                 else if (command == "pull" && rest != "") Act(() => Screen.Pull(rest));
                 else if (command == "rotate" && rest != "") Act(() => Screen.Rotate(rest));
+                // A notification the user answered reaches the app as a message sent by a string.
+                else if (command == "notify" && rest != "") Act(() => Xamarin.Forms.MessagingCenter.Send(rest, rest));
                 else if (command == "server" && server == null) Console.WriteLine("[phone] no server stand-in runs here (--api was given)");
                 else if (command == "server") server.Send(rest.Replace("\\t", "\t"));
                 else { Console.WriteLine("[phone] " + Help); continue; }

@@ -267,13 +267,23 @@ namespace TorvivexPhone
 
         static string Describe(Element e) => now.Concat(last).FirstOrDefault(i => i.E == e)?.Head ?? e.GetType().Name;
 
-        /// <summary>Taps an element (#n, x:Name or visible text), or the nearest parent of it that takes taps.</summary>
+        /// <summary>Taps an element (#n, x:Name or visible text), or the nearest parent of it that takes taps;
+        /// a view laid over it in the same grid cell that takes taps gets the touch first.</summary>
         public static void Tap(string target)
         {
             Element start = Find(target);
             for (Element e = start; e != null && !(e is Page) && !(e is Application); e = e.Parent)
-                if (TapOn(e) is string done) { Console.WriteLine("[phone] " + done); return; }
+                if (((Overlay(e) is View o ? TapOn(o) : null) ?? TapOn(e)) is string done) { Console.WriteLine("[phone] " + done); return; }
             throw new ScreenException("nothing takes a tap on " + Describe(start));
+        }
+
+        static View Overlay(Element e)
+        {
+            if (!(e is View v) || !(e.Parent is Grid g)) return null;
+            bool Covers(View o, BindableProperty at, BindableProperty span) =>
+                (int)o.GetValue(at) <= (int)v.GetValue(at) && (int)v.GetValue(at) < (int)o.GetValue(at) + (int)o.GetValue(span);
+            return g.Children.Skip(g.Children.IndexOf(v) + 1).Reverse().FirstOrDefault(o => o.IsVisible && Taps(o).Any()
+                && Covers(o, Grid.RowProperty, Grid.RowSpanProperty) && Covers(o, Grid.ColumnProperty, Grid.ColumnSpanProperty));
         }
 
         static string TapOn(Element e)

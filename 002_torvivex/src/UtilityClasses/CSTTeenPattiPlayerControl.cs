@@ -24,7 +24,8 @@ namespace torvivex.UtilityClasses
         }
 
         /// <summary>
-        /// Lets the seat offer its "Seen" button while it holds face-down cards.
+        /// At a Jhandu table my seat offers its "Seen" button only once this is set (the jhandu cards
+        /// shown); other variants offer it while I hold face-down cards.
         /// </summary>
         public bool CanShowSeenbtn
         {
@@ -59,6 +60,7 @@ namespace torvivex.UtilityClasses
         string _ActionText = "";
         bool IsTournamentFormat;
         bool IsSeenHidden;
+        bool IsMySeat;
         int EmojiShowCount;
 
         public event SeatHereDelegate OnSeatHereClicked;
@@ -204,6 +206,11 @@ namespace torvivex.UtilityClasses
                         SetActionText(cmdArray[0] == "INPLAY" ? "" : cmdArray[0]);
                         break;
 
+                    case "CLEARTABLE":
+                        // A new hand: the player stays, the last hand's action and cards go.
+                        ClearHand();
+                        break;
+
                     case "PLAYERBACK":
                         if (IsOccupied)
                             PlayerControlState = Convert.ToBoolean(cmdArray[0]) ? PlayerState.SEATED : PlayerState.SITOUT;
@@ -216,6 +223,7 @@ namespace torvivex.UtilityClasses
 
                     // Server seat commands: [0] is the command name, [1] the seat.
                     case "PLAYERINFO":
+                        IsMySeat = cmdArray[2].Trim().ToUpper() == App.objMainUserViewModel.UserEmail.ToUpper();
                         PlayerDisplayName = cmdArray[3];
                         NameLabel.Text = PlayerDisplayName;
                         PlayerCredit = Convert.ToDouble(cmdArray[4], CultureInfo.InvariantCulture);
@@ -345,18 +353,24 @@ namespace torvivex.UtilityClasses
 
         void RefreshSeenButton()
         {
-            SeenButton.IsVisible = OBJPlayerModel.CanShowSeenbtn && !IsSeenHidden && Array.IndexOf(CardValues, -1) >= 0;
+            SeenButton.IsVisible = IsMySeat && (OBJPlayerModel.CanShowSeenbtn || OBJPlayerModel.GameVariant != "Jhandu") && !IsSeenHidden && Array.IndexOf(CardValues, -1) >= 0;
         }
 
         /// <summary>Empties the seat of the last player's details and cards.</summary>
         void ClearPlayer()
         {
+            IsMySeat = false;
             PlayerDisplayName = "";
             PlayerId = 0;
             PlayerImageURL = "";
             NameLabel.Text = "";
             AvatarImage.Source = null;
             PlayerCredit = 0;
+            ClearHand();
+        }
+
+        void ClearHand()
+        {
             SetActionText("");
             for (int i = 0; i < CardValues.Length; i++)
                 SetCard(i, NoCard);

@@ -41,6 +41,10 @@ namespace torvivex.Helpers.SocketHelpers
 
         void Send(string Command)
         {
+            // A line for a socket that never connected or was closed is dropped, as a lost
+            // connection drops it.
+            if (!IsConnected)
+                return;
             byte[] Data = Encoding.UTF8.GetBytes(Command);
             lock (SendLock)
             {

@@ -54,7 +54,7 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// The table's name, boot and buy-in limits over the felt, and the seats put in place.
+        /// The table's name, boot, buy-in limits and pot over the felt, and the seats put in place.
         /// </summary>
         void TableInfo()
         {
@@ -62,6 +62,7 @@ namespace torvivex.Views.GameTables
             lblBoot = new Label { Text = "Boot: " + objTable.Boot, TextColor = Color.White, FontSize = App.DefaultFontSize12, HorizontalOptions = LayoutOptions.Center };
             lblBlinds = new Label { Text = string.Format("Limits: {0} / {1}", objTable.MinLimit, objTable.MaxLimit), TextColor = Color.White, FontSize = App.DefaultFontSize12, HorizontalOptions = LayoutOptions.Center };
             lblMainPot = new Label { TextColor = Color.Gold, FontSize = App.DefaultFontSize14, HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, TranslationY = -40 };
+            lblMainPot.SetBinding(Label.TextProperty, "PotValue", stringFormat: "Pot: {0}");
             StackLayout TableInfoLayout = new StackLayout { Spacing = 0, VerticalOptions = LayoutOptions.Center, Children = { lblTableName, lblBoot, lblBlinds } };
             Grid.SetRow(TableInfoLayout, 1);
             MainGridLayout.Children.Add(TableInfoLayout);
@@ -142,7 +143,9 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// Every seat hears the table's five relays and picks out the commands for its seat.
+        /// Every seat hears the table's five relays and picks out the commands for its seat; my turn's
+        /// buttons hide with HIDECONTROL; the wait-list button shows each count the server sends
+        /// (JOINCOUNT).
         /// </summary>
         void PlayersServerActions()
         {
@@ -154,6 +157,17 @@ namespace torvivex.Views.GameTables
                 objBaseGameTableAllCommandAction.UpdatePlayerControl += Seat.UpdatePlayerControl;
                 objBaseGamePlayerAllCommandAction.UpdatePlayerControl += Seat.UpdatePlayerControl;
             }
+            objBaseGameTableAction.UpdatePlayerControl += e =>
+            {
+                if (e.command == "HIDECONTROL")
+                    HideActionControlButtons();
+                return Task.CompletedTask;
+            };
+            objGameTablesViewModel.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(objGameTablesViewModel.WaitListCount))
+                    CSTActionControl.BtnWaitList.ButtonValue = objGameTablesViewModel.WaitListCount;
+            };
         }
 
         Task ObjBaseGamePlayerAllCommandAction_UpdatePlayerControl(CmdEventArgs e)
@@ -163,7 +177,7 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// RESERVED [1] seat [2] email: my seat is held, so the buy-in follows. DEALCARDS: one
+        /// RESERVED [1] seat [2] email: my seat is held, so the buy-in follows unless it is open. DEALCARDS: one
         /// "seat&amp;card&amp;card&amp;card" field per seat dealt in, cards dealt one round at a
         /// time. MYCARDS [1] [2] [3]: my cards, face up.
         /// </summary>
@@ -175,7 +189,8 @@ namespace torvivex.Views.GameTables
                 switch (e.command)
                 {
                     case "RESERVED":
-                        if (Fields[2].Trim().ToUpper() == App.objMainUserViewModel.UserEmail.ToUpper())
+                        // A seat offered from the wait list has its buy-in open already.
+                        if (Fields[2].Trim().ToUpper() == App.objMainUserViewModel.UserEmail.ToUpper() && !PopupNavigation.Instance.PopupStack.Contains(ObjTableCreditForm))
                             OnOpenCustomCreditPopup();
                         break;
                     case "DEALCARDS":
@@ -360,7 +375,6 @@ namespace torvivex.Views.GameTables
         {
             objGameTablesViewModel.PotValue = 0;
             objGameTablesViewModel.isMyCardSeen = false;
-            lblMainPot.Text = "";
             foreach (CSTImageChip Chip in new[] { MainPot, PlayerChip1, PlayerChip2, PlayerChip3, PlayerChip4, PlayerChip5, PlayerChip6, PlayerChip7, PlayerChip8, PlayerChip9, PlayerChip10 })
                 Chip.IsVisible = false;
             foreach (CSTImageFrame Card in new[] { JokerCard, JhanduCard1, JhanduCard2, JhanduCard3 })
