@@ -198,6 +198,9 @@ namespace torvivex
             }
         }
 
+        /// <summary>
+        /// A closed table leaves the open tables; if it was in front, the lobby shows.
+        /// </summary>
         void CloseGameTable(string TableId)
         {
             ModCommon.ActiveGameList.TryRemove(TableId, out _);
@@ -205,7 +208,10 @@ namespace torvivex
             {
                 ObjGameTable.Dispose();
                 if (ObjGameTable == CurrentGameTable)
+                {
                     CurrentGameTable = GameTables.Values.FirstOrDefault();
+                    ShowGameTable(false);
+                }
             }
         }
 

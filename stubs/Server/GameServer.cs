@@ -36,6 +36,8 @@ namespace TorvivexServer
 
         public int WebPort { get; }
         public int SocketPort { get; }
+        /// <summary>The number of the newest connection (numbered from 1).</summary>
+        public int Connections => connections;
         public string ApiBase => "http://127.0.0.1:" + WebPort + "/";
         public event Action<string> Logged;
         public bool Quiet { get; set; }

@@ -54,7 +54,8 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// The table's name, boot, buy-in limits and pot over the felt, and the seats put in place.
+        /// The table's name, boot, buy-in limits and pot over the felt, the seats put in place, the
+        /// dealer, lucky draw, points and shop icons, and the tip a player gives the dealer.
         /// </summary>
         void TableInfo()
         {
@@ -73,6 +74,14 @@ namespace torvivex.Views.GameTables
                 GetPlayerComponent(Seat.Key).TranslationX = Seat.Value.X;
                 GetPlayerComponent(Seat.Key).TranslationY = Seat.Value.Y;
             }
+            LobbyDealer();
+            LuckyDraw();
+            LobbyPoints();
+            ShopControl();
+            ImageFreeTip = new Image { IsVisible = false, WidthRequest = 40, HeightRequest = 40 };
+            ImageFreeTip.SetBinding(Image.SourceProperty, "TipImage");
+            Grid.SetRowSpan(ImageFreeTip, 2);
+            MainGridLayout.Children.Add(ImageFreeTip);
         }
 
         void SetJokerCardsAndJhanduCards()
