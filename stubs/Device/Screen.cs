@@ -268,7 +268,7 @@ namespace TorvivexPhone
         static string Describe(Element e) => now.Concat(last).FirstOrDefault(i => i.E == e)?.Head ?? e.GetType().Name;
 
         /// <summary>Taps an element (#n, x:Name or visible text), or the nearest parent of it that takes taps;
-        /// a view laid over it in the same grid cell that takes taps gets the touch first.</summary>
+        /// a view filling the same grid cell over it that takes taps gets the touch first.</summary>
         public static void Tap(string target)
         {
             Element start = Find(target);
@@ -283,6 +283,7 @@ namespace TorvivexPhone
             bool Covers(View o, BindableProperty at, BindableProperty span) =>
                 (int)o.GetValue(at) <= (int)v.GetValue(at) && (int)v.GetValue(at) < (int)o.GetValue(at) + (int)o.GetValue(span);
             return g.Children.Skip(g.Children.IndexOf(v) + 1).Reverse().FirstOrDefault(o => o.IsVisible && Taps(o).Any()
+                && o.HorizontalOptions.Alignment == LayoutAlignment.Fill && o.VerticalOptions.Alignment == LayoutAlignment.Fill
                 && Covers(o, Grid.RowProperty, Grid.RowSpanProperty) && Covers(o, Grid.ColumnProperty, Grid.ColumnSpanProperty));
         }
 

@@ -9,7 +9,7 @@ namespace torvivex.Models
         public double Min_Limit { get; set; }
         public double Max_Limit { get; set; }
         public double Credit { get; set; }
-        /// <summary>True when opened from the menu to top up; false when buying in at a reserved seat.</summary>
+        /// <summary>True when the player opened it from the menu; false when a seat or the server asked.</summary>
         public bool IsManually { get; set; }
         public double TableCredit { get; set; }
         public int SeatNo { get; set; }

@@ -1,5 +1,6 @@
 using System.Globalization;
 using Rg.Plugins.Popup.Pages;
+using torvivex.Views.CocossharpGameTable.POPUPPAGES;
 using torvivex.UtilityClasses;
 using Xamarin.Forms;
 
@@ -10,6 +11,7 @@ namespace torvivex.Models
     /// </summary>
     public class ShowOtherProfileData : PopupPage
     {
+        public event PopupCommandDelegate PopupCommand;
         public bool IsPageOpen { get; set; }
         /// <summary>Seat the profile was opened from.</summary>
         public int objEmoji { get; set; }
@@ -25,7 +27,16 @@ namespace torvivex.Models
 
         public ShowOtherProfileData()
         {
-            Content = TablePopupLayout.NewPanel(ImgProfile, LblName, LblPlayerID, LblSeatNo, TablePopupLayout.NewCloseButton(this));
+            Content = TablePopupLayout.NewPanel(ImgProfile, LblName, LblPlayerID, LblSeatNo, TablePopupLayout.NewEmojiRow(OnEmoji), TablePopupLayout.NewCloseButton(this));
+        }
+
+        /// <summary>
+        /// An emoji picked flies to this player: ["EMOJI", emoji, seat, ""].
+        /// </summary>
+        async void OnEmoji(int EmojiNo)
+        {
+            await TablePopupLayout.ClosePopup(this);
+            PopupCommand?.Invoke(new[] { "EMOJI", EmojiNo.ToString(), SeatNo.ToString(), "" });
         }
 
         protected override void OnAppearing()

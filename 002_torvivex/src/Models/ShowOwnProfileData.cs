@@ -1,4 +1,5 @@
 using Rg.Plugins.Popup.Pages;
+using torvivex.Views.CocossharpGameTable.POPUPPAGES;
 using torvivex.UtilityClasses;
 using Xamarin.Forms;
 
@@ -9,6 +10,7 @@ namespace torvivex.Models
     /// </summary>
     public class ShowOwnProfileData : PopupPage
     {
+        public event PopupCommandDelegate PopupCommand;
         public bool IsPageOpen { get; set; }
         /// <summary>Seat the profile was opened from.</summary>
         public int objEmoji { get; set; }
@@ -24,7 +26,16 @@ namespace torvivex.Models
 
         public ShowOwnProfileData()
         {
-            Content = TablePopupLayout.NewPanel(LblName, LblPlayerID, LblEmojiLeft, LblTimeBankLeft, TablePopupLayout.NewCloseButton(this));
+            Content = TablePopupLayout.NewPanel(LblName, LblPlayerID, LblEmojiLeft, LblTimeBankLeft, TablePopupLayout.NewEmojiRow(OnEmoji), TablePopupLayout.NewCloseButton(this));
+        }
+
+        /// <summary>
+        /// An emoji picked plays on my own seat: ["EMOJI", emoji, seat, "ISOWNEMOJI"].
+        /// </summary>
+        async void OnEmoji(int EmojiNo)
+        {
+            await TablePopupLayout.ClosePopup(this);
+            PopupCommand?.Invoke(new[] { "EMOJI", EmojiNo.ToString(), objEmoji.ToString(), "ISOWNEMOJI" });
         }
 
         protected override void OnAppearing()

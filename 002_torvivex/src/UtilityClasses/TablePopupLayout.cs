@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
@@ -22,6 +23,22 @@ namespace torvivex.UtilityClasses
             StackLayout Row = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Center };
             foreach (View Button in Buttons)
                 Row.Children.Add(Button);
+            return Row;
+        }
+
+        /// <summary>
+        /// A row of the table's emojis (Selfemoji1..9); a tap hands on the emoji's number.
+        /// </summary>
+        public static StackLayout NewEmojiRow(Action<int> OnEmoji)
+        {
+            StackLayout Row = NewButtonRow();
+            for (int EmojiNo = 1; EmojiNo <= 9; EmojiNo++)
+            {
+                int Emoji = EmojiNo;
+                var BtnEmoji = new SubmitImage { RegularSource = "Selfemoji" + Emoji + ".png", LabelText = "Emoji " + Emoji, WidthRequest = 40, HeightRequest = 40 };
+                BtnEmoji.Completed += (s, e) => OnEmoji(Emoji);
+                Row.Children.Add(BtnEmoji);
+            }
             return Row;
         }
 

@@ -12,7 +12,7 @@ namespace torvivex.Views.ActionButton
     /// <summary>
     /// Buy-in / top-up popup. Shows the table limits and the available credit, takes an amount
     /// (the minimum by default) and reports through PopupCommand:
-    /// ["SEATONTABLE", "", amount, seat] when buying in at a reserved seat (IsManually false),
+    /// ["SEATONTABLE", "", amount, seat] when buying in at a reserved seat (IsSitOnTable),
     /// ["CREDIT", "", amount] for a top-up, ["CLOSECREDITPOPUP", "", seat] when closed without OK.
     /// </summary>
     public class CreditForm : PopupPage
@@ -20,11 +20,13 @@ namespace torvivex.Views.ActionButton
         public event PopupCommandDelegate PopupCommand;
 
         readonly AskCreditData ObjCreditData;
+        readonly bool IsSitOnTable;
         readonly Entry AmountEntry;
 
-        public CreditForm(AskCreditData ObjCredit)
+        public CreditForm(AskCreditData ObjCredit, bool IsSitOnTable)
         {
             ObjCreditData = ObjCredit;
+            this.IsSitOnTable = IsSitOnTable;
             CloseWhenBackgroundIsClicked = false;
             AmountEntry = new Entry { Keyboard = Keyboard.Numeric, Text = ObjCreditData.Min_Limit.ToString(CultureInfo.InvariantCulture), TextColor = Color.White, WidthRequest = 200, HorizontalOptions = LayoutOptions.Center };
             SubmitImage BtnOK = TablePopupLayout.NewButton("OK");
@@ -32,7 +34,7 @@ namespace torvivex.Views.ActionButton
             SubmitImage BtnClose = TablePopupLayout.NewButton("Close");
             BtnClose.Completed += async (s, e) => await OnBtnClose();
             Content = TablePopupLayout.NewPanel(
-                TablePopupLayout.NewLabel(ObjCreditData.IsManually ? "Top Up" : "Buy In", 20),
+                TablePopupLayout.NewLabel(IsSitOnTable ? "Buy In" : "Top Up", 20),
                 TablePopupLayout.NewLabel("Minimum : " + ObjCreditData.Min_Limit),
                 TablePopupLayout.NewLabel("Maximum : " + ObjCreditData.Max_Limit),
                 TablePopupLayout.NewLabel("Available Credit : " + ObjCreditData.Credit),
@@ -62,10 +64,10 @@ namespace torvivex.Views.ActionButton
                 }
                 await TablePopupLayout.ClosePopup(this);
                 string StrAmount = Amount.ToString(CultureInfo.InvariantCulture);
-                if (ObjCreditData.IsManually)
-                    PopupCommand?.Invoke(new string[] { "CREDIT", "", StrAmount });
-                else
+                if (IsSitOnTable)
                     PopupCommand?.Invoke(new string[] { "SEATONTABLE", "", StrAmount, ObjCreditData.SeatNo.ToString() });
+                else
+                    PopupCommand?.Invoke(new string[] { "CREDIT", "", StrAmount });
             }
             catch (Exception ex)
             {

@@ -55,7 +55,8 @@ namespace torvivex.Views.GameTables
 
         /// <summary>
         /// The table's name, boot, buy-in limits and pot over the felt, the seats put in place, the
-        /// dealer, lucky draw, points and shop icons, and the tip a player gives the dealer.
+        /// dealer, lucky draw, points, shop and statistics icons, and the tip a player gives the
+        /// dealer.
         /// </summary>
         void TableInfo()
         {
@@ -78,6 +79,12 @@ namespace torvivex.Views.GameTables
             LuckyDraw();
             LobbyPoints();
             ShopControl();
+            IconStats = new Image { Source = "IconStats", WidthRequest = 30, HeightRequest = 30, HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.End, Margin = 10 };
+            var StatsTap = new TapGestureRecognizer();
+            StatsTap.Tapped += (sender, e) => OnStatsTapped();
+            IconStats.GestureRecognizers.Add(StatsTap);
+            Grid.SetRowSpan(IconStats, 2);
+            MainGridLayout.Children.Add(IconStats);
             ImageFreeTip = new Image { IsVisible = false, WidthRequest = 40, HeightRequest = 40 };
             ImageFreeTip.SetBinding(Image.SourceProperty, "TipImage");
             Grid.SetRowSpan(ImageFreeTip, 2);
@@ -139,11 +146,14 @@ namespace torvivex.Views.GameTables
             ObjTableSettingPopup = new GameTableSettingPopup();
             ObjTableSettingPopup.PopupCommand += All_PopupCommand;
             ObjChatBox = new Chat.ChatBox();
+            ObjChatBox.PopupCommand += SendChatToServer;
             ObjPlayerHandHistory = new PlayerHandHistory();
             ObjplayerRealtimeResult = new PlayerRealtimeResult();
             objWaitingPlayersPage = new WaitingPlayersPage();
             ObjShowOwnProfileData = new ShowOwnProfileData();
+            ObjShowOwnProfileData.PopupCommand += All_PopupCommand;
             ObjShowOtherProfileData = new ShowOtherProfileData();
+            ObjShowOtherProfileData.PopupCommand += All_PopupCommand;
         }
 
         void SubscribeMessages()
@@ -153,8 +163,8 @@ namespace torvivex.Views.GameTables
 
         /// <summary>
         /// Every seat hears the table's five relays and picks out the commands for its seat; my turn's
-        /// buttons hide with HIDECONTROL; the wait-list button shows each count the server sends
-        /// (JOINCOUNT).
+        /// buttons hide with HIDECONTROL; CHAT [1] text [2] seat (0 the dealer) joins the chat; the
+        /// wait-list button shows each count the server sends (JOINCOUNT).
         /// </summary>
         void PlayersServerActions()
         {
@@ -170,6 +180,12 @@ namespace torvivex.Views.GameTables
             {
                 if (e.command == "HIDECONTROL")
                     HideActionControlButtons();
+                return Task.CompletedTask;
+            };
+            objGameTablesViewModel.UpdateGameTableAllCommands += e =>
+            {
+                if (e.command == "CHAT")
+                    return ObjChatBox.AddChat(new AdminMessage { PlayerName = e.objCommandDetails[2] == "0" ? "Dealer" : GetPlayerComponent(Convert.ToInt32(e.objCommandDetails[2])).PlayerDisplayName, Message = e.objCommandDetails[1] });
                 return Task.CompletedTask;
             };
             objGameTablesViewModel.PropertyChanged += (sender, e) =>
@@ -318,7 +334,7 @@ namespace torvivex.Views.GameTables
         {
             try
             {
-                ObjTableCreditForm = new CreditForm(CreditData);
+                ObjTableCreditForm = new CreditForm(CreditData, IsSitOnTable);
                 ObjTableCreditForm.PopupCommand += All_PopupCommand;
                 PopupNavigation.Instance.PushAsync(ObjTableCreditForm, true);
             }
@@ -355,7 +371,7 @@ namespace torvivex.Views.GameTables
             Image Mover = new[] { EmojiMover1, EmojiMover2, EmojiMover3, EmojiMover4, EmojiMover5, EmojiMover6, EmojiMover7, EmojiMover8, EmojiMover9, EmojiMover10 }[Math.Max(FromSeat, 4) - 1];
             Mover.TranslationX = SenderLocation.X;
             Mover.TranslationY = SenderLocation.Y;
-            Mover.Source = EmojiCommand[3];
+            Mover.Source = "Selfemoji" + EmojiCommand[3] + ".png";
             Mover.IsVisible = true;
             Task Flight = Mover.TranslateTo(PlayerSeatCoordinate[ToSeat].X, PlayerSeatCoordinate[ToSeat].Y, 500);
             Action<Task>[] OnLanded = { OnEmojiMoverTranlate4Complete, OnEmojiMoverTranlate5Complete, OnEmojiMoverTranlate6Complete, OnEmojiMoverTranlate7Complete, OnEmojiMoverTranlate8Complete, OnEmojiMoverTranlate9Complete, OnEmojiMoverTranlate10Complete };
