@@ -13,7 +13,7 @@ namespace Torvivex.Tests
     /// The Teen Patti table opened from the lobby, the server stand-in playing the table's socket.
     /// </summary>
     [Collection("stand-ins")]
-    public class TableTests
+    public partial class TableTests
     {
         readonly StandIns standIns;
         int table;

@@ -55,8 +55,8 @@ namespace torvivex.Views.GameTables
 
         /// <summary>
         /// The table's name, boot, buy-in limits and pot over the felt, the seats put in place, the
-        /// dealer, lucky draw, points, shop and statistics icons, and the tip a player gives the
-        /// dealer.
+        /// dealer, lucky draw, lucky winner, points, shop and statistics icons, and the tip a
+        /// player gives the dealer.
         /// </summary>
         void TableInfo()
         {
@@ -77,6 +77,7 @@ namespace torvivex.Views.GameTables
             }
             LobbyDealer();
             LuckyDraw();
+            LuckyWinner();
             LobbyPoints();
             ShopControl();
             IconStats = new Image { Source = "IconStats", WidthRequest = 30, HeightRequest = 30, HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.End, Margin = 10 };
