@@ -231,6 +231,26 @@ namespace Torvivex.Tests
         }
 
         [Fact]
+        public void TableSettings_AutoMuckSent_AutoPostBlindOnOnceABlindIsPosted()
+        {
+            SitDown();
+            Do(() => Screen.Tap("IconSlider"));
+            Do(() => Screen.Tap("Settings"));
+            Assert.Contains("LblAutoPostBlind \"Off\"", Render());
+            Do(() => Screen.Tap("BtnAutoMuck"));
+            Assert.True(Received("AUTOMUCK\tplayer@test\tTrue"));
+            Do(() => Screen.Tap("Close"));
+
+            Server("POSTBIGBLIND\tplayer@test\t1\t20\t0\t0\t0");
+            Assert.True(Shows("\"Post BB\""));
+            Do(() => Screen.Tap("Post BB"));
+            Assert.True(Received("POSTBIGBLIND\tplayer@test\t10"));
+            Do(() => Screen.Tap("IconSlider"));
+            Do(() => Screen.Tap("Settings"));
+            Assert.Contains("LblAutoPostBlind \"On\"", Render());
+        }
+
+        [Fact]
         public void LuckyWinner_IsNotForAnObserver()
         {
             Do(() => Screen.Tap("IconLuckyWinner"));

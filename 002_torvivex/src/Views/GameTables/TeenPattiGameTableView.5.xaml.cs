@@ -55,8 +55,8 @@ namespace torvivex.Views.GameTables
 
         /// <summary>
         /// The table's name, boot, buy-in limits and pot over the felt, the seats put in place, the
-        /// dealer, lucky draw, lucky winner, points, shop and statistics icons, and the tip a
-        /// player gives the dealer.
+        /// dealer, lucky draw, lucky winner, points, shop and statistics icons, the slider that opens
+        /// the slide-up menu, and the tip a player gives the dealer.
         /// </summary>
         void TableInfo()
         {
@@ -86,6 +86,11 @@ namespace torvivex.Views.GameTables
             IconStats.GestureRecognizers.Add(StatsTap);
             Grid.SetRowSpan(IconStats, 2);
             MainGridLayout.Children.Add(IconStats);
+            imgSlider = new Image { Source = "IconSlider", WidthRequest = 30, HeightRequest = 30, HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.End, Margin = 10 };
+            SloderIconRecognizer.Tapped += (sender, e) => slideUp.IsVisible = true;
+            imgSlider.GestureRecognizers.Add(SloderIconRecognizer);
+            Grid.SetRowSpan(imgSlider, 2);
+            MainGridLayout.Children.Add(imgSlider);
             ImageFreeTip = new Image { IsVisible = false, WidthRequest = 40, HeightRequest = 40 };
             ImageFreeTip.SetBinding(Image.SourceProperty, "TipImage");
             Grid.SetRowSpan(ImageFreeTip, 2);
@@ -157,9 +162,20 @@ namespace torvivex.Views.GameTables
             ObjShowOtherProfileData.PopupCommand += All_PopupCommand;
         }
 
+        /// <summary>
+        /// Showing or hiding a table closes its menu; the slide-up menu opens the hand history or
+        /// the table settings.
+        /// </summary>
         void SubscribeMessages()
         {
             MessagingCenter.Subscribe<App, bool>(this, "ShowTableGameTable", (sender, IsShow) => { objGameTablesViewModel.IsMenuVisible = false; });
+            slideUp.OnMenuClicked += ActionType =>
+            {
+                if (ActionType == "HANDHISTORY")
+                    OnHandHistory();
+                else
+                    PopupNavigation.Instance.PushAsync(ObjTableSettingPopup, true);
+            };
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using torvivex.NativeControls;
 using torvivex.UtilityClasses;
+using torvivex.Views.ActionButton;
 using Xamarin.Forms;
 
 namespace torvivex.Views.GameTables.SubViews
@@ -8,12 +9,14 @@ namespace torvivex.Views.GameTables.SubViews
     /// <summary>
     /// Panel that slides up from the bottom of the table. On a tournament table it shows the rebuy
     /// and add-on chips with a double-rebuy choice (IsRebuy2) and, once ICM is offered, the
-    /// ready-to-deal choice with the count of players ready. The close icon hides it and raises
+    /// ready-to-deal choice with the count of players ready. Hand History and Settings hide it and
+    /// raise OnMenuClicked ("HANDHISTORY", "SETTINGS"). The close icon hides it and raises
     /// OnCloseSlideUp.
     /// </summary>
     public class CSTGameTableSlideUpPanel : ContentView
     {
         public event SlideUpMenuCloseEvent OnCloseSlideUp;
+        public event GameTableMenuClickEvent OnMenuClicked;
 
         readonly Label RebuyLabel = NewLabel("");
         readonly Label AddonLabel = NewLabel("");
@@ -54,7 +57,7 @@ namespace torvivex.Views.GameTables.SubViews
                 VerticalOptions = LayoutOptions.End,
                 BackgroundColor = Color.FromHex("#E6191919"),
                 Padding = new Thickness(16, 8),
-                Children = { CloseIcon, RITLabel, TourneyLayout }
+                Children = { CloseIcon, NewMenuButton("Hand History", "HANDHISTORY"), NewMenuButton("Settings", "SETTINGS"), RITLabel, TourneyLayout }
             };
         }
 
@@ -102,6 +105,17 @@ namespace torvivex.Views.GameTables.SubViews
         {
             IsVisible = false;
             OnCloseSlideUp?.Invoke();
+        }
+
+        SubmitImage NewMenuButton(string Text, string ActionType)
+        {
+            SubmitImage MenuButton = TablePopupLayout.NewButton(Text);
+            MenuButton.Completed += (s, e) =>
+            {
+                IsVisible = false;
+                OnMenuClicked?.Invoke(ActionType);
+            };
+            return MenuButton;
         }
 
         static Label NewLabel(string Text)
