@@ -21,6 +21,7 @@ namespace TorvivexServer
         readonly TcpListener tcp;
         readonly Dictionary<int, StreamWriter> clients = new Dictionary<int, StreamWriter>();
         int connections;
+        readonly HashSet<string> likedHands = new HashSet<string>();
         readonly List<string> received = new List<string>(), apiRequests = new List<string>();
         volatile bool stopped;
 
@@ -95,6 +96,8 @@ namespace TorvivexServer
                 int status = 200;
                 if (fileName == "GetClientDetails")
                     reply = "\"" + new Encryption().Encrypt(ClientConfig()) + "\"";
+                else if (fileName == "getUpdateLikedHand")
+                    reply = ToggleLikedHand(body);
                 else if (fileName.Length > 0 && !fileName.Contains("..") && File.Exists(path))
                     reply = File.ReadAllText(path);
                 else
@@ -111,6 +114,13 @@ namespace TorvivexServer
                 ctx.Response.Close();
             }
             catch (Exception ex) { Log("API error " + ex.Message); }
+        }
+
+        // A hand liked once is saved ("1"); liked again, it is taken out of the collection ("0").
+        string ToggleLikedHand(string body)
+        {
+            string hand = Regex.Match(body, @"HandNumber=(\d+)").Groups[1].Value;
+            lock (likedHands) return likedHands.Add(hand) || !likedHands.Remove(hand) ? "\"1\"" : "\"0\"";
         }
 
         // The fields ModCommon.LoadDefaults reads by position after decrypting and splitting on '|'.

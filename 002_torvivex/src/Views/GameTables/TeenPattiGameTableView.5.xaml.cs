@@ -154,6 +154,7 @@ namespace torvivex.Views.GameTables
             ObjChatBox = new Chat.ChatBox();
             ObjChatBox.PopupCommand += SendChatToServer;
             ObjPlayerHandHistory = new PlayerHandHistory();
+            ObjPlayerHandHistory.PopupCommand += All_PopupCommand;
             ObjplayerRealtimeResult = new PlayerRealtimeResult();
             objWaitingPlayersPage = new WaitingPlayersPage();
             ObjShowOwnProfileData = new ShowOwnProfileData();

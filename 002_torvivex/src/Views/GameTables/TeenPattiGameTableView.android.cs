@@ -4,7 +4,9 @@ using Xamarin.Forms;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
 using torvivex;
+using torvivex.Models;
 using torvivex.UtilityClasses;
+using torvivex.WebCall;
 using static torvivex.ViewModels.GameTables.TeenPattiGameTableViewModel;
 using Plugin.SimpleAudioPlayer;
 using static torvivex.Views.GameTables.SubViews.CSTGameTableMenuControl;
@@ -22,9 +24,10 @@ namespace torvivex.Views.GameTables
             ObservableCollection<LastHandDetailsList> tablePlayerHandResult = new ObservableCollection<LastHandDetailsList>();
             try
             {
-                // Deserializing an empty string yields null, not an exception, so the null check
-                // guards the loop and the method then returns an empty collection.
-                ObservableCollection<dynamic> objResult = JsonConvert.DeserializeObject<ObservableCollection<dynamic>>("");
+                // The server holds this table's hands; an empty reply deserializes to null, so the
+                // null check guards the loop and the method then returns an empty collection.
+                string Result = await WebServiceCall.GetDataFromAPI("GetTeenPattiTableHandHistry", new AuthorisedFilter { TableId = objGameTablesViewModel.tableid });
+                ObservableCollection<dynamic> objResult = JsonConvert.DeserializeObject<ObservableCollection<dynamic>>(Result);
                 if (objResult != null)
                 {
                     tablePlayerHandList = new ObservableCollection<LastHandDetailsList>();
@@ -82,7 +85,7 @@ namespace torvivex.Views.GameTables
             {
                 // A null result from deserializing replaces the empty collection created above, so
                 // callers may receive null.
-                Result = JsonConvert.DeserializeObject<ObservableCollection<dynamic>>("");
+                Result = JsonConvert.DeserializeObject<ObservableCollection<dynamic>>(await WebServiceCall.GetDataFromAPI("GetTeenPattiHandHistoryReview", new { HandNumber }));
             }
             catch (Exception ex)
             {

@@ -28,6 +28,8 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
         private Label lblNoHandsPlayed;
         private LoadingPage PageLoader;
 
+        public event PopupCommandDelegate PopupCommand;
+
         /// <summary>
         /// True from the table's tap until the popup is closed, so repeated taps do not open it
         /// twice.

@@ -4,6 +4,7 @@ using torvivex.UtilityClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using torvivex.NativeControls;
+using torvivex.Views.GameTables;
 
 namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
 {
@@ -323,6 +324,14 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             Grid.SetColumnSpan(HighestBet, 10);
 
             ClubGrid.Children.Add(HighestBet);
+
+            // The heart likes or unlikes the row's hand through the table (LIKEHANDDATA).
+            var LikeHand = new Image { StyleId = "LikeHand", Source = "Icon_LikeHand", WidthRequest = 24, HeightRequest = 24, VerticalOptions = LayoutOptions.Start, HorizontalOptions = LayoutOptions.End, Margin = new Thickness(0, 5, 10, 0) };
+            var LikeTap = new TapGestureRecognizer();
+            LikeTap.Tapped += (s, e) => PopupCommand?.Invoke(new[] { "LIKEHANDDATA", ((LastHandDetailsList)NativeViewCell.BindingContext).HandNumber.ToString(), "true" });
+            LikeHand.GestureRecognizers.Add(LikeTap);
+            Grid.SetColumnSpan(LikeHand, 10);
+            ClubGrid.Children.Add(LikeHand);
 
             // The cell's content is set only after all children are added, and the method returns
             // the cell typed as object.
