@@ -92,7 +92,7 @@ namespace Torvivex.Tests
             Assert.True(Received("CHAT\thi all\t1"));
             Server("CHAT\tgood luck\t2");
             Assert.True(Shows("\"good luck\" \"Ravi\""));
-            Assert.Contains("\"hi all\" \"player@test\"", Render());
+            Assert.True(Shows("\"hi all\" \"player@test\""));
             Assert.DoesNotContain(standIns.Server.ReceivedLines, l => l.StartsWith("CHAT\thello"));
         }
 
