@@ -32,6 +32,16 @@ namespace torvivex.UtilityClasses
         public static double BtnBlankHeight = App.ConvertHeightPixelsToDp(120);
         public static double RowHeight12PX = App.ConvertHeightPixelsToDp(12);
         public static double RowHeight300PX = App.ConvertHeightPixelsToDp(300);
+        public static double RowHeight90PX = App.ConvertHeightPixelsToDp(90);
+        public static double PopupHederHeight = App.ConvertHeightPixelsToDp(100);
+        public static double PopupClosebtnWidth = App.ConvertWidthPixelsToDp(60);
+        public static double PopupClosebtnHeight = App.ConvertHeightPixelsToDp(60);
+        public static double GameTypeIconWidth = App.ConvertWidthPixelsToDp(60);
+        public static double GameTypeIconHeight = App.ConvertHeightPixelsToDp(60);
+        public static double TourneyCHkBOXWidth = App.ConvertWidthPixelsToDp(50);
+        public static double TourneyCHkBOXHeight = App.ConvertHeightPixelsToDp(50);
+        public static double TourneyBtnWidth232 = App.ConvertWidthPixelsToDp(232);
+        public static double TourneyBtnHeight70 = App.ConvertHeightPixelsToDp(70);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;

@@ -4,16 +4,12 @@ using System.Linq;
 using Plugin.Settings;
 using torvivex.Models;
 using torvivex.UtilityClasses;
-using torvivex.ViewModels.CommanPages;
 using torvivex.ViewModels.GlobalTourneys;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ProgressRing.Forms.Plugin;
 using static torvivex.UtilityClasses.ModCommon;
-using static torvivex.UtilityClasses.UrlCLS;
 using static Plugin.Settings.CrossSettings;
 using Newtonsoft.Json;
-using torvivex.CouchBaseService;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;
@@ -166,15 +162,14 @@ namespace torvivex.Views.GlobalTournaments
 
         }
         /// <summary>
-        /// Returns false when open games plus the new ones reach MaxTableOpenCount, not only when
-        /// they exceed it. With 2 open and a limit of 4, joining 1 is allowed (3) and joining 2 is
-        /// refused (4).
+        /// Returns false when open games plus the new ones exceed MaxTableOpenCount. With 2 open
+        /// and a limit of 3, joining 1 is allowed (3) and joining 2 is refused (4).
         /// </summary>
         public bool SetOpenTableLimit(int tableCount)
         {
             try
             {
-                if (ModCommon.ActiveGameList.Count + tableCount >= ModCommon.MaxTableOpenCount)
+                if (ModCommon.ActiveGameList.Count + tableCount > ModCommon.MaxTableOpenCount)
                 {
 
                     return false;
