@@ -39,6 +39,7 @@ namespace torvivex
         public static double DefaultFontSize16 = 16;
         public static double DefaultFontSize18 = 18;
         public static double DefaultFontSize19 = 19;
+        public static double DefaultFontSize20 = 20;
 
         public App()
         {
