@@ -32,6 +32,7 @@ namespace torvivex
         public static double DisplayScaleY = 1;
         public static double DefaultFontSize8 = 8;
         public static double DefaultFontSize10 = 10;
+        public static double DefaultFontSize11 = 11;
         public static double DefaultFontSize12 = 12;
         public static double DefaultFontSize13 = 13;
         public static double DefaultFontSize14 = 14;
