@@ -32,6 +32,17 @@ namespace torvivex.UtilityClasses
         public static double BtnBlankHeight = App.ConvertHeightPixelsToDp(120);
         public static double RowHeight12PX = App.ConvertHeightPixelsToDp(12);
         public static double RowHeight300PX = App.ConvertHeightPixelsToDp(300);
+        public static double RowHeight40PX = App.ConvertHeightPixelsToDp(40);
+        public static double RowHeight70PX = App.ConvertHeightPixelsToDp(70);
+        public static double RowHeight140PX = App.ConvertHeightPixelsToDp(140);
+        public static double Radiobtn1Width = App.ConvertWidthPixelsToDp(50);
+        public static double Radiobtn1Height = App.ConvertHeightPixelsToDp(50);
+        public static double TUserIconWidth = App.ConvertWidthPixelsToDp(40);
+        public static double TUserIconHeight = App.ConvertHeightPixelsToDp(40);
+        public static double CommonIconWidth = App.ConvertWidthPixelsToDp(50);
+        public static double CommonIconHeight = App.ConvertHeightPixelsToDp(50);
+        public static double RArrowWidth = App.ConvertWidthPixelsToDp(40);
+        public static double RArrowHeight = App.ConvertHeightPixelsToDp(40);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;

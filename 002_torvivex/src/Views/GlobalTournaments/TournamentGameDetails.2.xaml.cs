@@ -1,18 +1,12 @@
 using System;
 using torvivex.Models;
 using torvivex.NativeControls;
-using torvivex.PopUpPages;
 using torvivex.UtilityClasses;
-using torvivex.ViewModels.Game;
-using torvivex.ViewModels.GlobalTournaments;
-using torvivex.Views.Settings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static torvivex.Models.ObservableCollections;
 
 namespace torvivex.Views.GlobalTournaments
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TournamentGameDetails : ContentPage, IDisposable
     {
         private static readonly Color PlayerRowBackgroundColor = Color.FromHex("#212121");

@@ -1,16 +1,12 @@
 using System;
 using torvivex.CustomViews;
 using torvivex.ModelClasses;
-using torvivex.Services;
 using torvivex.Services.Api;
 using torvivex.Services.IRepository;
 using torvivex.UtilityClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
-using Plugin.Multilingual;
-using Language = torvivex.Services.Language;
 
 namespace torvivex.Views.GlobalTournaments
 {
@@ -101,15 +97,15 @@ namespace torvivex.Views.GlobalTournaments
             // leaves the previous value in place when the call throws.
             if (Tabledetails == null)
                 return;
+            BindingContext = Tabledetails;
             var mproperty = new CellModel
             {
                 CellItems = Tabledetails.PlayerDetails
             };
             
-            // Opens the table view a second time, after GetGameInfoAs has returned, unless back
-            // was pressed. With StatusId 1 the callback in GetGameInfoAs can also open it, so both
-            // paths can push the view.
-            if(!CloseCallrequested)
+            // Opens the table view after GetGameInfoAs has returned, unless back was pressed or
+            // the callback in GetGameInfoAs (StatusId 1) has already opened it.
+            if(!CloseCallrequested && !Common.OpeningPopup)
             {
                 // RunningPlayerCount is read as "running - total" with spaces allowed; only the
                 // part before the first '-' is kept, so "12 - 40" gives 12. With no '-' the whole
@@ -150,8 +146,9 @@ namespace torvivex.Views.GlobalTournaments
                                     {
                                         // Checked again inside the main-thread callback because
                                         // the back button may have been pressed between the server
-                                        // reply and this callback running.
-                                        if (!CloseCallrequested)
+                                        // reply and this callback running, or the table view
+                                        // opened meanwhile.
+                                        if (!CloseCallrequested && !Common.OpeningPopup)
                                         {
                                             // Set before the popup opens so that a second load
                                             // that arrives while this one is still running sees

@@ -1,10 +1,5 @@
 using System;
-using torvivex.Helper;
 using torvivex.Helpers;
-using torvivex.MVVM;
-using torvivex.MVVM.ViewModel;
-using torvivex.NativeAds;
-using torvivex.Resx;
 using torvivex.UtilityClasses;
 using torvivex.Views.ActionButton;
 using Xamarin.Forms;
@@ -12,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace torvivex.Views.GlobalTournaments
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TournamentGameDetails : ContentPage, IDisposable
     {
         private async void OpenGameTable()
