@@ -47,6 +47,51 @@ namespace torvivex
             set => AppSettings.AddOrUpdateValue(nameof(DisableEmoticons), value);
         }
 
+        /// <summary>
+        /// The table chat's colours (#RRGGBB) for the dealer's lines, the players' lines and the
+        /// winning text, and its font size (Small, Medium or Large), saved by the chat settings.
+        /// </summary>
+        public static string DealerChatColor
+        {
+            get => AppSettings.GetValueOrDefault(nameof(DealerChatColor), DefaultDealerChatColor);
+            set => AppSettings.AddOrUpdateValue(nameof(DealerChatColor), value);
+        }
+
+        public static string PlayerChatColor
+        {
+            get => AppSettings.GetValueOrDefault(nameof(PlayerChatColor), DefaultPlayerChatColor);
+            set => AppSettings.AddOrUpdateValue(nameof(PlayerChatColor), value);
+        }
+
+        public static string WinningTextColor
+        {
+            get => AppSettings.GetValueOrDefault(nameof(WinningTextColor), DefaultWinningTextColor);
+            set => AppSettings.AddOrUpdateValue(nameof(WinningTextColor), value);
+        }
+
+        public static string ChatFontSize
+        {
+            get => AppSettings.GetValueOrDefault(nameof(ChatFontSize), DefaultChatFontSize);
+            set => AppSettings.AddOrUpdateValue(nameof(ChatFontSize), value);
+        }
+
+        /// <summary>
+        /// The chat settings' values before the player changes them, which their reset brings back.
+        /// </summary>
+        public const string DefaultDealerChatColor = "#FFD700";
+        public const string DefaultPlayerChatColor = "#FFFFFF";
+        public const string DefaultWinningTextColor = "#00FF00";
+        public const string DefaultChatFontSize = "Medium";
+
+        /// <summary>
+        /// The pre-flop preset: Disable, Min or BigBlind.
+        /// </summary>
+        public static string PreFlopPreset
+        {
+            get => AppSettings.GetValueOrDefault(nameof(PreFlopPreset), "Disable");
+            set => AppSettings.AddOrUpdateValue(nameof(PreFlopPreset), value);
+        }
+
         public static bool IsDisablePopup
         {
             get => AppSettings.GetValueOrDefault(nameof(IsDisablePopup), false);

@@ -20,6 +20,8 @@ namespace torvivex.ViewModels
         public bool IsTourney { get; set; }
         public ProfileMedia ProfilePix { get; set; } = new ProfileMedia();
         public bool IsFreeChipPopupClosed { get; set; }
+        /// <summary>True once the player's e-mail address is bound and verified.</summary>
+        public bool IsEmailVerified { get; set; }
         public AsyncSocketClient objAsyncSocketClient { get; set; } = new AsyncSocketClient();
 
         double _PlayerPlayChip;

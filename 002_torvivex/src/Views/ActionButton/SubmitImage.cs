@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using TouchEffect.Delegates;
 using TouchEffect.EventArgs;
 using Xamarin.Forms;
 
@@ -20,7 +21,7 @@ namespace torvivex.Views.ActionButton
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(SubmitImage));
 
         public event EventHandler Tapped;
-        public event EventHandler<TouchCompletedEventArgs> Completed;
+        public event TouchCompletedEventHandler Completed;
 
         readonly Image ButtonImage = new Image { Aspect = Aspect.Fill };
         readonly Label ButtonLabel = new Label { HorizontalTextAlignment = TextAlignment.Center, VerticalTextAlignment = TextAlignment.Center };

@@ -1,8 +1,6 @@
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System;
-using torvivex.Constatnis;
-using torvivex.Languages;
 using torvivex.UtilityClasses;
 using torvivex.Views.CocossharpGameTable.POPUPPAGES;
 using torvivex.ViewModels;

@@ -79,7 +79,7 @@ namespace torvivex.Views.Profile {
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 VerticalOptions = LayoutOptions.Center,
                 Text = Translate("lblchatheader"),
-                FontSize = App.DefaultFontSize20
+                FontSize = 20
             };
             Grid.SetRow(headerLabel, 0);
             Grid.SetColumn(headerLabel, 0);
