@@ -33,6 +33,7 @@ namespace torvivex.UtilityClasses
         public static double RowHeight12PX = App.ConvertHeightPixelsToDp(12);
         public static double RowHeight300PX = App.ConvertHeightPixelsToDp(300);
         public static double RowHeight90PX = App.ConvertHeightPixelsToDp(90);
+        public static double Height500PX = App.ConvertHeightPixelsToDp(500);
         public static double PopupHederHeight = App.ConvertHeightPixelsToDp(100);
         public static double PopupClosebtnWidth = App.ConvertWidthPixelsToDp(60);
         public static double PopupClosebtnHeight = App.ConvertHeightPixelsToDp(60);
