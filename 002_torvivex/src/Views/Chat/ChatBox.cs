@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
@@ -25,12 +26,16 @@ namespace torvivex.Views.Chat
             {
                 ItemsSource = ChatLines,
                 HeightRequest = 250,
+                HasUnevenRows = true,
                 ItemTemplate = new DataTemplate(() =>
                 {
-                    var ChatCell = new TextCell { TextColor = Color.White, DetailColor = Color.Gold };
-                    ChatCell.SetBinding(TextCell.TextProperty, nameof(AdminMessage.Message));
-                    ChatCell.SetBinding(TextCell.DetailProperty, nameof(AdminMessage.PlayerName));
-                    return ChatCell;
+                    var LblName = new Label { TextColor = Color.Gold, FontSize = App.DefaultFontSize10 };
+                    LblName.SetBinding(Label.TextProperty, nameof(AdminMessage.PlayerName));
+                    var LblMessage = new Label();
+                    LblMessage.SetBinding(Label.TextProperty, nameof(AdminMessage.Message));
+                    LblMessage.SetBinding(Label.TextColorProperty, nameof(AdminMessage.TextColor));
+                    LblMessage.SetBinding(Label.FontSizeProperty, nameof(AdminMessage.FontSize));
+                    return new ViewCell { View = new StackLayout { Spacing = 0, Children = { LblName, LblMessage } } };
                 })
             };
             SubmitImage BtnSend = TablePopupLayout.NewButton("Send");
@@ -50,10 +55,13 @@ namespace torvivex.Views.Chat
         }
 
         /// <summary>
-        /// A line said at the table joins the chat (a ChatAddDelegate).
+        /// A line said at the table joins the chat (a ChatAddDelegate), in the colour and size of
+        /// the chat settings: the dealer's colour for the dealer, the players' colour otherwise.
         /// </summary>
         public Task AddChat(AdminMessage ChatCommand)
         {
+            ChatCommand.TextColor = Color.FromHex(ChatCommand.PlayerName == "Dealer" ? SettingsImplementationChanges.DealerChatColor : SettingsImplementationChanges.PlayerChatColor);
+            ChatCommand.FontSize = Device.GetNamedSize((NamedSize)Enum.Parse(typeof(NamedSize), SettingsImplementationChanges.ChatFontSize), typeof(Label));
             ChatLines.Add(ChatCommand);
             return Task.CompletedTask;
         }
