@@ -32,6 +32,18 @@ namespace torvivex.UtilityClasses
         public static double BtnBlankHeight = App.ConvertHeightPixelsToDp(120);
         public static double RowHeight12PX = App.ConvertHeightPixelsToDp(12);
         public static double RowHeight300PX = App.ConvertHeightPixelsToDp(300);
+        public static GridLength PopupHederHeight = new GridLength(App.ConvertHeightPixelsToDp(90));
+        public static double PopupClosebtnWidth = App.ConvertWidthPixelsToDp(60);
+        public static double PopupClosebtnHeight = App.ConvertHeightPixelsToDp(60);
+        public static double Radiobtn1Width = App.ConvertWidthPixelsToDp(40);
+        public static double Radiobtn1Height = App.ConvertHeightPixelsToDp(40);
+        public static double IconSortWidth = App.ConvertWidthPixelsToDp(30);
+        public static double IconSortHeight = App.ConvertHeightPixelsToDp(30);
+        public static double BtnWidth200 = App.ConvertWidthPixelsToDp(200);
+        public static double BtnHeight80 = App.ConvertHeightPixelsToDp(80);
+        public static GridLength DHistoryListRowHeight = new GridLength(App.ConvertHeightPixelsToDp(90));
+        public static double DashDateBGWidth = App.ConvertWidthPixelsToDp(150);
+        public static double DashDateBGHeight = App.ConvertHeightPixelsToDp(60);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;

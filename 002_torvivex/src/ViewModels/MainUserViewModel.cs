@@ -20,13 +20,30 @@ namespace torvivex.ViewModels
         public bool IsTourney { get; set; }
         public ProfileMedia ProfilePix { get; set; } = new ProfileMedia();
         public bool IsFreeChipPopupClosed { get; set; }
+        /// <summary>
+        /// Set when the cashier is opened from a popup, so the cashier page offers a way back.
+        /// </summary>
+        public bool isBackBtnVisible { get; set; }
         public AsyncSocketClient objAsyncSocketClient { get; set; } = new AsyncSocketClient();
 
         double _PlayerPlayChip;
         public double PlayerPlayChip { get => _PlayerPlayChip; set => SetProperty(ref _PlayerPlayChip, value); }
 
         double _PlayerChip;
-        public double PlayerChip { get => _PlayerChip; set => SetProperty(ref _PlayerChip, value); }
+        public double PlayerChip
+        {
+            get => _PlayerChip;
+            set
+            {
+                if (SetProperty(ref _PlayerChip, value))
+                    OnPropertyChanged(nameof(PlayerChipDisplay));
+            }
+        }
+
+        /// <summary>
+        /// The real chips as shown, e.g. 2500 as "2500".
+        /// </summary>
+        public string PlayerChipDisplay => PlayerChip.ToString(CultureInfo.InvariantCulture);
 
         double _PlayerTourneyChips;
         public double PlayerTourneyChips { get => _PlayerTourneyChips; set => SetProperty(ref _PlayerTourneyChips, value); }

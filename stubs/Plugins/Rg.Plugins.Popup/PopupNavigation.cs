@@ -1,5 +1,6 @@
 // Stand-in for the Rg.Plugins.Popup plug-in (not served by NuGet here): the popup stack over the
-// application's pages. A pushed page joins the application, appears, and disappears when removed.
+// application's pages. A pushed page joins the main page (so its Navigation is the main page's), appears,
+// and disappears when removed.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -38,7 +39,7 @@ namespace Rg.Plugins.Popup.Services
             public Task PushAsync(PopupPage page, bool animate = true)
             {
                 lock (Stack) Stack.Add(page);
-                page.Parent = Application.Current;
+                page.Parent = Application.Current.MainPage;
                 page.SendAppearing();
                 return Task.CompletedTask;
             }
@@ -63,7 +64,13 @@ namespace Rg.Plugins.Popup.Services
                 if (!Removed)
                     throw new System.InvalidOperationException("The page has not been pushed yet or has been removed already");
                 page.SendDisappearing();
-                page.Parent = null;
+                // Rg lets go of the page only after its closing animation, so work the page posted
+                // to the main thread before closing still finds its Navigation.
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (!PopupStack.Contains(page))
+                        page.Parent = null;
+                });
                 return Task.CompletedTask;
             }
         }

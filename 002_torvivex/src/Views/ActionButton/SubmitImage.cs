@@ -20,7 +20,7 @@ namespace torvivex.Views.ActionButton
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(SubmitImage));
 
         public event EventHandler Tapped;
-        public event EventHandler<TouchCompletedEventArgs> Completed;
+        public event TouchEffect.Delegates.TouchCompletedEventHandler Completed;
 
         readonly Image ButtonImage = new Image { Aspect = Aspect.Fill };
         readonly Label ButtonLabel = new Label { HorizontalTextAlignment = TextAlignment.Center, VerticalTextAlignment = TextAlignment.Center };

@@ -18,6 +18,12 @@ public partial class TournamentRegistration : PopupPage
     private static readonly Color ValueTextColor = Color.FromRgb(56, 245, 255);
     private static readonly Color DarkBoxColor = Color.FromRgb(23, 23, 23);
 
+    private Label TournamentFeesLbl, lblTbuyIn, lblTAvailable, LblPayCash, LblTournyChips, LblVIPPoints, LblUseTickets, LblTicketName, LblAvailableTicket;
+    private Image ImgClosePopup, PopupBG, PayCashBtn1, PayCashBtn2, TourneyChipsBtn1, TourneyChipsBtn2, VIPPointsBtn1, VIPPointsBtn2, UseTicketsBtn1, UseTicketsBtn2, IconSort;
+    private BoxView PicketBtn, Bx_Note;
+    private Picker TicketPicker;
+    private SubmitImage BtnDeposit, BtnCancel, BtnOk;
+
     /// <summary>
     /// Built in code, so all controls are created here in layout order. Later children in a cell
     /// draw on top, so the two backgrounds are added first.
@@ -273,7 +279,7 @@ public partial class TournamentRegistration : PopupPage
         outerGrid.Children.Add(contentGrid);
 
         var mainLayout = new RelativeLayout();
-        mainLayout.Children.Add(outerGrid);
+        ((Layout<View>)mainLayout).Children.Add(outerGrid);
         Content = mainLayout;
     }
 

@@ -1,6 +1,5 @@
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
