@@ -76,6 +76,13 @@ namespace Torvivex.Tests
             Assert.True(StandIns.Eventually(() => !Render().Contains("TeenPattiSideShowPopup")));
         }
 
+        /// <summary>The chat box's lines as "name: text".</summary>
+        static string ChatLines()
+        {
+            string[] lines = Render().Split('\n').SkipWhile(l => !l.Contains("== popup ChatBox")).Where(l => l.Contains(" Label \"")).Select(l => l.Split(" Label ")[1].Trim('"')).ToArray();
+            return string.Join("\n", Enumerable.Range(0, lines.Length / 2).Select(i => lines[2 * i] + ": " + lines[2 * i + 1]));
+        }
+
         [Fact]
         public void Chat_RefusedToAnObserver_SentWhenSeated_AndShownWhenReceived()
         {
@@ -91,8 +98,8 @@ namespace Torvivex.Tests
             Do(() => Screen.Tap("Send"));
             Assert.True(Received("CHAT\thi all\t1"));
             Server("CHAT\tgood luck\t2");
-            Assert.True(Shows("\"good luck\" \"Ravi\""));
-            Assert.True(Shows("\"hi all\" \"player@test\""));
+            Assert.True(StandIns.Eventually(() => ChatLines().Contains("Ravi: good luck")));
+            Assert.True(StandIns.Eventually(() => ChatLines().Contains("player@test: hi all")));
             Assert.DoesNotContain(standIns.Server.ReceivedLines, l => l.StartsWith("CHAT\thello"));
         }
 

@@ -31,6 +31,14 @@ namespace torvivex.LanguageHelpers
             { "lblWinText", "Winning Text Color" },
             { "lblfontsize", "Font Size" },
             { "lblDisableEmo", "Disable Emoticons" },
+            { "TournamentFeesLbl", "Tournament Fees" },
+            { "LblPayCash", "Pay Cash" },
+            { "LblTournyChips", "Tournament Chips" },
+            { "lblVIPPoints", "VIP Points" },
+            { "LblUseTickets", "Use Tickets" },
+            { "lblDeposit", "Deposit" },
+            { "LblCancel", "Cancel" },
+            { "lblOK", "OK" },
         };
 
         public string Text { get; set; }

@@ -54,6 +54,13 @@ namespace torvivex.UtilityClasses
         public static double CommonIconHeight = App.ConvertHeightPixelsToDp(50);
         public static double RArrowWidth = App.ConvertWidthPixelsToDp(40);
         public static double RArrowHeight = App.ConvertHeightPixelsToDp(40);
+        public static double IconSortWidth = App.ConvertWidthPixelsToDp(30);
+        public static double IconSortHeight = App.ConvertHeightPixelsToDp(30);
+        public static double BtnWidth200 = App.ConvertWidthPixelsToDp(200);
+        public static double BtnHeight80 = App.ConvertHeightPixelsToDp(80);
+        public static GridLength DHistoryListRowHeight = new GridLength(App.ConvertHeightPixelsToDp(90));
+        public static double DashDateBGWidth = App.ConvertWidthPixelsToDp(150);
+        public static double DashDateBGHeight = App.ConvertHeightPixelsToDp(60);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;
