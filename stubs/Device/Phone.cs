@@ -13,6 +13,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using torvivex.Helper;
 using torvivex.ResourceWrapper;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -42,6 +43,7 @@ namespace TorvivexPhone
                 Device.SetIdiom(TargetIdiom.Phone);
                 DependencyService.Register<ISystemResourcesProvider, PhoneSystemResources>();
                 DependencyService.Register<IIPAddressManager, PhoneIPAddressManager>();
+                DependencyService.Register<IConnectiviy, PhoneConnectivity>();
             }
         }
 
@@ -222,5 +224,13 @@ namespace TorvivexPhone
             IPAddress address = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork);
             return (address ?? IPAddress.Loopback).ToString();
         }
+    }
+
+    /// <summary>
+    /// The phone is online: it reaches the server stand-in.
+    /// </summary>
+    class PhoneConnectivity : IConnectiviy
+    {
+        public bool IsInternet() => true;
     }
 }

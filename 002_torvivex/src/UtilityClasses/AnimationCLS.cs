@@ -32,6 +32,13 @@ namespace torvivex.UtilityClasses
         public static double BtnBlankHeight = App.ConvertHeightPixelsToDp(120);
         public static double RowHeight12PX = App.ConvertHeightPixelsToDp(12);
         public static double RowHeight300PX = App.ConvertHeightPixelsToDp(300);
+        /// <summary>
+        /// The height of a popup's header and footer rows, and the size of its close (✕) image.
+        /// </summary>
+        public static GridLength PopupHederHeight = new GridLength(50);
+        public static double PopupClosebtnWidth = 32;
+        public static double PopupClosebtnHeight = 32;
+        public static GridLength CareerRepoRowHeight = new GridLength(40);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;

@@ -2,15 +2,12 @@ using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 using RoundedBox = RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView;
 
 using torvivex.Models;
 using torvivex.Services;
-using torvivex.Views.Profile;
 using torvivex.Views.Cashier;
-using torvivex.PopupDialog;
 using torvivex.Helper;
 
 namespace torvivex.Views.Menu
@@ -507,6 +504,7 @@ namespace torvivex.Views.Menu
 		}
         public async void OnCashGameTexasClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameTexas");
             // A tap on the option that is already selected returns here, so no server request is
             // sent.
             if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
@@ -555,6 +553,7 @@ namespace torvivex.Views.Menu
 		}
         public async void OnCashGameOmahaClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmaha");
             // When Texas is selected, picking Omaha first hides and disables every run-it-twice
             // and five- to seven-card option. Only the Texas RIT radio is left showing as
             // selected.
@@ -618,6 +617,7 @@ namespace torvivex.Views.Menu
 		}
         public async void OnCashGameTexasRITClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameTexasRTI");
             // With Texas selected, this handler only adjusts the RIT rows and returns. No
             // favourite is saved on this path.
             if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
@@ -679,6 +679,7 @@ namespace torvivex.Views.Menu
 		}
         public async void OnCashGameOmahaRITClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmahaRTI");
 
 			// Mirror of the Texas RIT handler. With Texas selected, the Omaha RIT row is locked
 			// and the handler returns without saving.
@@ -741,6 +742,7 @@ namespace torvivex.Views.Menu
 		}
         public async void OnCashGameOmaha5CardClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmaha5Card");
 			// With Texas selected, all Omaha sub-variants and both RIT rows are hidden and
 			// disabled. Nothing is saved.
 			if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
@@ -868,6 +870,7 @@ namespace torvivex.Views.Menu
         /// </summary>
         public async void OnCashGameOmahaRIT5CardClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmahaRIT5Card");
 			if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
 			{
 
@@ -990,6 +993,7 @@ namespace torvivex.Views.Menu
 		/// </summary>
 		public async void OnCashGameOmaha6CardClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmaha6Card");
 			if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
 			{
 
@@ -1122,6 +1126,7 @@ namespace torvivex.Views.Menu
 		/// </summary>
 		public async void OnCashGameOmahaRIT6CardClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmahaRIT6Card");
 			if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
 			{
 
@@ -1257,6 +1262,7 @@ namespace torvivex.Views.Menu
 		/// </summary>
 		public async void OnCashGameOmaha7CardClick(object sender, EventArgs e)
 		{
+			ClubItemClicked?.Invoke("CashGameOmaha7Card");
 			if (RB_TexasImageLB.Opacity == 1 && RB_TexasImageLB1.Opacity == 0)
 			{
 
