@@ -18,6 +18,11 @@ namespace torvivex
         public static App Instance;
         public static MainUserViewModel objMainUserViewModel;
         public static List<PlayerCards> PlayerCardsList = new List<PlayerCards>();
+        /// <summary>
+        /// The player's favourite games; entry 0 is the favourite cash-game variant the career
+        /// menu saves.
+        /// </summary>
+        public static List<FavouriteGame> Favlist = new List<FavouriteGame> { new FavouriteGame() };
         public static IpadLoginInfo IpadLoginData;
         public static bool isFreshCoins;
         public static string CurrentLobby;

@@ -39,6 +39,9 @@ namespace torvivex.LanguageHelpers
             { "lblDeposit", "Deposit" },
             { "LblCancel", "Cancel" },
             { "lblOK", "OK" },
+            { "lblConfirmationBodyMsg", "Are you sure?" },
+            { "lblYes", "Yes" },
+            { "lblNo", "No" },
         };
 
         public string Text { get; set; }

@@ -61,6 +61,7 @@ namespace torvivex.UtilityClasses
         public static GridLength DHistoryListRowHeight = new GridLength(App.ConvertHeightPixelsToDp(90));
         public static double DashDateBGWidth = App.ConvertWidthPixelsToDp(150);
         public static double DashDateBGHeight = App.ConvertHeightPixelsToDp(60);
+        public static GridLength CareerRepoRowHeight = new GridLength(40);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
         public static ISimpleAudioPlayer CockEmojiSounds;
