@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Rg.Plugins.Popup.Services;
 using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Utility;
@@ -9,6 +10,7 @@ using torvivex.ViewModels;
 using torvivex.Views.CommanPages;
 using torvivex.Views.GameTables;
 using torvivex.Views.Lobby;
+using torvivex.Views.Profile;
 using Xamarin.Forms;
 
 namespace torvivex
@@ -156,12 +158,21 @@ namespace torvivex
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => CurrentLobby = Constants.SCREEN_TOURNEY_PAGE);
             MessagingCenter.Subscribe<App>(this, "OpenCashierPage", s => CurrentLobby = Constants.SCREEN_CASHIER_PAGE);
-            MessagingCenter.Subscribe<App>(this, "SETPROFILEPAGE", s => CurrentLobby = Constants.SCREEN_PROFILE_PAGE);
+            MessagingCenter.Subscribe<App>(this, "SETPROFILEPAGE", async s =>
+            {
+                CurrentLobby = Constants.SCREEN_PROFILE_PAGE;
+                await MainPage.Navigation.PushAsync(new ProfilePage());
+            });
             MessagingCenter.Subscribe<App>(this, "AddLoadingPage", async s => await ModCommon.ShowGamePageLoading());
             MessagingCenter.Subscribe<App>(this, "RemoveLoadingPage", async s => await ModCommon.ClosePopupPage());
             MessagingCenter.Subscribe<App>(this, "AddGameLoadingPage", async s => await ModCommon.ShowGamePageLoading());
             MessagingCenter.Subscribe<App>(this, "RemoveGameLoadingPage", async s => await ModCommon.ClosePopupPage());
-            MessagingCenter.Subscribe<App, string>(this, "ShowLogoutPage", (s, UserEmail) => Logout());
+            MessagingCenter.Subscribe<App, string>(this, "ShowLogoutPage", async (s, UserEmail) =>
+            {
+                var ObjConfirm = new ConfirmationPage();
+                ObjConfirm.PopupClose += () => { Logout(); return Task.CompletedTask; };
+                await PopupNavigation.Instance.PushAsync(ObjConfirm);
+            });
         }
 
         /// <summary>

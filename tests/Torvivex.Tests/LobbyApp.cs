@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Rg.Plugins.Popup.Services;
 using torvivex;
 using torvivex.Models;
 using torvivex.UtilityClasses;
@@ -27,6 +28,7 @@ namespace Torvivex.Tests
                 LobbyFilters.l_GameSpeed.Clear();
                 LobbyFilters.l_LimitType.Clear();
                 ModCommon.IsGameTableOpen = false;
+                PopupNavigation.Instance.PopAllAsync();
             });
             ModCommon.MainAPIService_URL = standIns.Server.ApiBase;
             SettingsImplementationChanges.UserEmail = "player@test";

@@ -179,11 +179,17 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void Logout_ClearsTheSession()
+        public void Logout_AskedFirst_ThenClearsTheSession()
         {
             Do(() => Screen.Tap("icon_menu"));
             Do(() => Screen.Tap("LOGOUT"));
+            Assert.Contains("== popup ConfirmationPage ==", Render());
+            Do(() => Screen.Tap("No"));
+            Assert.True(ModCommon.IsUserLogin);
 
+            Do(() => Screen.Tap("icon_menu"));
+            Do(() => Screen.Tap("LOGOUT"));
+            Do(() => Screen.Tap("Yes"));
             Assert.False(ModCommon.IsUserLogin);
             Assert.Contains("You have logged out.", Render());
             Do(() => MessagingCenter.Send((App)Application.Current, "SETCASHGAMEPAGE"));

@@ -1,5 +1,4 @@
 using System.Linq;
-using Rg.Plugins.Popup.Services;
 using torvivex;
 using torvivex.UtilityClasses;
 using TorvivexPhone;
@@ -22,7 +21,6 @@ namespace Torvivex.Tests
         {
             this.standIns = standIns;
             Start(standIns);
-            Phone.Run(() => PopupNavigation.Instance.PopAllAsync());
             SettingsImplementationChanges.DefaultCreditSit = "";
             Do(() => Screen.Pick("GameTableList", 1));
             Assert.True(StandIns.Eventually(() => Render().Contains("\"Meera\"")));
