@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using Rg.Plugins.Popup.Services;
+using torvivex.Models;
+using torvivex.Views.Chat;
 using torvivex;
 using torvivex.UtilityClasses;
 using TorvivexPhone;
@@ -101,6 +105,36 @@ namespace Torvivex.Tests
             Assert.True(StandIns.Eventually(() => ChatLines().Contains("Ravi: good luck")));
             Assert.True(StandIns.Eventually(() => ChatLines().Contains("player@test: hi all")));
             Assert.DoesNotContain(standIns.Server.ReceivedLines, l => l.StartsWith("CHAT\thello"));
+        }
+
+        [Fact]
+        public void Chat_ShowsLinesInTheSavedChatSettings()
+        {
+            SettingsImplementationChanges.PlayerChatColor = "#FF0000";
+            SettingsImplementationChanges.DealerChatColor = "#00FF00";
+            SettingsImplementationChanges.ChatFontSize = "Large";
+            try
+            {
+                Do(() => Screen.Tap("IconChat"));
+                Server("CHAT\tgood luck\t2");
+                Server("CHAT\tWelcome\t0");
+                AdminMessage[] lines = null;
+                Assert.True(StandIns.Eventually(() =>
+                {
+                    Phone.Run(() => lines = ((IEnumerable<AdminMessage>)((StackLayout)PopupNavigation.Instance.PopupStack.OfType<ChatBox>().Single().Content).Children.OfType<ListView>().Single().ItemsSource).ToArray());
+                    return lines.Length == 2;
+                }));
+                Assert.Equal(Color.FromHex("#FF0000"), lines[0].TextColor);
+                Assert.Equal("Dealer", lines[1].PlayerName);
+                Assert.Equal(Color.FromHex("#00FF00"), lines[1].TextColor);
+                Assert.Equal(Device.GetNamedSize(NamedSize.Large, typeof(Label)), lines[0].FontSize);
+            }
+            finally
+            {
+                SettingsImplementationChanges.PlayerChatColor = SettingsImplementationChanges.DefaultPlayerChatColor;
+                SettingsImplementationChanges.DealerChatColor = SettingsImplementationChanges.DefaultDealerChatColor;
+                SettingsImplementationChanges.ChatFontSize = SettingsImplementationChanges.DefaultChatFontSize;
+            }
         }
 
         [Fact]
