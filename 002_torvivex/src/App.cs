@@ -7,6 +7,7 @@ using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Utility;
 using torvivex.ViewModels;
+using torvivex.ViewModels.Lobby;
 using torvivex.Views.CommanPages;
 using torvivex.Views.GameTables;
 using torvivex.Views.Lobby;
@@ -154,6 +155,7 @@ namespace torvivex
                     ShowGameTable(true);
                 }
             });
+            MessagingCenter.Subscribe<App, string[]>(this, "OPENTOURNAMENTTABLE", async (s, TableData) => await OpenTournamentTable(TableData));
             MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => CurrentLobby = Constants.SCREEN_TOURNEY_PAGE);
@@ -177,15 +179,51 @@ namespace torvivex
 
         /// <summary>
         /// A table chosen in a lobby joins the open tables and comes to the front; a table already
-        /// open is brought back as it is.
+        /// open is brought back as it is. A tournament table is known as "Tournamentid-tableid",
+        /// the key its CloseTab names.
         /// </summary>
         Task OpenGameTable(object TableData)
         {
             dynamic ObjTable = TableData;
-            ModCommon.ActiveGameList[(string)ObjTable.tableid] = Convert.ToInt32(ObjTable.GameID);
-            if (!GameTables.TryGetValue((string)ObjTable.tableid, out CurrentGameTable))
-                GameTables[(string)ObjTable.tableid] = CurrentGameTable = new TeenPattiGameTableView(TableData);
+            string TableKey = TableData is GameLobbyViewModel.ActiveTableTabModel { IsTourney: true } Tourney ? Tourney.Tournamentid + "-" + Tourney.tableid : (string)ObjTable.tableid;
+            ModCommon.ActiveGameList[TableKey] = Convert.ToInt32(ObjTable.GameID);
+            if (!GameTables.TryGetValue(TableKey, out CurrentGameTable))
+                GameTables[TableKey] = CurrentGameTable = new TeenPattiGameTableView(TableData);
             return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// A tournament table to join: [0] tournament id, [1] tournament name, [2] table name,
+        /// [3] table id, [4] money type, [5] game id, [6] limit, [7] server address, [8] port,
+        /// [9] tournament type, [10] game type, [11] seats. It opens in front of the lobby.
+        /// </summary>
+        async Task OpenTournamentTable(string[] TableData)
+        {
+            try
+            {
+                await OpenGameTable(new GameLobbyViewModel.ActiveTableTabModel
+                {
+                    IsTourney = true,
+                    Tournamentid = Convert.ToInt32(TableData[0]),
+                    TournamentName = TableData[1],
+                    TableName = TableData[2],
+                    tableid = TableData[3],
+                    MoneyType = TableData[4],
+                    GameID = TableData[5],
+                    Limit = TableData[6],
+                    TourneyIP = TableData[7],
+                    TourneyPORT = TableData[8],
+                    TournamentType = TableData[9],
+                    GameType = TableData[10],
+                    MaxPlayers = TableData[11]
+                });
+                ShowGameTable(true);
+                await ModCommon.ClosePopupPage();
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error App OpenTournamentTable " + ex.Message);
+            }
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace TorvivexServer
                 else if (fileName == "getUpdateLikedHand")
                     reply = ToggleLikedHand(body);
                 else if (fileName.Length > 0 && !fileName.Contains("..") && File.Exists(path))
-                    reply = File.ReadAllText(path);
+                    reply = File.ReadAllText(path).Replace("{SocketPort}", SocketPort.ToString());
                 else
                 {
                     status = 404; type = "text/plain";

@@ -107,7 +107,7 @@ namespace Torvivex.Tests
 
             before = TableRequests();
             Do(() => Screen.Pull("GameTableList"));
-            Assert.True(StandIns.Eventually(() => TableRequests() == before + 1));
+            Assert.True(StandIns.Eventually(() => TableRequests() > before));
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace Torvivex.Tests
         int Requests() => standIns.Server.ApiRequests.Count(r => r.StartsWith("GetRunningTourneyData "));
 
         [Fact]
-        public void TickedTournament_IsJoined_AndItsTableIsSentToOpen()
+        public void TickedTournament_IsJoined_AndItsTableOpens()
         {
             OpenPopup();
             int before = Requests();
@@ -73,11 +73,14 @@ namespace Torvivex.Tests
             Assert.True(StandIns.Eventually(() => { lock (opened) return opened.Count == 1; }));
             Assert.Equal(before + 1, Requests());
             Assert.Contains("\"TourId\":\"502\",\"LoginName\":\"player@test\"", LastRequest(standIns, "GetRunningTourneyData"));
-            Assert.Equal(new[] { "501", "Sunday Boot Bash", "Table 3", "3", "R", "7", "FL", "127.0.0.1", "9100", "MTT", "Standard", "5" }, opened[0]);
-            string screen = Render();
-            Assert.DoesNotContain("AutoPopupTournament", screen);
-            Assert.Contains("== popup GamePageLoadingPopup ==", screen);
+            Assert.Equal(new[] { "501", "Sunday Boot Bash", "Table 3", "3", "R", "7", "FL", "127.0.0.1", standIns.Server.SocketPort.ToString(), "MTT", "Standard", "5" }, opened[0]);
             Assert.Empty(ModCommon.RunningTourneyList);
+            Assert.True(StandIns.Eventually(() => Render().Contains("lblTableName \"Table 3\"")));
+            string screen = Render();
+            Assert.Contains("== modal TeenPattiGameTableView ==", screen);
+            Assert.DoesNotContain("AutoPopupTournament", screen);
+            Assert.DoesNotContain("GamePageLoadingPopup", screen);
+            Assert.True(ModCommon.ActiveGameList.ContainsKey("501-3"));
         }
 
         [Fact]

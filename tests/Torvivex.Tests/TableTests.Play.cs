@@ -19,6 +19,8 @@ namespace Torvivex.Tests
     {
         void SitDown()
         {
+            // A message shown a moment ago covers the table until it closes, as on the phone.
+            Assert.True(StandIns.Eventually(() => !Render().Contains("== popup PopupPage ==")));
             SitAtSeatOne("500");
             Assert.True(Shows("ChipsLabel \"500\""));
         }

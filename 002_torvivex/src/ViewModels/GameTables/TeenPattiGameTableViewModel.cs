@@ -88,7 +88,8 @@ namespace torvivex.ViewModels.GameTables
         Timer EmojiTimer;
 
         /// <summary>
-        /// Takes the values of the table row the lobby passed and connects the table's socket.
+        /// Takes the values of the table row the lobby passed and connects the table's socket: the
+        /// Teen Patti server, or a tournament table's own server.
         /// </summary>
         public TeenPattiGameTableViewModel(dynamic objTable)
         {
@@ -105,7 +106,14 @@ namespace torvivex.ViewModels.GameTables
                 Blinds = Convert.ToString(objTable.Blinds);
                 TableNameId = string.Format("{0} ({1})", objTable.TableName, tableid);
                 objAsyncSocketClient.CommandReceived += OnCommandReceived;
-                ConnectSocket();
+                // A tournament table plays on its tournament's server.
+                if (objTable is Lobby.GameLobbyViewModel.ActiveTableTabModel { IsTourney: true } Tourney)
+                {
+                    TourneyID = Tourney.Tournamentid.ToString();
+                    ConnectSocket(new[] { Tourney.TourneyIP, Tourney.TourneyPORT });
+                }
+                else
+                    ConnectSocket(ModCommon.GetServerIPPort(GameType.TEENPATTI));
             }
             catch (Exception ex)
             {
@@ -113,11 +121,10 @@ namespace torvivex.ViewModels.GameTables
             }
         }
 
-        async void ConnectSocket()
+        async void ConnectSocket(string[] IPPort)
         {
             try
             {
-                string[] IPPort = ModCommon.GetServerIPPort(GameType.TEENPATTI);
                 await objAsyncSocketClient.Connect(IPPort[0], Convert.ToInt32(IPPort[1]));
             }
             catch (Exception ex)

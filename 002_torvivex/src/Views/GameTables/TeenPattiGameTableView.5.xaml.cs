@@ -128,13 +128,19 @@ namespace torvivex.Views.GameTables
             EmojiMover6 = Movers[5]; EmojiMover7 = Movers[6]; EmojiMover8 = Movers[7]; EmojiMover9 = Movers[8]; EmojiMover10 = Movers[9];
         }
 
+        /// <summary>
+        /// The action panel, my turn's buttons and the tournament's rebuy button, at the foot of
+        /// the table.
+        /// </summary>
         void AddActionButtons()
         {
             ActionControl = new CSTActionControl { HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.End };
             ActionControl.OnButtonClickEvent += ActionControl_OnButtonClickEvent;
             PlayerActionButton = new CSTTeenPattiActionBtns { IsVisible = false, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.End };
             PlayerActionButton.OnButtonClickEvent += OnButtonClickEvent;
-            foreach (View ActionView in new View[] { ActionControl, PlayerActionButton })
+            PlayerMenuControl = new CSTGameTableMenuControl { HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.End };
+            PlayerMenuControl.OnClicked += PlayerMenuControl_OnClicked;
+            foreach (View ActionView in new View[] { ActionControl, PlayerActionButton, PlayerMenuControl })
             {
                 Grid.SetRow(ActionView, 1);
                 MainGridLayout.Children.Add(ActionView);

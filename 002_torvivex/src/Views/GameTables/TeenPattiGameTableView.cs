@@ -151,7 +151,7 @@ namespace torvivex.Views.GameTables {
 		private SubmitImage StartTableButton;
 		private ViewModels.GameTables.TeenPattiGameTableViewModel objGameTablesViewModel;
 		private string ShowMuckOtherUserName;
-		public bool IsTourney;
+		public bool IsTourney => objTable is ViewModels.Lobby.GameLobbyViewModel.ActiveTableTabModel { IsTourney: true };
 		public bool IsAnonymous;
 		private bool IsAutoMuck;
 		private bool IsRITTable;
