@@ -26,6 +26,37 @@ namespace torvivex.UtilityClasses
         public static ImageSource Icon_PopupHeader = "Icon_PopupHeader";
         public static ImageSource Icon_PopupFooter = "Icon_PopupFooter";
         public static ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
+        public static ImageSource Image_SNG = "IconSNG";
+        public static ImageSource Image_LateReg = "icon_late_reg";
+        public static ImageSource Image_Reentry = "Icon_Reentry";
+        public static ImageSource Image_Bounty = "Icon_Bounty";
+        public static ImageSource Image_DoubleUp = "Icon_Doubleup";
+        public static ImageSource Image_Cup = "Icon_Cup";
+        public static ImageSource Image_User = "icn_user";
+        public static ImageSource Image_Clock = "IconClock";
+        public static ImageSource Image_TourneyR = "Icon_TourneyR";
+        public static ImageSource Image_TourneyA = "Icon_TourneyA";
+        /// <summary>
+        /// Sizes in design units, which DSFValueConverter scales by the display factor.
+        /// </summary>
+        public static double GLobbyFilterImgHW = 50;
+        public static double TCupImageHW = 20;
+        public static double TStatusImageHW = 40;
+        public static double GLobbyImgBtnsWidth = App.ConvertWidthPixelsToDp(200);
+        public static double GLobbyImgBtnsHeight = App.ConvertHeightPixelsToDp(90);
+        public static double GameTypeIconWidth = App.ConvertWidthPixelsToDp(50);
+        public static double GameTypeIconHeight = App.ConvertHeightPixelsToDp(50);
+        public static double GameStatusImageWidth = App.ConvertWidthPixelsToDp(40);
+        public static double GameStatusImageHeight = App.ConvertHeightPixelsToDp(40);
+        public static double TUserIconWidth = App.ConvertWidthPixelsToDp(40);
+        public static double TUserIconHeight = App.ConvertHeightPixelsToDp(40);
+        public static GridLength GLListRow1Height = new GridLength(App.ConvertHeightPixelsToDp(60));
+        public static GridLength GLListRow2Height = new GridLength(App.ConvertHeightPixelsToDp(60));
+        public static GridLength TTblTopSpace = new GridLength(App.ConvertHeightPixelsToDp(10));
+        public static GridLength TTblImageRow = new GridLength(App.ConvertHeightPixelsToDp(225));
+        public static GridLength TTblNameRow = new GridLength(App.ConvertHeightPixelsToDp(90));
+        public static GridLength TTblCommonRow = new GridLength(App.ConvertHeightPixelsToDp(60));
+        public static GridLength TTblViewStatusRow = new GridLength(App.ConvertHeightPixelsToDp(75));
         public static double CardWidth = App.ConvertWidthPixelsToDp(96);
         public static double CardHeight = App.ConvertHeightPixelsToDp(141);
         public static double BtnBlankWidth = App.ConvertWidthPixelsToDp(360);

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using torvivex;
 using torvivex.Models;
+using torvivex.taashCLS;
 using torvivex.WebCall;
 using torvivex.UtilityClasses;
 using Xamarin.Forms;
@@ -259,6 +260,37 @@ namespace torvivex.ViewModels.Lobby
                 ModCommon.TraceLog("Error Home-GetLobbyTables " + ex.Message);
             }
             return ObjTable;
+        }
+
+        /// <summary>
+        /// Builds the tournament filter from the lobby's tab and filter panel and the signed-in
+        /// user. On failure it returns the last tournament list loaded (MTTListObj).
+        /// </summary>
+        public async Task<MTTTables> GetTourneyTables(TourneyFilter Filter)
+        {
+            try
+            {
+                MTTTableFilter ObjFilter = new MTTTableFilter();
+                ObjFilter.GameTableType = Filter.GameTableType.ToArray();
+                ObjFilter.GameSpeed = Filter.GameSpeed.ToArray();
+                ObjFilter.Limit = Filter.Limit.ToArray();
+                ObjFilter.TourType = Filter.TourType.ToArray();
+                ObjFilter.TourStatus = Filter.TourStatus.ToArray();
+                ObjFilter.PVT = Filter.PrivateTourney.ToString();
+                ObjFilter.LR = Filter.LateReg.ToString();
+                ObjFilter.isReEntryFlag = Filter.ReEntry.ToString();
+                ObjFilter.HE = Filter.HideEmpty.ToString();
+                ObjFilter.HF = Filter.HideFull.ToString();
+                ObjFilter.SkinID = App.objMainUserViewModel.SkinID.ToString();
+                ObjFilter.PlayerName = App.objMainUserViewModel.UserEmail;
+                string strretVal = await WebServiceCall.GetDataFromAPI("GetMTTTablesFilters", ObjFilter);
+                MTTListObj = JsonConvert.DeserializeObject<MTTTables>(strretVal);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error Tourney-GetTourneyTables " + ex.Message);
+            }
+            return MTTListObj;
         }
 
         public async Task GetActiveTables()

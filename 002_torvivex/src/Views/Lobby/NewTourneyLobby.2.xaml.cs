@@ -1,5 +1,3 @@
-using Android.Provider;
-using Rg.Plugins.Popup.Extensions;
 using System.Collections.Generic;
 using torvivex.NativeControls;
 using torvivex.UtilityClasses;
@@ -10,7 +8,7 @@ namespace torvivex.Views.Lobby
 {
     public partial class NewTourneyLobby : ContentPage
     {
-        private RippleViewCell CreateTourneyItemCell()
+        private RippleViewCell LoadTourneyListTemplate()
         {
             var grid = new Grid
             {

@@ -11,7 +11,7 @@ namespace torvivex.Views.Lobby {
         /// item's BindingContext, so the template only works when the context exposes those
         /// property names.
         /// </summary>
-        private Grid LoadTourneyItemTemplate() {
+        private Grid LoadTourneyFlowTemplate() {
             var grid = new Grid {
                 Padding = new Thickness(0),
                 RowSpacing = 1,

@@ -12,7 +12,6 @@ using DLToolkit.Forms.Controls;
 using torvivex.Utility;
 using torvivex.UtilityClasses;
 using torvivex.NativeControls;
-using torvivex.Views.Club.Tournament;
 using torvivex.Views.Menu;
 using torvivex.Views.IPhone;
 
@@ -94,6 +93,11 @@ namespace torvivex.Views.Lobby
         public NewTourneyLobby()
         {
             InitializeComponent();         
+            BindingContext = vm;
+            vm.UpdateTournamentLobby = LoadTourneyList;
+            CurrentTourneyFilter = TourneyFilterOption.Filter;
+            dataP = new PersonalizedObject { currentMenu = GetType().FullName };
+            NavigationPage.SetHasNavigationBar(this, false);
         }
 
         /// <summary>
@@ -115,6 +119,7 @@ namespace torvivex.Views.Lobby
             Resources.Add("SetTourneyHeaderImage", new TourneyListHeaderImageFromURL());
             Resources.Add("InverseBoolConverter", new TournamentsStatusConverterTournament());
             Resources.Add("StartTimeVisibility", new StartTimeVisibility());
+            Resources.Add("CurrencyConverter", new CurrencyConverter());
 
             Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(this, true);
             BackgroundColor = Color.FromHex("#0F0F0F");
@@ -390,7 +395,7 @@ namespace torvivex.Views.Lobby
         {
             // Returning true consumes Back, so the page is never popped. The app moves to the
             // background instead.
-            Platform.CurrentActivity.MoveTaskToBack(true);
+            Xamarin.Essentials.Platform.CurrentActivity.MoveTaskToBack(true);
             return true;
         }
     }
