@@ -49,6 +49,7 @@ namespace torvivex
         public static double DefaultFontSize18 = 18;
         public static double DefaultFontSize19 = 19;
         public static double DefaultFontSize20 = 20;
+        public static double DefaultFontSize25 = 25;
 
         public App()
         {
@@ -132,6 +133,12 @@ namespace torvivex
             ShowPage(new NavigationPage(new NewGameLobby()));
         }
 
+        void ShowTourneyLobby()
+        {
+            CurrentLobby = Constants.SCREEN_TOURNEY_PAGE;
+            ShowPage(new NavigationPage(new NewTourneyLobby()));
+        }
+
         /// <summary>
         /// Shows a page in place of the one on screen, whose timers stop.
         /// </summary>
@@ -158,7 +165,8 @@ namespace torvivex
             MessagingCenter.Subscribe<App, string[]>(this, "OPENTOURNAMENTTABLE", async (s, TableData) => await OpenTournamentTable(TableData));
             MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
-            MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => CurrentLobby = Constants.SCREEN_TOURNEY_PAGE);
+            MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => ShowTourneyLobby());
+            MessagingCenter.Subscribe<App>(this, "RefreshMTTList", s => ((MainPage as NavigationPage)?.RootPage as NewTourneyLobby)?.LoadTourneyList());
             MessagingCenter.Subscribe<App>(this, "OpenCashierPage", s => CurrentLobby = Constants.SCREEN_CASHIER_PAGE);
             MessagingCenter.Subscribe<App>(this, "SETPROFILEPAGE", async s =>
             {
