@@ -173,6 +173,7 @@ namespace torvivex
                 ObjConfirm.PopupClose += () => { Logout(); return Task.CompletedTask; };
                 await PopupNavigation.Instance.PushAsync(ObjConfirm);
             });
+            MessagingCenter.Subscribe<App, string[]>(this, "OPENVISUALIZERFILTER", async (s, Data) => await PopupNavigation.Instance.PushAsync(new Views.CocossharpGameTable.POPUPPAGES.SelectHandForVisualizer()));
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES {
 
     public partial class SelectHandForVisualizer : global::Rg.Plugins.Popup.Pages.PopupPage {
 
-        private sealed partial class vx {
+        private sealed partial class HandDetailItemTemplate {
             internal object LoadDataTemplate() {
                 var cell = new ViewCell();
                 // The page's Cell_OnAppearing handler runs each time a row comes into view.
