@@ -7,6 +7,7 @@ using torvivex.Models;
 using torvivex.UtilityClasses;
 using torvivex.Utility;
 using torvivex.ViewModels;
+using torvivex.Views.Cashier;
 using torvivex.Views.CommanPages;
 using torvivex.Views.GameTables;
 using torvivex.Views.Lobby;
@@ -28,6 +29,12 @@ namespace torvivex
         public static IpadLoginInfo IpadLoginData;
         public static bool isFreshCoins;
         public static string CurrentLobby;
+        /// <summary>
+        /// The KYC upload popup while it is open.
+        /// </summary>
+        public UploadKYCDocument UploadKYCPopup;
+        public static string Near_Expiry_Date = "";
+        CashierWebView ObjCashierWebView;
         readonly Dictionary<string, TeenPattiGameTableView> GameTables = new Dictionary<string, TeenPattiGameTableView>();
         TeenPattiGameTableView CurrentGameTable;
 
@@ -54,7 +61,9 @@ namespace torvivex
             Instance = this;
             Resources = new ResourceDictionary
             {
-                { "NavigationBarTemplate", new ControlTemplate(CreateNavigationBar) }
+                { "NavigationBarTemplate", new ControlTemplate(CreateNavigationBar) },
+                { "NavigationBarTemplateCashier", new ControlTemplate(CashierNavigationBars.CreateCashierBar) },
+                { "NavigationBarPaymentGateway", new ControlTemplate(CashierNavigationBars.CreatePaymentGatewayBar) }
             };
             MainPage = new ContentPage { Content = new ActivityIndicator { IsRunning = true } };
         }
@@ -115,6 +124,21 @@ namespace torvivex
             }
         }
 
+        /// <summary>
+        /// Closes the popup on top (the KYC upload).
+        /// </summary>
+        public static async void RemoveAnimationAsync()
+        {
+            try
+            {
+                await PopupNavigation.Instance.PopAsync();
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error App-RemoveAnimationAsync " + ex.Message);
+            }
+        }
+
         public static double ConvertWidthPixelsToDp(int Pixels)
         {
             return Pixels / Device.Info.ScalingFactor;
@@ -157,7 +181,14 @@ namespace torvivex
             MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => CurrentLobby = Constants.SCREEN_TOURNEY_PAGE);
-            MessagingCenter.Subscribe<App>(this, "OpenCashierPage", s => CurrentLobby = Constants.SCREEN_CASHIER_PAGE);
+            MessagingCenter.Subscribe<App>(this, "OpenCashierPage", async s =>
+            {
+                CurrentLobby = Constants.SCREEN_CASHIER_PAGE;
+                ObjCashierWebView = ObjCashierWebView ?? new CashierWebView();
+                if (!MainPage.Navigation.NavigationStack.Contains(ObjCashierWebView))
+                    await MainPage.Navigation.PushAsync(ObjCashierWebView);
+                MessagingCenter.Send(this, "SetCahierViewCashierPage");
+            });
             MessagingCenter.Subscribe<App>(this, "SETPROFILEPAGE", async s =>
             {
                 CurrentLobby = Constants.SCREEN_PROFILE_PAGE;

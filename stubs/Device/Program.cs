@@ -12,7 +12,7 @@ namespace TorvivexPhone
     public static class Program
     {
         const string Usage = "options: --data <folder> --rules <file> --api <url> --table-port <port> --email <e-mail> --password <pw>";
-        const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | pull <list> | rotate <#n|name> | back | notify <message> | server <line> | quit";
+        const string Help = "commands: show | tap <#n|name|text> | type <#n|name> <text> | pick <#n|name> <row> | pull <list> | rotate <#n|name> | script <#n|name> <text> | file [path] | back | notify <message> | server <line> | quit";
 
         static int Main(string[] args)
         {
@@ -57,6 +57,7 @@ namespace TorvivexPhone
             ModCommon.WebAPi = api;
             Console.WriteLine("[phone] the app's API base: " + api + ", account " + SettingsImplementationChanges.UserEmail);
             Phone.Start();
+            Plugin.Media.CrossMedia.GalleryOpened += () => Console.WriteLine("[phone] the gallery is open: file <path> hands over a photo, file alone cancels");
             Act(() => Screen.Launch(new torvivex.App()));
             Print();
             for (string line; (line = Prompt()) != null;)
@@ -72,6 +73,9 @@ namespace TorvivexPhone
                 else if (command == "back") Act(Screen.Back);
                 else if (command == "pull" && rest != "") Act(() => Screen.Pull(rest));
                 else if (command == "rotate" && rest != "") Act(() => Screen.Rotate(rest));
+                else if (command == "script" && target != "") Act(() => Screen.Script(target, after));
+                // The open gallery's answer: the photo the user names, or none (cancelled).
+                else if (command == "file") Act(() => { if (!Plugin.Media.CrossMedia.Answer(rest)) Console.WriteLine("[phone] no gallery is open"); });
                 // A notification the user answered reaches the app as a message sent by a string.
                 else if (command == "notify" && rest != "") Act(() => Xamarin.Forms.MessagingCenter.Send(rest, rest));
                 else if (command == "server" && server == null) Console.WriteLine("[phone] no server stand-in runs here (--api was given)");

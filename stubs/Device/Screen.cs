@@ -320,6 +320,17 @@ namespace TorvivexPhone
             (e as SearchBar)?.OnSearchButtonPressed();
         }
 
+        /// <summary>A web page's script calling back into the app: the text reaches the web view's
+        /// InvokeAction, as the platform's script bridge hands it over.</summary>
+        public static void Script(string target, string text)
+        {
+            Element e = Find(target);
+            MethodInfo invoke = e is WebView ? e.GetType().GetMethod("InvokeAction", new[] { typeof(string) }) : null;
+            if (invoke == null) throw new ScreenException(Describe(e) + " takes no script call");
+            try { invoke.Invoke(e, new object[] { text }); }
+            catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+        }
+
         /// <summary>Picks a row (from 1) of a ListView (or of the ListView around target), or an item of a Picker.</summary>
         public static void Pick(string target, int row)
         {

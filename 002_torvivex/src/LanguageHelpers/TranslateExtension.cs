@@ -42,6 +42,18 @@ namespace torvivex.LanguageHelpers
             { "lblConfirmationBodyMsg", "Are you sure?" },
             { "lblYes", "Yes" },
             { "lblNo", "No" },
+            { "lblPopupNote", "Cancel Payment" },
+            { "lblPaymentPopupBodyMsg", "Do you want to cancel this payment?" },
+            { "lblPaymentPopupCloseYes", "Yes" },
+            { "lblPaymentPopupCloseNo", "No" },
+            { "lblWithdrawConfirmHeader", "Withdraw Confirmation" },
+            { "lblBtnConfirm", "Confirm" },
+            { "lblKycPopup", "Upload KYC Documents" },
+            { "lblPanNo", "PAN Card Number" },
+            { "lblAdharNo", "Aadhar Card Number" },
+            { "lblFirstName", "First Name" },
+            { "lblLastName", "Last Name" },
+            { "LblSubmitButton", "Submit" },
         };
 
         public string Text { get; set; }

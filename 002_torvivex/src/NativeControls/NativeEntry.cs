@@ -13,5 +13,9 @@ namespace torvivex.NativeControls
 
         public bool IsOnlyNumbers { get => (bool)GetValue(IsOnlyNumbersProperty); set => SetValue(IsOnlyNumbersProperty, value); }
         public bool IsPlaneTextBG { get => (bool)GetValue(IsPlaneTextBGProperty); set => SetValue(IsPlaneTextBGProperty, value); }
+
+        /// <summary>The platform draws the entry on its background colour (IsShowBGC), without a border (IsBorderless).</summary>
+        public bool IsShowBGC { get; set; }
+        public bool IsBorderless { get; set; }
     }
 }

@@ -26,6 +26,7 @@ namespace torvivex.UtilityClasses
         public static ImageSource Icon_PopupHeader = "Icon_PopupHeader";
         public static ImageSource Icon_PopupFooter = "Icon_PopupFooter";
         public static ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
+        public static ImageSource IconCircle_PopupPageClose = "IconCircle_PopupPageClose";
         public static double CardWidth = App.ConvertWidthPixelsToDp(96);
         public static double CardHeight = App.ConvertHeightPixelsToDp(141);
         public static double BtnBlankWidth = App.ConvertWidthPixelsToDp(360);
@@ -61,6 +62,7 @@ namespace torvivex.UtilityClasses
         public static GridLength DHistoryListRowHeight = new GridLength(App.ConvertHeightPixelsToDp(90));
         public static double DashDateBGWidth = App.ConvertWidthPixelsToDp(150);
         public static double DashDateBGHeight = App.ConvertHeightPixelsToDp(60);
+        public static GridLength CashierHeaderRowHeight = new GridLength(App.ConvertHeightPixelsToDp(80));
         public static GridLength CareerRepoRowHeight = new GridLength(40);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;

@@ -4,8 +4,6 @@ using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;
 using torvivex.LanguageHelpers;
 using torvivex.NativeControls;
-using torvivex.RequestModels;
-using torvivex.Services.Interface;
 using torvivex.UtilityClasses;
 using torvivex.ViewModels;
 using Xamarin.Essentials;

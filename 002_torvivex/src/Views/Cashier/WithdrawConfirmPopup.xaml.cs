@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using torvivex.UtilityClasses;

@@ -5,15 +5,9 @@ namespace torvivex.Views.Lobby {
     using Xamarin.Forms;
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\Lobby\\CashierWebView.xaml")]
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public class CashierWebView : Xamarin.Forms.ContentPage {
+    public partial class CashierWebView : Xamarin.Forms.ContentPage {
         
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private Grid grdCashTab;
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private torvivex.NativeControls.NativeWebView MyWebView;
         
          public static readonly BindableProperty WebPageUrlProperty = BindableProperty.Create("WebPageUrl", typeof(string), typeof(CashierWebView), "", BindingMode.TwoWay);
 
@@ -70,13 +64,5 @@ namespace torvivex.Views.Lobby {
                 });
         }
         
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private void InitializeComponent() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(CashierWebView));
-            global::Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(this, new global::System.Uri("D:\\torvivex\\torvivex\\torvivex\\torvivex\\Views\\Lobby\\CashierWebView.xaml" +
-                    ";assembly=torvivex.Android", System.UriKind.RelativeOrAbsolute), 2, 2);
-            grdCashTab = NameScopeExtensions.FindByName<Grid>(this, "grdCashTab");
-            MyWebView = NameScopeExtensions.FindByName<torvivex.NativeControls.NativeWebView>(this, "MyWebView");
-        }
     }
 }
