@@ -44,13 +44,11 @@ namespace Torvivex.Tests
 
         static string WebPageLine() => Render().Split('\n').First(l => l.Contains("MyWebView src="));
 
-        /// <summary>Opens the cashier's tab from the web cashier's bar and waits for its lists.</summary>
-        void OpenTab(string tab)
+        /// <summary>Opens the cashier's tab from the web cashier's bar.</summary>
+        static void OpenTab(string tab)
         {
             Do(() => Screen.Tap(tab));
             Assert.True(Shown("== modal CashierHomePage \"" + tab + "\" =="));
-            Assert.True(StandIns.Eventually(() => LastRequest(standIns, "GetTransactionHistory") != null && LastRequest(standIns, "GetPlayerBankList") != null));
-            Phone.Flush();
         }
 
         void StartPayment()
@@ -154,6 +152,7 @@ namespace Torvivex.Tests
         void AskWithdraw(string amount)
         {
             OpenTab("BANK");
+            Assert.True(Shown("\"State Bank of India - XXXXXX4521\""));
             Do(() => Screen.Pick("ListItems", 1));
             Do(() => Screen.Tap("WITHDRAW"));
             Do(() => Screen.Type("txtWithdrawAmount", amount));
@@ -239,8 +238,8 @@ namespace Torvivex.Tests
             Assert.True(Shown("\"Please enter your last name.\""));
             Do(() => Screen.Type("txt_LastName", "Kumar"));
             Phone.Run(() => PopupNavigation.Instance.RemovePageAsync(PopupNavigation.Instance.PopupStack.Last()));
-            // The Aadhaar image deleted is asked for again.
-            Phone.Run(() => ((Image)Field(App.Instance.UploadKYCPopup, "KYCDocument2")).Parent.LogicalChildren.OfType<Image>().Where(i => (i.Source as FileImageSource)?.File == "delete").Last().GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(null));
+            // The Aadhaar image deleted (its delete icon is the later of the two) is asked for again.
+            Do(() => Screen.Tap("delete"));
             Do(() => Screen.Tap("Submit"));
             Assert.True(Shown("\"Please upload your Aadhar Card image.\""));
             Assert.Null(LastRequest(standIns, "UploadKYCDocument"));
@@ -279,7 +278,7 @@ namespace Torvivex.Tests
         public void BankDropDown_TicksOneRow_AndRaisesListItemClicked()
         {
             OpenTab("BANK");
-            Assert.Contains("\"State Bank of India - XXXXXX4521\"", Render());
+            Assert.True(Shown("\"State Bank of India - XXXXXX4521\""));
             Assert.Contains("\"HDFC Bank - XXXXXX7730\"", Render());
             Do(() => Screen.Pick("ListItems", 2));
             Do(() => Screen.Pick("ListItems", 1));
