@@ -53,6 +53,7 @@ namespace torvivex.UtilityClasses
         public static GridLength TTblNameRow = new GridLength(App.ConvertHeightPixelsToDp(90));
         public static GridLength TTblCommonRow = new GridLength(App.ConvertHeightPixelsToDp(60));
         public static GridLength TTblViewStatusRow = new GridLength(App.ConvertHeightPixelsToDp(75));
+        public static ImageSource IconCircle_PopupPageClose = "IconCircle_PopupPageClose";
         public static double CardWidth = App.ConvertWidthPixelsToDp(96);
         public static double CardHeight = App.ConvertHeightPixelsToDp(141);
         public static double BtnBlankWidth = App.ConvertWidthPixelsToDp(360);
@@ -88,6 +89,7 @@ namespace torvivex.UtilityClasses
         public static GridLength DHistoryListRowHeight = new GridLength(App.ConvertHeightPixelsToDp(90));
         public static double DashDateBGWidth = App.ConvertWidthPixelsToDp(150);
         public static double DashDateBGHeight = App.ConvertHeightPixelsToDp(60);
+        public static GridLength CashierHeaderRowHeight = new GridLength(App.ConvertHeightPixelsToDp(80));
         public static GridLength CareerRepoRowHeight = new GridLength(40);
         public static ISimpleAudioPlayer alertSounds;
         public static ISimpleAudioPlayer BombEmojiSounds;
