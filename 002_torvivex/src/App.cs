@@ -187,6 +187,14 @@ namespace torvivex
                 }
             });
             MessagingCenter.Subscribe<App, string[]>(this, "OPENTOURNAMENTTABLE", async (s, TableData) => await OpenTournamentTable(TableData));
+            // A tournament table moved by its server keeps its page under the new "Tournamentid-tableid".
+            MessagingCenter.Subscribe<App, string[]>(this, "CHANGETABLEID", (s, TableIds) =>
+            {
+                if (GameTables.Remove(TableIds[0], out TeenPattiGameTableView ObjGameTable))
+                    GameTables[TableIds[1]] = ObjGameTable;
+                if (ModCommon.ActiveGameList.TryRemove(TableIds[0], out int GameId))
+                    ModCommon.ActiveGameList[TableIds[1]] = GameId;
+            });
             MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => ShowTourneyLobby());
