@@ -198,6 +198,23 @@ namespace torvivex
             MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", s => SendCreditInfo());
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => ShowTourneyLobby());
+            // A tournament table watched or left joins or leaves the lobby's watchers and its count.
+            MessagingCenter.Subscribe<App, TournamentInfo>(this, "AddTourneyWatcherTables", async (s, Tourney) =>
+            {
+                if ((MainPage as NavigationPage)?.RootPage.BindingContext is GameLobbyViewModel ObjLobby)
+                {
+                    ObjLobby.AddWatcherTourney(Tourney);
+                    await ObjLobby.GetActiveTablesCount();
+                }
+            });
+            MessagingCenter.Subscribe<App, string>(this, "RemoveTourneyWatcherTables", async (s, TableKey) =>
+            {
+                if ((MainPage as NavigationPage)?.RootPage.BindingContext is GameLobbyViewModel ObjLobby)
+                {
+                    ObjLobby.CloseWatcherFromTable(TableKey);
+                    await ObjLobby.GetActiveTablesCount();
+                }
+            });
             MessagingCenter.Subscribe<App>(this, "RefreshMTTList", s => ((MainPage as NavigationPage)?.RootPage as NewTourneyLobby)?.LoadTourneyList());
             MessagingCenter.Subscribe<App>(this, "OpenCashierPage", async s =>
             {

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using torvivex;
+using torvivex.Models;
 using torvivex.Utility;
 using torvivex.UtilityClasses;
 using torvivex.Views.Lobby;
@@ -176,6 +177,19 @@ namespace Torvivex.Tests
 
             Assert.Equal(screen, App.CurrentLobby);
             Assert.DoesNotContain(item, Render());
+        }
+
+        [Fact]
+        public void TourneyWatcher_JoinsAndLeavesTheTableCount()
+        {
+            Assert.True(StandIns.Eventually(() => Render().Contains("My Tables: 2")));
+            var Watched = new TournamentInfo { Tournamentid = "501", tableid = "3", TournamentName = "Sunday Boot Bash", TourneyIP = "127.0.0.1", TourneyPORT = "0" };
+            Do(() => MessagingCenter.Send((App)Application.Current, "AddTourneyWatcherTables", Watched));
+            Do(() => MessagingCenter.Send((App)Application.Current, "AddTourneyWatcherTables", Watched));
+            Assert.True(StandIns.Eventually(() => Render().Contains("My Tables: 3")));
+
+            Do(() => MessagingCenter.Send((App)Application.Current, "RemoveTourneyWatcherTables", "501-3"));
+            Assert.True(StandIns.Eventually(() => Render().Contains("My Tables: 2")));
         }
 
         [Fact]
