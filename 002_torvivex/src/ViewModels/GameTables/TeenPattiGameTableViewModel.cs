@@ -130,7 +130,7 @@ namespace torvivex.ViewModels.GameTables
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error TeenPattiGameTableViewModel-ConnectSocket " + ex.Message);
-                NoInternetConnection?.Invoke(true);
+                Device.BeginInvokeOnMainThread(() => NoInternetConnection?.Invoke(true));
             }
         }
 
