@@ -148,7 +148,7 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void BackFromDetails_ReloadsTheList_AndTheCashLobbyCanTakeItsPlace()
+        public void BackFromDetails_ReloadsTheList_AndTheMenuGoesBackToCashGames()
         {
             Do(() => Screen.Pick("TourneyList1", 2));
             Assert.True(StandIns.Eventually(() => Render().Contains("== NavigationPage > TournamentGameDetails")));
@@ -157,7 +157,8 @@ namespace Torvivex.Tests
             Phone.Run(() => Application.Current.MainPage.Navigation.PopAsync());
             Assert.True(StandIns.Eventually(() => TourneyRequests() == before + 1 && Render().Contains("== NavigationPage > NewTourneyLobby ==")));
 
-            Do(() => MessagingCenter.Send((App)Application.Current, "SETCASHGAMEPAGE"));
+            Do(() => Screen.Tap("icon_menu"));
+            Do(() => Screen.Tap("CASH GAMES"));
             Assert.True(StandIns.Eventually(() => Render().Contains("== NavigationPage > NewGameLobby ==") && Render().Contains("Royal Boot 10")));
         }
     }

@@ -10,7 +10,7 @@ namespace torvivex.Views.IPhone
     /// </summary>
     public class MenuOption : GTSlideMenuView
     {
-        public static readonly string[] MenuItems = { "FILTER", "TOURNAMENTS", "CASHIER", "PROFILE", "LOGOUT" };
+        public static readonly string[] MenuItems = { "FILTER", "CASH GAMES", "TOURNAMENTS", "CASHIER", "PROFILE", "LOGOUT" };
 
         public event CareerMenuDelegate OnMenuClicked;
 

@@ -209,6 +209,9 @@ namespace torvivex.Views.Lobby
                 case "FILTER":
                     SetGameType("FILTER");
                     break;
+                case "CASH GAMES":
+                    MessagingCenter.Send(ObjApp, "SETCASHGAMEPAGE");
+                    break;
                 case "TOURNAMENTS":
                     MessagingCenter.Send(ObjApp, "SETTURNIESPAGE");
                     break;

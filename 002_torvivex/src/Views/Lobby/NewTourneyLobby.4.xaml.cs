@@ -222,6 +222,9 @@ namespace torvivex.Views.Lobby
                 case "FILTER":
                     OnBtnTourneyFilter_Tapped(null, null);
                     break;
+                case "CASH GAMES":
+                    MessagingCenter.Send(ObjApp, "SETCASHGAMEPAGE");
+                    break;
                 case "TOURNAMENTS":
                     MessagingCenter.Send(ObjApp, "SETTURNIESPAGE");
                     break;
