@@ -24,6 +24,7 @@ namespace Torvivex.Tests
         [InlineData("Pre-Flop", "\"Big Blind\"")]
         [InlineData("Fair Gaming", "lblHeader \"Fair Gaming\"")]
         [InlineData("Career", "NavigationPage > Career")]
+        [InlineData("Hand Replayer", "== popup SelectHandForVisualizer ==")]
         public void ProfileEntry_OpensItsPage(string entry, string shown)
         {
             Assert.Contains("== NavigationPage > ProfilePage \"Profile\" ==", Render());

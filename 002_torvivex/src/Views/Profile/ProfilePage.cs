@@ -28,6 +28,11 @@ namespace torvivex.Views.Profile
             AddEntry("My Account", () => PopupNavigation.Instance.PushAsync(new ProfileWebView("MyAccount")));
             AddEntry("Terms & Condition", () => PopupNavigation.Instance.PushAsync(new ProfileWebView("TermsOfServices")));
             AddEntry("Career", () => Navigation.PushAsync(new Career.Career()));
+            AddEntry("Hand Replayer", () =>
+            {
+                MessagingCenter.Send((App)Application.Current, "OPENVISUALIZERFILTER", new string[0]);
+                return Task.CompletedTask;
+            });
             AddEntry("Career Menu", () => Navigation.PushAsync(new ContentPage { Title = "Career Menu", Content = new CareerMainMenu() }));
             Content = new ScrollView { Content = Entries };
         }
