@@ -148,6 +148,22 @@ namespace Torvivex.Tests
         }
 
         [Fact]
+        public void RegisteringTournament_OpensItsRegistration_AndRegisteringReloadsTheList()
+        {
+            Do(() => Screen.Tap("Sunday Million"));
+            Assert.True(StandIns.Eventually(() => Render().Contains("== popup TournamentRegistration ==")));
+            Assert.Contains("\"TourId\":\"501\",\"LoginName\":\"player@test\"", LastRequest(standIns, "GetTournamentInfo"));
+            Assert.True(StandIns.Eventually(() => standIns.Server.ApiRequests.Any(r => r.StartsWith("GetTournamentRegStatus"))));
+            Phone.Flush();
+
+            int before = TourneyRequests();
+            Do(() => Screen.Tap("Pay Cash"));
+            Do(() => Screen.Tap("OK"));
+            Assert.True(StandIns.Eventually(() => standIns.Server.ReceivedLines.Any(l => l.StartsWith("REGISTERPLAYER\t501\tplayer@test\t\tR\t") && l.Contains("\tRM\t"))));
+            Assert.True(StandIns.Eventually(() => TourneyRequests() > before));
+        }
+
+        [Fact]
         public void BackFromDetails_ReloadsTheList_AndTheMenuGoesBackToCashGames()
         {
             Do(() => Screen.Pick("TourneyList1", 2));

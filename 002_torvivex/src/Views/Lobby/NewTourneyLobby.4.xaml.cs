@@ -98,7 +98,8 @@ namespace torvivex.Views.Lobby
         }
 
         /// <summary>
-        /// A tapped tournament opens its details.
+        /// A tapped tournament that takes registrations opens its registration (the tournament's
+        /// information from the server); any other opens its details.
         /// </summary>
         private async void Handle_ItemTapped(object sender, ItemTappedEventArgs e)
         {
@@ -107,6 +108,14 @@ namespace torvivex.Views.Lobby
                 ObjTourneyData = e.Item as MTTTable;
                 if (ObjTourneyData == null)
                     return;
+                if (ObjTourneyData.Status.ToUpper() is "REGISTERING" or "LATE REG" or "LATE REGISTRATION")
+                {
+                    string Reply = await WebServiceCall.GetDataFromAPI("GetTournamentInfo", new TourneyLobbyFilter { TourId = ObjTourneyData.TourID.ToString(), LoginName = App.objMainUserViewModel.UserEmail, SkinID = App.objMainUserViewModel.SkinID.ToString() });
+                    var ObjRegistration = new TournamentRegistration { tournamentInfo = JsonConvert.DeserializeObject<TournamentInfo>(Reply), IsPageOpen = true };
+                    ObjRegistration.TournyRegisterCommand += LoadTourneyList;
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(ObjRegistration);
+                    return;
+                }
                 await Navigation.PushAsync(new TournamentGameDetails(false, 0, 0, "0", this));
             }
             catch (Exception ex)
