@@ -35,6 +35,24 @@ namespace Torvivex.Tests
             lobby = ShowTourneyLobby();
         }
 
+        /// <summary>The running tournaments offered when the lobby opens, closed.</summary>
+        void CloseRunningTourneys()
+        {
+            Do(() => Screen.Tap("ImgCancel"));
+            Assert.DoesNotContain("AutoPopupTournament", Render());
+        }
+
+        [Fact]
+        public void RunningTourneysIJoined_AreOffered_AndJoiningOpensTheirTable()
+        {
+            Assert.Contains("\"PLO Turbo Nightly\"", Render().Substring(Render().IndexOf("== popup AutoPopupTournament")));
+            Do(() => Screen.Pick("ActiveTourneyList", 1));
+            Do(() => Screen.Tap("ImgJoin"));
+            Assert.Contains("\"TourId\":\"502\"", LastRequest(standIns, "GetRunningTourneyData"));
+            Assert.True(StandIns.Eventually(() => Render().Contains("lblTableName \"Table 3\"")));
+            Assert.True(ModCommon.ActiveGameList.ContainsKey("501-3"));
+        }
+
         /// <summary>
         /// The tournament lobby App shows on SETTURNIESPAGE, once its list is on the screen.
         /// </summary>
@@ -42,6 +60,7 @@ namespace Torvivex.Tests
         {
             NewTourneyLobby page = null;
             Assert.True(StandIns.Eventually(() => (page = (Application.Current.MainPage as NavigationPage)?.RootPage as NewTourneyLobby) != null && Render().Contains("Sunday Million")));
+            Assert.True(StandIns.Eventually(() => Render().Contains("== popup AutoPopupTournament ==")));
             return page;
         }
 
@@ -52,6 +71,7 @@ namespace Torvivex.Tests
         [Fact]
         public void TourneyLobby_ListTabsFilterRefreshGridAndDetails()
         {
+            CloseRunningTourneys();
             string screen = Render();
             Assert.Contains("== NavigationPage > NewTourneyLobby ==", screen);
             Assert.Contains("\"PLO Turbo Nightly\"", screen);
@@ -150,6 +170,7 @@ namespace Torvivex.Tests
         [Fact]
         public void RegisteringTournament_OpensItsRegistration_AndRegisteringReloadsTheList()
         {
+            CloseRunningTourneys();
             Do(() => Screen.Tap("Sunday Million"));
             Assert.True(StandIns.Eventually(() => Render().Contains("== popup TournamentRegistration ==")));
             Assert.Contains("\"TourId\":\"501\",\"LoginName\":\"player@test\"", LastRequest(standIns, "GetTournamentInfo"));
@@ -166,6 +187,7 @@ namespace Torvivex.Tests
         [Fact]
         public void BackFromDetails_ReloadsTheList_AndTheMenuGoesBackToCashGames()
         {
+            CloseRunningTourneys();
             Do(() => Screen.Pick("TourneyList1", 2));
             Assert.True(StandIns.Eventually(() => Render().Contains("== NavigationPage > TournamentGameDetails")));
 

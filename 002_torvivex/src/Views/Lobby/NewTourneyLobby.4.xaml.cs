@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using MR.Gestures;
 using Newtonsoft.Json;
 using torvivex.Models;
+using torvivex.ResourceWrapper;
 using torvivex.taashCLS;
 using torvivex.Utility;
 using torvivex.UtilityClasses;
@@ -36,6 +38,8 @@ namespace torvivex.Views.Lobby
             ShowMenuAction = () => OnMenuButtonClicked(true);
             HideMenuAction = () => OnMenuButtonClicked(false);
         }
+
+        bool IsRunningTourneyOffered;
 
         /// <summary>
         /// Reloads the tournament list for the current tab and filters: the refresh command, the
@@ -80,11 +84,27 @@ namespace torvivex.Views.Lobby
                     TourneyList2.FlowItemsSource = ObjList;
                     ImgNoDataFound.IsVisible = ObjList.Count == 0;
                 });
+                await OfferRunningTourneys(ObjList);
             }
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error NewTourneyLobby-GetTourneyTemplates_InLobby " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// On the lobby's first load, the running tournaments the player has joined pop up once,
+        /// to join their tables (AutoPopupTournament).
+        /// </summary>
+        async Task OfferRunningTourneys(MTTTableList ObjList)
+        {
+            if (IsRunningTourneyOffered)
+                return;
+            IsRunningTourneyOffered = true;
+            foreach (MTTTable Tourney in ObjList.Where(Tourney => Tourney.IsJoined && Tourney.Status.ToUpper() == "RUNNING"))
+                ModCommon.RunningTourneyList.Add(new AutoPopupTournamentClass { TournamentId = Tourney.TourID.ToString(), TournamentName = Tourney.TourName, TournamentGameType = Tourney.ShowGameType });
+            if (ModCommon.RunningTourneyList.Count > 0)
+                await Device.InvokeOnMainThreadAsync(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new AutoPopupTournament()));
         }
 
         /// <summary>
