@@ -231,9 +231,9 @@ namespace Torvivex.Tests
         public void CareerMenu_UnderTexas_OmahaSubVariantsAreHiddenAndNotSaved()
         {
             CareerMainMenu menu = OpenMenu(new List<string>());
+            int saved = SavedFavourites() + 1;
             Do(() => Screen.Tap("Texas Holdem"));
-            Assert.True(StandIns.Eventually(() => App.Favlist[0].FavName == "TexasX"));
-            int saved = SavedFavourites();
+            Assert.True(StandIns.Eventually(() => App.Favlist[0].FavName == "TexasX" && SavedFavourites() == saved));
 
             Do(() => Screen.Tap("PLO5"));
             Phone.Flush();
