@@ -45,7 +45,8 @@ namespace Torvivex.Tests
         [Fact]
         public void RunningTourneysIJoined_AreOffered_AndJoiningOpensTheirTable()
         {
-            Assert.Contains("\"PLO Turbo Nightly\"", Render().Substring(Render().IndexOf("== popup AutoPopupTournament")));
+            string screen = Render();
+            Assert.Contains("\"PLO Turbo Nightly\"", screen.Substring(screen.IndexOf("== popup AutoPopupTournament")));
             Do(() => Screen.Pick("ActiveTourneyList", 1));
             Do(() => Screen.Tap("ImgJoin"));
             Assert.Contains("\"TourId\":\"502\"", LastRequest(standIns, "GetRunningTourneyData"));

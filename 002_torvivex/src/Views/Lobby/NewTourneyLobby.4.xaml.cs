@@ -101,6 +101,7 @@ namespace torvivex.Views.Lobby
             if (IsRunningTourneyOffered)
                 return;
             IsRunningTourneyOffered = true;
+            ModCommon.RunningTourneyList.Clear();
             foreach (MTTTable Tourney in ObjList.Where(Tourney => Tourney.IsJoined && Tourney.Status.ToUpper() == "RUNNING"))
                 ModCommon.RunningTourneyList.Add(new AutoPopupTournamentClass { TournamentId = Tourney.TourID.ToString(), TournamentName = Tourney.TourName, TournamentGameType = Tourney.ShowGameType });
             if (ModCommon.RunningTourneyList.Count > 0)
