@@ -258,6 +258,9 @@ namespace Torvivex.Tests
         {
             Server("TABLEINFOPLAYER\tRavi~100~20\tMeera~200~-20\t");
             Server("TABLEINFOWATCHER\tAsha|a.png\t");
+            // Lines are handled in order: once this one shows, the statistics are in.
+            Server("TABLENOTIFICATION\tStatistics in\t0\t1000");
+            Assert.True(Shows("\"Statistics in\""));
             Do(() => Screen.Tap("IconStats"));
             Assert.True(Shows("LblHeader \"Table 101 Stats\""));
             string screen = Render();
