@@ -29,6 +29,32 @@ namespace torvivex.Views.IPhone
         }
 
         /// <summary>
+        /// The items every lobby handles alike (all but FILTER): each asks App for its page.
+        /// </summary>
+        public static void SendToApp(string MenuName)
+        {
+            App ObjApp = (App)Application.Current;
+            switch (MenuName)
+            {
+                case "CASH GAMES":
+                    MessagingCenter.Send(ObjApp, "SETCASHGAMEPAGE");
+                    break;
+                case "TOURNAMENTS":
+                    MessagingCenter.Send(ObjApp, "SETTURNIESPAGE");
+                    break;
+                case "CASHIER":
+                    MessagingCenter.Send(ObjApp, "OpenCashierPage");
+                    break;
+                case "PROFILE":
+                    MessagingCenter.Send(ObjApp, "SETPROFILEPAGE");
+                    break;
+                case "LOGOUT":
+                    MessagingCenter.Send(ObjApp, "ShowLogoutPage", App.objMainUserViewModel.UserEmail);
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Closes the menu when its page goes away.
         /// </summary>
         public void RemoveEvent()

@@ -203,28 +203,10 @@ namespace torvivex.Views.Lobby
         private void MenuOption_OnMenuClicked(string MenuName)
         {
             OnMenuButtonClicked(false);
-            App ObjApp = (App)Application.Current;
-            switch (MenuName)
-            {
-                case "FILTER":
-                    SetGameType("FILTER");
-                    break;
-                case "CASH GAMES":
-                    MessagingCenter.Send(ObjApp, "SETCASHGAMEPAGE");
-                    break;
-                case "TOURNAMENTS":
-                    MessagingCenter.Send(ObjApp, "SETTURNIESPAGE");
-                    break;
-                case "CASHIER":
-                    MessagingCenter.Send(ObjApp, "OpenCashierPage");
-                    break;
-                case "PROFILE":
-                    MessagingCenter.Send(ObjApp, "SETPROFILEPAGE");
-                    break;
-                case "LOGOUT":
-                    MessagingCenter.Send(ObjApp, "ShowLogoutPage", App.objMainUserViewModel.UserEmail);
-                    break;
-            }
+            if (MenuName == "FILTER")
+                SetGameType("FILTER");
+            else
+                Views.IPhone.MenuOption.SendToApp(MenuName);
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using DLToolkit.Forms.Controls;
+using torvivex.UtilityClasses;
+using torvivex.ViewModels.Profile;
 using Xamarin.Forms;
 using RoundedBox = RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView;
 
@@ -7,12 +9,17 @@ namespace torvivex.Views.Menu
 {
     /// <summary>
     /// The layout DealerColorPicker.xaml draws, for the player and winning-text pickers: a dark box
-    /// with the colours in three columns, each with its tick (IconTick3 at ImageOpacity2).
+    /// with the colours of ShowDealerColorList in three columns, each with its tick (IconTick3 at
+    /// ImageOpacity2). A tap ticks one colour and hands it to ColorPicked.
     /// </summary>
-    static class ColorPickerLayout
+    public abstract class ColorPickerLayout : ContentView
     {
-        public static View Build(EventHandler<ItemTappedEventArgs> ColorItemTapped, out FlowListView ColorItemList)
+        protected ProfilePageViewModel vm = new ProfilePageViewModel();
+        readonly FlowListView ColorItemList;
+
+        protected ColorPickerLayout()
         {
+            BindingContext = vm;
             var Background = new RoundedBox
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -32,7 +39,36 @@ namespace torvivex.Views.Menu
             };
             ColorItemList.FlowColumnCount = 3;
             ColorItemList.FlowItemTapped += ColorItemTapped;
-            return new Grid { Children = { Background, ColorItemList } };
+            Content = new Grid { Children = { Background, ColorItemList } };
+            GetColorList();
+        }
+
+        public async void GetColorList()
+        {
+            await vm.ShowDealerColorList();
+            ColorItemList.FlowItemsSource = vm._ChooseDealerColor;
+        }
+
+        /// <summary>
+        /// Keeps the colour picked and raises the picker's own command with it.
+        /// </summary>
+        protected abstract void ColorPicked(string Color);
+
+        void ColorItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            try
+            {
+                if (!(e.Item is ProfilePageViewModel.AllSoundType ObjColor))
+                    return;
+                foreach (ProfilePageViewModel.AllSoundType I in vm._ChooseDealerColor)
+                    I.ImageOpacity2 = 0;
+                ObjColor.ImageOpacity2 = 1;
+                ColorPicked(ObjColor.BackColor);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error " + GetType().Name + "-ColorItemTapped " + ex.Message);
+            }
         }
 
         static View CreateColorItem()

@@ -1,51 +1,16 @@
-using System;
-using DLToolkit.Forms.Controls;
-using torvivex.UtilityClasses;
-using torvivex.ViewModels.Profile;
-using Xamarin.Forms;
-
 namespace torvivex.Views.Menu
 {
     /// <summary>
-    /// The chat's player colour picker: the colours of ShowDealerColorList; a tap ticks one, sets
-    /// SelectedPlayerColor and raises PlayerColorCommand with it.
+    /// The chat's player colour picker: a tap sets SelectedPlayerColor and raises PlayerColorCommand with it.
     /// </summary>
-    public class PlayerColorPicker : ContentView
+    public class PlayerColorPicker : ColorPickerLayout
     {
-        ProfilePageViewModel vm = new ProfilePageViewModel();
-        readonly FlowListView ColorItemList;
-
         public event PlayerColorCommandDelegate PlayerColorCommand;
 
-        public PlayerColorPicker()
+        protected override void ColorPicked(string Color)
         {
-            BindingContext = vm;
-            Content = ColorPickerLayout.Build(ColorItemTapped, out ColorItemList);
-            GetColorList();
-        }
-
-        public async void GetColorList()
-        {
-            await vm.ShowDealerColorList();
-            ColorItemList.FlowItemsSource = vm._ChooseDealerColor;
-        }
-
-        void ColorItemTapped(object sender, ItemTappedEventArgs e)
-        {
-            try
-            {
-                if (!(e.Item is ProfilePageViewModel.AllSoundType ObjColor))
-                    return;
-                foreach (ProfilePageViewModel.AllSoundType I in vm._ChooseDealerColor)
-                    I.ImageOpacity2 = 0;
-                ObjColor.ImageOpacity2 = 1;
-                vm.SelectedPlayerColor = ObjColor.BackColor;
-                PlayerColorCommand?.Invoke(vm.SelectedPlayerColor);
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error PlayerColorPicker-ColorItemTapped " + ex.Message);
-            }
+            vm.SelectedPlayerColor = Color;
+            PlayerColorCommand?.Invoke(vm.SelectedPlayerColor);
         }
     }
 }
