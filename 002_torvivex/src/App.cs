@@ -199,22 +199,8 @@ namespace torvivex
             MessagingCenter.Subscribe<App>(this, "SETCASHGAMEPAGE", s => ShowCashGameLobby());
             MessagingCenter.Subscribe<App>(this, "SETTURNIESPAGE", s => ShowTourneyLobby());
             // A tournament table watched or left joins or leaves the lobby's watchers and its count.
-            MessagingCenter.Subscribe<App, TournamentInfo>(this, "AddTourneyWatcherTables", async (s, Tourney) =>
-            {
-                if ((MainPage as NavigationPage)?.RootPage.BindingContext is GameLobbyViewModel ObjLobby)
-                {
-                    ObjLobby.AddWatcherTourney(Tourney);
-                    await ObjLobby.GetActiveTablesCount();
-                }
-            });
-            MessagingCenter.Subscribe<App, string>(this, "RemoveTourneyWatcherTables", async (s, TableKey) =>
-            {
-                if ((MainPage as NavigationPage)?.RootPage.BindingContext is GameLobbyViewModel ObjLobby)
-                {
-                    ObjLobby.CloseWatcherFromTable(TableKey);
-                    await ObjLobby.GetActiveTablesCount();
-                }
-            });
+            MessagingCenter.Subscribe<App, TournamentInfo>(this, "AddTourneyWatcherTables", (s, Tourney) => UpdateWatchers(ObjLobby => ObjLobby.AddWatcherTourney(Tourney)));
+            MessagingCenter.Subscribe<App, string>(this, "RemoveTourneyWatcherTables", (s, TableKey) => UpdateWatchers(ObjLobby => ObjLobby.CloseWatcherFromTable(TableKey)));
             MessagingCenter.Subscribe<App>(this, "RefreshMTTList", s => ((MainPage as NavigationPage)?.RootPage as NewTourneyLobby)?.LoadTourneyList());
             MessagingCenter.Subscribe<App>(this, "OpenCashierPage", async s =>
             {
@@ -240,6 +226,15 @@ namespace torvivex
                 await PopupNavigation.Instance.PushAsync(ObjConfirm);
             });
             MessagingCenter.Subscribe<App, string[]>(this, "OPENVISUALIZERFILTER", async (s, Data) => await PopupNavigation.Instance.PushAsync(new Views.CocossharpGameTable.POPUPPAGES.SelectHandForVisualizer()));
+        }
+
+        async void UpdateWatchers(Action<GameLobbyViewModel> Update)
+        {
+            if ((MainPage as NavigationPage)?.RootPage.BindingContext is GameLobbyViewModel ObjLobby)
+            {
+                Update(ObjLobby);
+                await ObjLobby.GetActiveTablesCount();
+            }
         }
 
         /// <summary>
@@ -369,13 +364,31 @@ namespace torvivex
                     (ObjPage.IsShown ? ObjPage.HideMenuAction : ObjPage.ShowMenuAction)();
             };
             imgMenu.GestureRecognizers.Add(ObjMenuTap);
+            return WithContent(NewNavigationBar(imgMenu, lblBalance, lblActiveTables));
+        }
+
+        /// <summary>
+        /// A dark bar across the top: a key on the left, the middle filling the rest, and an
+        /// optional view on the right.
+        /// </summary>
+        internal static Grid NewNavigationBar(View Left, View Middle, View Right = null)
+        {
             var ObjBar = new Grid { BackgroundColor = Color.FromHex("#101010"), Padding = new Thickness(10, 5) };
             ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            ObjBar.Children.Add(imgMenu, 0, 0);
-            ObjBar.Children.Add(lblBalance, 1, 0);
-            ObjBar.Children.Add(lblActiveTables, 2, 0);
+            ObjBar.Children.Add(Left, 0, 0);
+            ObjBar.Children.Add(Middle, 1, 0);
+            if (Right != null)
+                ObjBar.Children.Add(Right, 2, 0);
+            return ObjBar;
+        }
+
+        /// <summary>
+        /// A control template's layout: the bar over the page's own content.
+        /// </summary>
+        internal static View WithContent(View ObjBar)
+        {
             var ObjLayout = new Grid { RowSpacing = 0 };
             ObjLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             ObjLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });

@@ -120,7 +120,13 @@ namespace TorvivexServer
         string ToggleLikedHand(string body)
         {
             string hand = Regex.Match(body, @"HandNumber=(\d+)").Groups[1].Value;
-            lock (likedHands) return likedHands.Add(hand) || !likedHands.Remove(hand) ? "\"1\"" : "\"0\"";
+            lock (likedHands)
+            {
+                if (likedHands.Add(hand))
+                    return "\"1\"";
+                likedHands.Remove(hand);
+                return "\"0\"";
+            }
         }
 
         // The fields ModCommon.LoadDefaults reads by position after decrypting and splitting on '|'.

@@ -45,8 +45,9 @@ namespace torvivex.Env
 
         /// <summary>
         /// A row of a check box and its text; a tap anywhere on the row ticks or clears the box.
+        /// The tournament lobby's filter panel builds its rows with it too.
         /// </summary>
-        static void AddOption(StackLayout ObjStack, CheckBox ObjBox, string Text)
+        internal static void AddOption(StackLayout ObjStack, CheckBox ObjBox, string Text)
         {
             var ObjRow = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { ObjBox, new Label { Text = Text, TextColor = Color.White } } };
             var ObjTap = new TapGestureRecognizer();

@@ -43,7 +43,7 @@ namespace torvivex.taashCLS
             {
                 var ObjBox = new CheckBox();
                 Options.Add((ObjBox, List, Value));
-                AddOption(ObjStack, ObjBox, Value);
+                Env.MainLobbyFilters.AddOption(ObjStack, ObjBox, Value);
             }
         }
 
@@ -51,19 +51,7 @@ namespace torvivex.taashCLS
         {
             var ObjBox = new CheckBox();
             Flags.Add((ObjBox, Set));
-            AddOption(ObjStack, ObjBox, Text);
-        }
-
-        /// <summary>
-        /// A row of a check box and its text; a tap anywhere on the row ticks or clears the box.
-        /// </summary>
-        static void AddOption(StackLayout ObjStack, CheckBox ObjBox, string Text)
-        {
-            var ObjRow = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { ObjBox, new Label { Text = Text, TextColor = Color.White } } };
-            var ObjTap = new TapGestureRecognizer();
-            ObjTap.Tapped += (s, e) => ObjBox.IsChecked = !ObjBox.IsChecked;
-            ObjRow.GestureRecognizers.Add(ObjTap);
-            ObjStack.Children.Add(ObjRow);
+            Env.MainLobbyFilters.AddOption(ObjStack, ObjBox, Text);
         }
 
         void OnApplyClicked(object sender, EventArgs e)

@@ -45,7 +45,7 @@ namespace torvivex.Views.Cashier
                 ObjTabs.Children.Add(BtnTab);
             }
             ObjBar.Children.Add(ObjTabs, 2, 0);
-            return WithContent(ObjBar);
+            return App.WithContent(ObjBar);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace torvivex.Views.Cashier
         /// </summary>
         public static View CreatePaymentGatewayBar()
         {
-            return WithContent(CreateBar("Payment", s => PageOf(s).SendBackButtonPressed()));
+            return App.WithContent(CreateBar("Payment", s => PageOf(s).SendBackButtonPressed()));
         }
 
         static Grid CreateBar(string Title, Action<Element> OnBack)
@@ -63,23 +63,7 @@ namespace torvivex.Views.Cashier
             var ObjBackTap = new TapGestureRecognizer();
             ObjBackTap.Tapped += (s, e) => OnBack((Element)s);
             imgBack.GestureRecognizers.Add(ObjBackTap);
-            var ObjBar = new Grid { BackgroundColor = Color.FromHex("#101010"), Padding = new Thickness(10, 5) };
-            ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-            ObjBar.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            ObjBar.Children.Add(imgBack, 0, 0);
-            ObjBar.Children.Add(new Label { Text = Title, TextColor = Color.White, FontSize = App.DefaultFontSize18, VerticalOptions = LayoutOptions.Center }, 1, 0);
-            return ObjBar;
-        }
-
-        static View WithContent(View ObjBar)
-        {
-            var ObjLayout = new Grid { RowSpacing = 0 };
-            ObjLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            ObjLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
-            ObjLayout.Children.Add(ObjBar, 0, 0);
-            ObjLayout.Children.Add(new ContentPresenter(), 0, 1);
-            return ObjLayout;
+            return App.NewNavigationBar(imgBack, new Label { Text = Title, TextColor = Color.White, FontSize = App.DefaultFontSize18, VerticalOptions = LayoutOptions.Center });
         }
 
         static Page PageOf(Element ObjElement)
