@@ -381,7 +381,7 @@ namespace torvivex.UtilityClasses
         /// </summary>
         void ShowEmoji(string Emoji)
         {
-            EmojiImage.Source = int.TryParse(Emoji, out int EmojiNo) ? "Selfemoji" + EmojiNo + ".png" : Emoji;
+            EmojiImage.Source = int.TryParse(Emoji, out int EmojiNo) ? TablePopupLayout.EmojiImage(EmojiNo) : Emoji;
             EmojiImage.IsVisible = true;
             int ShowCount = ++EmojiShowCount;
             Device.StartTimer(TimeSpan.FromSeconds(3), () =>

@@ -27,6 +27,11 @@ namespace torvivex.UtilityClasses
         }
 
         /// <summary>
+        /// The image of the table's emoji number n.
+        /// </summary>
+        public static string EmojiImage(object EmojiNo) => "Selfemoji" + EmojiNo + ".png";
+
+        /// <summary>
         /// A row of the table's emojis (Selfemoji1..9); a tap hands on the emoji's number.
         /// </summary>
         public static StackLayout NewEmojiRow(Action<int> OnEmoji)
@@ -35,7 +40,7 @@ namespace torvivex.UtilityClasses
             for (int EmojiNo = 1; EmojiNo <= 9; EmojiNo++)
             {
                 int Emoji = EmojiNo;
-                var BtnEmoji = new SubmitImage { RegularSource = "Selfemoji" + Emoji + ".png", LabelText = "Emoji " + Emoji, WidthRequest = 40, HeightRequest = 40 };
+                var BtnEmoji = new SubmitImage { RegularSource = EmojiImage(Emoji), LabelText = "Emoji " + Emoji, WidthRequest = 40, HeightRequest = 40 };
                 BtnEmoji.Completed += (s, e) => OnEmoji(Emoji);
                 Row.Children.Add(BtnEmoji);
             }

@@ -395,7 +395,7 @@ namespace torvivex.Views.GameTables
             Image Mover = new[] { EmojiMover1, EmojiMover2, EmojiMover3, EmojiMover4, EmojiMover5, EmojiMover6, EmojiMover7, EmojiMover8, EmojiMover9, EmojiMover10 }[Math.Max(FromSeat, 4) - 1];
             Mover.TranslationX = SenderLocation.X;
             Mover.TranslationY = SenderLocation.Y;
-            Mover.Source = "Selfemoji" + EmojiCommand[3] + ".png";
+            Mover.Source = TablePopupLayout.EmojiImage(EmojiCommand[3]);
             Mover.IsVisible = true;
             Task Flight = Mover.TranslateTo(PlayerSeatCoordinate[ToSeat].X, PlayerSeatCoordinate[ToSeat].Y, 500);
             Action<Task>[] OnLanded = { OnEmojiMoverTranlate4Complete, OnEmojiMoverTranlate5Complete, OnEmojiMoverTranlate6Complete, OnEmojiMoverTranlate7Complete, OnEmojiMoverTranlate8Complete, OnEmojiMoverTranlate9Complete, OnEmojiMoverTranlate10Complete };
