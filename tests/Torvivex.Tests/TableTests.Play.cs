@@ -297,6 +297,31 @@ namespace Torvivex.Tests
         }
 
         [Fact]
+        public void Host_StartsTheTableAndCallsTime_TheDealerOfADealerChoiceTablePicksTheGame()
+        {
+            SitDown();
+            Server("DEALERBTN\t2");
+            Server("STARTTABLE");
+            Assert.True(Shows("\"Start Table\""));
+            Assert.DoesNotContain("DealerChoicePanel", Render());
+            Do(() => Screen.Tap("Start Table"));
+            Assert.True(Received("STARTTABLE"));
+            Assert.DoesNotContain("\"Start Table\"", Render());
+            Do(() => Screen.Tap("Call Time"));
+            Assert.True(Received("STARTCALLTIME"));
+
+            Server("STARTTABLE");
+            Assert.True(Shows("\"Start Table\""));
+            Server("SHUFFLECARDS");
+            Assert.True(StandIns.Eventually(() => !Render().Contains("\"Start Table\"")));
+
+            Server("DEALERBTN\t1");
+            Assert.True(Shows("== popup DealerChoicePanel =="));
+            Do(() => Screen.Tap("Muflis"));
+            Assert.True(Received("DEALERCHOICE\tMuflis"));
+        }
+
+        [Fact]
         public void LuckyWinner_IsNotForAnObserver()
         {
             Do(() => Screen.Tap("IconLuckyWinner"));

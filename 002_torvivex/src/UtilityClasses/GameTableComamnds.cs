@@ -56,6 +56,7 @@ namespace torvivex
         public const string SIDESHOWREQUEST = "SIDESHOWREQUEST";
         public const string SIDESHOWRESULT = "SIDESHOWRESULT";
         public const string SPLIPLAYERCHIP = "SPLIPLAYERCHIP";
+        public const string STARTTABLE = "STARTTABLE";
         public const string STARTTOURNAMENT = "STARTTOURNAMENT";
         public const string TABLEFULL = "TABLEFULL";
         public const string TABLEINFOPLAYER = "TABLEINFOPLAYER";

@@ -56,7 +56,8 @@ namespace torvivex.Views.GameTables
         /// <summary>
         /// The table's name, boot, buy-in limits and pot over the felt, the seats put in place, the
         /// dealer, lucky draw, lucky winner, points, shop and statistics icons, the slider that opens
-        /// the slide-up menu, and the tip a player gives the dealer.
+        /// the slide-up menu, the tip a player gives the dealer, and the host's start button and call
+        /// time.
         /// </summary>
         void TableInfo()
         {
@@ -95,6 +96,19 @@ namespace torvivex.Views.GameTables
             ImageFreeTip.SetBinding(Image.SourceProperty, "TipImage");
             Grid.SetRowSpan(ImageFreeTip, 2);
             MainGridLayout.Children.Add(ImageFreeTip);
+            StartTableButton = TablePopupLayout.NewButton("Start Table");
+            StartTableButton.IsVisible = false;
+            StartTableButton.Completed += (sender, e) => OnStartTableTapped();
+            StartTableButton.TranslationY = 100;
+            lblCallTime = new Label { Text = "Call Time", IsVisible = false, TextColor = Color.Gold, FontSize = App.DefaultFontSize14, HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.Start, Margin = 10 };
+            var CallTimeTap = new TapGestureRecognizer();
+            CallTimeTap.Tapped += (sender, e) => OnCallTime();
+            lblCallTime.GestureRecognizers.Add(CallTimeTap);
+            foreach (View HostView in new View[] { StartTableButton, lblCallTime })
+            {
+                Grid.SetRow(HostView, 1);
+                MainGridLayout.Children.Add(HostView);
+            }
         }
 
         void SetJokerCardsAndJhanduCards()
@@ -167,6 +181,8 @@ namespace torvivex.Views.GameTables
             ObjShowOwnProfileData.PopupCommand += All_PopupCommand;
             ObjShowOtherProfileData = new ShowOtherProfileData();
             ObjShowOtherProfileData.PopupCommand += All_PopupCommand;
+            SelectGameVarint = new Popup.DealerChoicePanel();
+            SelectGameVarint.PopupCommand += All_PopupCommand;
         }
 
         /// <summary>

@@ -354,6 +354,18 @@ namespace torvivex.Views.GameTables
 
                     case GameTableComamnds.DEALERBTN:
                         if (PlayerDealerCoordinate.Count > 0) { SetDealerChip(Convert.ToInt32(cmdArray[1])); }
+                        // At a Dealer Choice table the dealer picks the hand's variant.
+                        if (Convert.ToInt32(cmdArray[1]) == objGameTablesViewModel.MySeatNo && Convert.ToString(objTable.GameVariant) == "Dealer Choice")
+                        {
+                            PopupNavigation.Instance.PushAsync(SelectGameVarint, true);
+                        }
+                        break;
+
+                    case GameTableComamnds.STARTTABLE:
+                        // Sent to the table's host while the table waits to start: the start
+                        // button and the call time are offered.
+                        objGameTablesViewModel.IsStartPlayerVisible = true;
+                        StartTableButton.IsVisible = lblCallTime.IsVisible = true;
                         break;
 
                     case GameTableComamnds.EMOJI:
