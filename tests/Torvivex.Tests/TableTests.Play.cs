@@ -32,13 +32,16 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void TurnButtons_SendTheirCommands_AChaalLeavingUnderOneTakesTheWholeStack()
+        public void TurnButtons_AndCallTime_SendTheirCommands_AChaalLeavingUnderOneTakesTheWholeStack()
         {
             SitDown();
             MyTurn();
+            Do(() => Screen.Tap("Call Time"));
+            Assert.True(Received("STARTCALLTIME"));
             Do(() => Screen.Tap("Pack"));
             Assert.True(Received("FOLD\tplayer@test\t101"));
             Assert.DoesNotContain("PlayerActionButton", Render());
+            Assert.DoesNotContain("\"Call Time\"", Render());
 
             MyTurn();
             Do(() => Screen.Tap("Blind 10"));
@@ -297,7 +300,7 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void Host_StartsTheTableAndCallsTime_TheDealerOfADealerChoiceTablePicksTheGame()
+        public void Host_StartsTheTable_TheDealerOfADealerChoiceTablePicksTheGame()
         {
             SitDown();
             Server("DEALERBTN\t2");
@@ -307,8 +310,6 @@ namespace Torvivex.Tests
             Do(() => Screen.Tap("Start Table"));
             Assert.True(Received("STARTTABLE"));
             Assert.DoesNotContain("\"Start Table\"", Render());
-            Do(() => Screen.Tap("Call Time"));
-            Assert.True(Received("STARTCALLTIME"));
 
             Server("STARTTABLE");
             Assert.True(Shows("\"Start Table\""));

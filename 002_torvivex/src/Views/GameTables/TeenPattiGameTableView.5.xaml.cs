@@ -56,8 +56,7 @@ namespace torvivex.Views.GameTables
         /// <summary>
         /// The table's name, boot, buy-in limits and pot over the felt, the seats put in place, the
         /// dealer, lucky draw, lucky winner, points, shop and statistics icons, the slider that opens
-        /// the slide-up menu, the tip a player gives the dealer, and the host's start button and call
-        /// time.
+        /// the slide-up menu, the tip a player gives the dealer, and the host's start button.
         /// </summary>
         void TableInfo()
         {
@@ -100,15 +99,8 @@ namespace torvivex.Views.GameTables
             StartTableButton.IsVisible = false;
             StartTableButton.Completed += (sender, e) => OnStartTableTapped();
             StartTableButton.TranslationY = 100;
-            lblCallTime = new Label { Text = "Call Time", IsVisible = false, TextColor = Color.Gold, FontSize = App.DefaultFontSize14, HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.Start, Margin = 10 };
-            var CallTimeTap = new TapGestureRecognizer();
-            CallTimeTap.Tapped += (sender, e) => OnCallTime();
-            lblCallTime.GestureRecognizers.Add(CallTimeTap);
-            foreach (View HostView in new View[] { StartTableButton, lblCallTime })
-            {
-                Grid.SetRow(HostView, 1);
-                MainGridLayout.Children.Add(HostView);
-            }
+            Grid.SetRow(StartTableButton, 1);
+            MainGridLayout.Children.Add(StartTableButton);
         }
 
         void SetJokerCardsAndJhanduCards()
@@ -143,8 +135,8 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// The action panel, my turn's buttons and the tournament's rebuy button, at the foot of
-        /// the table.
+        /// The action panel, my turn's buttons with its call time, and the tournament's rebuy
+        /// button, at the foot of the table.
         /// </summary>
         void AddActionButtons()
         {
@@ -154,7 +146,13 @@ namespace torvivex.Views.GameTables
             PlayerActionButton.OnButtonClickEvent += OnButtonClickEvent;
             PlayerMenuControl = new CSTGameTableMenuControl { HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.End };
             PlayerMenuControl.OnClicked += PlayerMenuControl_OnClicked;
-            foreach (View ActionView in new View[] { ActionControl, PlayerActionButton, PlayerMenuControl })
+            // Call time is asked for on my turn.
+            lblCallTime = new Label { Text = "Call Time", TextColor = Color.Gold, FontSize = App.DefaultFontSize14, HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.End, Margin = new Thickness(10, 0, 0, 60) };
+            lblCallTime.SetBinding(IsVisibleProperty, new Binding(nameof(IsVisible), source: PlayerActionButton));
+            var CallTimeTap = new TapGestureRecognizer();
+            CallTimeTap.Tapped += (sender, e) => OnCallTime();
+            lblCallTime.GestureRecognizers.Add(CallTimeTap);
+            foreach (View ActionView in new View[] { ActionControl, PlayerActionButton, PlayerMenuControl, lblCallTime })
             {
                 Grid.SetRow(ActionView, 1);
                 MainGridLayout.Children.Add(ActionView);

@@ -362,10 +362,9 @@ namespace torvivex.Views.GameTables
                         break;
 
                     case GameTableComamnds.STARTTABLE:
-                        // Sent to the table's host while the table waits to start: the start
-                        // button and the call time are offered.
+                        // Sent to the table's host while the table waits to start.
                         objGameTablesViewModel.IsStartPlayerVisible = true;
-                        StartTableButton.IsVisible = lblCallTime.IsVisible = true;
+                        StartTableButton.IsVisible = true;
                         break;
 
                     case GameTableComamnds.EMOJI:
