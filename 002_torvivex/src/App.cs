@@ -333,6 +333,8 @@ namespace torvivex
 
         void Logout()
         {
+            foreach (string TableId in GameTables.Keys.ToList())
+                CloseGameTable(TableId);
             ModCommon.UnsubscribeMessage();
             objMainUserViewModel.objAsyncSocketClient.Disconnect();
             SettingsImplementationChanges.Password = "";

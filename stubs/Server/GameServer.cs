@@ -205,13 +205,19 @@ namespace TorvivexServer
         }
 
         /// <summary>Sends a line to every connection, or with "@n " in front to connection n alone
-        /// (numbered from 1 in the order they connected).</summary>
+        /// (numbered from 1 in the order they connected). The line "/close" ends those connections,
+        /// as a server going away does.</summary>
         public void Send(string line)
         {
             StreamWriter[] all;
             Match to = Regex.Match(line, @"^@(\d+) ");
             if (to.Success) line = line.Substring(to.Length);
             lock (clients) all = clients.Where(c => !to.Success || c.Key == int.Parse(to.Groups[1].Value)).Select(c => c.Value).ToArray();
+            if (line == "/close")
+            {
+                foreach (var w in all) try { w.BaseStream.Dispose(); } catch { }
+                return;
+            }
             if (all.Length == 0) Log("SEND (no client connected) " + line.Replace("\t", " | "));
             foreach (var w in all) Write(w, line);
         }

@@ -160,8 +160,9 @@ namespace Torvivex.Tests
             Do(() => Screen.Tap("Emoji 2"));
             Assert.True(Received("EMOJI\tplayer@test\t2\t1"));
 
-            Server("EMOJI\travi@torvivex.test\t2\t5\t1");
-            Assert.True(Shows("EmojiMover4 src=Selfemoji5.png"));
+            Server("EMOJI\tmeera@torvivex.test\t2\t5\t4");
+            Assert.True(StandIns.Eventually(() => LineAfter("Player2").Contains("EmojiImage src=Selfemoji5.png")));
+            Assert.True(Shows("EmojiMover4 src=blank.png"));
 
             SettingsImplementationChanges.DisableEmoticons = true;
             try
@@ -226,9 +227,12 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void Leave_NotOnMyTurn_ThenThroughTheExitPopup()
+        public void Leave_NotOnMyTurn_ThenThroughTheExitPopup_InAHandOrNot()
         {
+            string stdin = new System.IO.FileInfo("/proc/self/fd/0").LinkTarget;
             SitDown();
+            Server("DEALCARDS\t1&-1&-1&-1\t2&-1&-1&-1");
+            Assert.True(StandIns.Eventually(() => Render().Split('\n').Count(l => l.Contains("src=CardBack.png")) == 6));
             MyTurn();
             Do(() => Screen.Tap("IconCross_TableTab.png"));
             Assert.Contains("Please take action before leaving the table.", Render());
@@ -238,11 +242,38 @@ namespace Torvivex.Tests
 
             Do(() => Screen.Tap("Pack"));
             Do(() => Screen.Tap("IconCross_TableTab.png"));
-            Assert.True(Shows("== popup TableExitPopup =="));
+            Assert.True(Shows("\"You are in a hand. Do you want to leave the table?\""));
+            Do(() => Screen.Tap("No"));
+            Server("CLEARTABLE");
+            Assert.True(StandIns.Eventually(() => !Render().Contains("src=CardBack.png")));
+            Do(() => Screen.Tap("IconCross_TableTab.png"));
+            Assert.True(Shows("\"Do you want to leave the table?\""));
             Do(() => Screen.Tap("Yes"));
             Assert.True(Received("LOGGEDOUTPLAYER\t7\t101\tplayer@test\t1"));
             Assert.True(StandIns.Eventually(() => !ModCommon.ActiveGameList.ContainsKey("101")));
             Assert.Contains("== NavigationPage > NewGameLobby ==", Render());
+            // The closed table's collection leaves the program's input open.
+            System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
+            Assert.Equal(stdin, new System.IO.FileInfo("/proc/self/fd/0").LinkTarget);
+        }
+
+        [Fact]
+        public void Logout_EndsTheOpenTablesConnections()
+        {
+            var unsent = new List<string>();
+            standIns.Server.Logged += line => { lock (unsent) unsent.Add(line); };
+            Do(() => Screen.Tap("icon_menu.png"));
+            Do(() => Screen.Tap("Lobby"));
+            Do(() => Screen.Tap("icon_menu"));
+            Do(() => Screen.Tap("LOGOUT"));
+            Do(() => Screen.Tap("Yes"));
+            Assert.True(Shows("You have logged out."));
+            Assert.True(StandIns.Eventually(() =>
+            {
+                Server("CHAT\thello\t2");
+                lock (unsent) return unsent.Contains("SEND (no client connected) CHAT | hello | 2");
+            }));
         }
 
         [Fact]

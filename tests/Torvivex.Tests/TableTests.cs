@@ -203,8 +203,13 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void ServerOutOfReach_CloseTableViewsOkClosesTheTable()
+        public void ServerOutOfReachOrGone_CloseTableViewsOkClosesTheTable()
         {
+            Server("/close");
+            Assert.True(Shows("\"Could not connect to server!!\""));
+            Do(() => Screen.Tap("Ok"));
+            Assert.True(StandIns.Eventually(() => !ModCommon.ActiveGameList.ContainsKey("101")));
+
             string port = ModCommon.TEENPATTIPORT;
             ModCommon.TEENPATTIPORT = "1";
             try

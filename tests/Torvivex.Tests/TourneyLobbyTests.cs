@@ -49,7 +49,7 @@ namespace Torvivex.Tests
             Assert.Contains("\"PLO Turbo Nightly\"", screen.Substring(screen.IndexOf("== popup AutoPopupTournament")));
             Do(() => Screen.Pick("ActiveTourneyList", 1));
             Do(() => Screen.Tap("ImgJoin"));
-            Assert.Contains("\"TourId\":\"502\"", LastRequest(standIns, "GetRunningTourneyData"));
+            Assert.True(StandIns.Eventually(() => LastRequest(standIns, "GetRunningTourneyData")?.Contains("\"TourId\":\"502\"") == true));
             Assert.True(StandIns.Eventually(() => Render().Contains("lblTableName \"Table 3\"")));
             Assert.True(ModCommon.ActiveGameList.ContainsKey("501-3"));
         }

@@ -217,7 +217,7 @@ namespace torvivex.UtilityClasses
                         break;
 
                     case "EMOJI":
-                        // [2] sender seat, [3] emoji, [4] target seat.
+                        // [2] target seat, [3] emoji, [4] sender seat.
                         ShowEmoji(cmdArray[3]);
                         break;
 

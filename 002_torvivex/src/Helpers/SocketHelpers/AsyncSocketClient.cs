@@ -12,7 +12,8 @@ namespace torvivex.Helpers.SocketHelpers
     /// <summary>
     /// Connection to a game server socket. Commands are tab-separated fields ending in a newline;
     /// SendCommand writes one as it is, and each line read is split on tabs and handed on through
-    /// CommandReceived, on the reading thread.
+    /// CommandReceived, on the reading thread. A connection that ends other than by Disconnect
+    /// raises ConnectionLost.
     /// </summary>
     public class AsyncSocketClient
     {
@@ -23,6 +24,8 @@ namespace torvivex.Helpers.SocketHelpers
         public ICommand SendCommand { get; }
 
         public event Action<string[]> CommandReceived;
+
+        public event Action ConnectionLost;
 
         public bool IsConnected => ObjTcpClient != null && ObjTcpClient.Connected;
 
@@ -72,6 +75,8 @@ namespace torvivex.Helpers.SocketHelpers
                 if (ObjTcpClient != null)
                     ModCommon.ConsoleWriteLine("Error AsyncSocketClient-ReadCommands " + ex.Message);
             }
+            if (ObjTcpClient != null)
+                ConnectionLost?.Invoke();
         }
 
         public void Disconnect()

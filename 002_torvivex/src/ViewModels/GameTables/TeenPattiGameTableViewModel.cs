@@ -106,6 +106,7 @@ namespace torvivex.ViewModels.GameTables
                 Blinds = Convert.ToString(objTable.Blinds);
                 TableNameId = string.Format("{0} ({1})", objTable.TableName, tableid);
                 objAsyncSocketClient.CommandReceived += OnCommandReceived;
+                objAsyncSocketClient.ConnectionLost += () => Device.BeginInvokeOnMainThread(() => NoInternetConnection?.Invoke(true));
                 // A tournament table plays on its tournament's server.
                 if (objTable is Lobby.GameLobbyViewModel.ActiveTableTabModel { IsTourney: true } Tourney)
                 {

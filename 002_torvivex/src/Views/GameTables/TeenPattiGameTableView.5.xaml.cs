@@ -257,6 +257,9 @@ namespace torvivex.Views.GameTables
                             OnOpenCustomCreditPopup();
                         break;
                     case "DEALCARDS":
+                        string MyCards = Fields.FirstOrDefault(Field => Field.Split('&')[0] == objGameTablesViewModel.MySeatNo.ToString());
+                        if (MyCards != null)
+                            ObjPlayerCards.PlayerCard1 = MyCards.Split('&')[1];
                         List<string> PlayerCardArray = Fields.ToList();
                         PlayerCardArray.Add("");
                         for (int CardIndex = 1; CardIndex <= 3; CardIndex++)
@@ -264,6 +267,7 @@ namespace torvivex.Views.GameTables
                         break;
                     case "MYCARDS":
                         objGameTablesViewModel.isMyCardSeen = true;
+                        ObjPlayerCards.PlayerCard1 = Fields[1];
                         objBaseGameTable?.NotifyPlayerControl(objGameTablesViewModel.MySeatNo, "PLAYERCARDS", "PLAYERCARDS", objGameTablesViewModel.MySeatNo.ToString(), Fields[1], Fields[2], Fields[3]);
                         break;
                 }
@@ -399,17 +403,18 @@ namespace torvivex.Views.GameTables
         }
 
         /// <summary>
-        /// EMOJI [2] thrower's seat, [4] target seat: the emoji flies from one seat to the other.
+        /// EMOJI [2] target seat, [4] thrower's seat: the emoji flies from one seat to the other.
         /// </summary>
         void PlayOtherPlayerEmoji(string[] EmojiCommand)
         {
             cmdArray = EmojiCommand;
-            int FromSeat = Convert.ToInt32(EmojiCommand[2]), ToSeat = Convert.ToInt32(EmojiCommand[4]);
+            int FromSeat = Convert.ToInt32(EmojiCommand[4]), ToSeat = Convert.ToInt32(EmojiCommand[2]);
             SenderLocation = new Point(PlayerSeatCoordinate[FromSeat].X, PlayerSeatCoordinate[FromSeat].Y);
             Image Mover = new[] { EmojiMover1, EmojiMover2, EmojiMover3, EmojiMover4, EmojiMover5, EmojiMover6, EmojiMover7, EmojiMover8, EmojiMover9, EmojiMover10 }[Math.Max(FromSeat, 4) - 1];
             Mover.TranslationX = SenderLocation.X;
             Mover.TranslationY = SenderLocation.Y;
-            Mover.Source = TablePopupLayout.EmojiImage(EmojiCommand[3]);
+            // Set through the mover's binding, which the landing handler blanks.
+            objGameTablesViewModel.GetType().GetProperty("EmojiMoverSrc" + Math.Max(FromSeat, 4)).SetValue(objGameTablesViewModel, TablePopupLayout.EmojiImage(EmojiCommand[3]));
             Mover.IsVisible = true;
             Task Flight = Mover.TranslateTo(PlayerSeatCoordinate[ToSeat].X, PlayerSeatCoordinate[ToSeat].Y, 500);
             Action<Task>[] OnLanded = { OnEmojiMoverTranlate4Complete, OnEmojiMoverTranlate5Complete, OnEmojiMoverTranlate6Complete, OnEmojiMoverTranlate7Complete, OnEmojiMoverTranlate8Complete, OnEmojiMoverTranlate9Complete, OnEmojiMoverTranlate10Complete };
@@ -438,6 +443,7 @@ namespace torvivex.Views.GameTables
         {
             objGameTablesViewModel.PotValue = 0;
             objGameTablesViewModel.isMyCardSeen = false;
+            ObjPlayerCards.PlayerCard1 = GameTableCard.BLANKIMAGE;
             foreach (CSTImageChip Chip in new[] { MainPot, PlayerChip1, PlayerChip2, PlayerChip3, PlayerChip4, PlayerChip5, PlayerChip6, PlayerChip7, PlayerChip8, PlayerChip9, PlayerChip10 })
                 Chip.IsVisible = false;
             foreach (CSTImageFrame Card in new[] { JokerCard, JhanduCard1, JhanduCard2, JhanduCard3 })

@@ -305,10 +305,11 @@ namespace torvivex.Views.GameTables {
 		private double OffsetFlipper = App.ConvertWidthPixelsToDp(20);
 		private TourneyWinnerPanel ObjTourneyWinnerPanel;
 		/// <summary>
-		/// Wraps a zero handle with ownsHandle set to true. It is kept for the IDisposable pattern
-		/// that the disposed flag also serves.
+		/// Wraps a zero handle with ownsHandle set to false, so neither Dispose nor the finalizer
+		/// closes descriptor 0, which the table never opened. It is kept for the IDisposable
+		/// pattern that the disposed flag also serves.
 		/// </summary>
-		private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+		private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 		/// <summary>
 		/// Builds the whole table in one fixed sequence. Any exception is caught below, so a
 		/// failing step leaves the page partly built rather than throwing to the code that opened
