@@ -80,7 +80,7 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void TableView_OpensOnce_WithTheTablesPlayersLevelAndBlinds_AndBackKeepsThePage()
+        public void TableView_OpensOnce_WithTheTablesPlayersLevelAndBlinds_BackKeepsThePage_TheBackImageLeavesIt()
         {
             OpenDetails();
 
@@ -103,6 +103,8 @@ namespace Torvivex.Tests
             screen = Render();
             Assert.Contains("== NavigationPage > TournamentGameDetails", screen);
             Assert.Contains("(sound ButtonClick.mp3)", screen);
+            Do(() => Screen.Tap("LblBack"));
+            Assert.DoesNotContain("TournamentGameDetails", Render());
         }
 
         [Fact]

@@ -54,10 +54,24 @@ namespace Torvivex.Tests
 
             Server("TOURNAMENTPAYOUT\tx\t1\t500");
             Assert.True(Shows("LblPrize \"Prize : 500\""));
+            Assert.Contains("LblTourneyName \"Sunday Boot Bash\"", Render());
             Server("NEWTABLEID\t4");
             Assert.True(Shows("Label \"501-4\""));
             Assert.True(ModCommon.ActiveGameList.ContainsKey("501-4"));
             Assert.False(ModCommon.ActiveGameList.ContainsKey("501-3"));
+        }
+
+        [Fact]
+        public void TourneyTable_ShowsTheLevelsBlinds_AndCountsDownTheStartLevelAndBreak()
+        {
+            Server("STARTTOURNAMENT");
+            Assert.True(Shows("LevelTime \"Starts in 5"));
+            Server("LEVEL\t150\t300\t25");
+            Assert.True(Shows("lblBlinds \"Blinds: 150 / 300 (25)\""));
+            Server("LEVELTIME\t240");
+            Assert.True(Shows("lblTournamentRunningTime \"Level time: 03:5"));
+            Server("BREAKTIME\t90");
+            Assert.True(Shows("LevelTime \"Break 01:2"));
         }
     }
 }

@@ -111,6 +111,7 @@ namespace torvivex.ViewModels.GameTables
                 if (objTable is Lobby.GameLobbyViewModel.ActiveTableTabModel { IsTourney: true } Tourney)
                 {
                     TourneyID = Tourney.Tournamentid.ToString();
+                    TourneyName = Tourney.TournamentName;
                     ConnectSocket(new[] { Tourney.TourneyIP, Tourney.TourneyPORT });
                 }
                 else

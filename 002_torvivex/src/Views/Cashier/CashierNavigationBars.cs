@@ -57,7 +57,10 @@ namespace torvivex.Views.Cashier
             return App.WithContent(CreateBar("Payment", s => PageOf(s).SendBackButtonPressed()));
         }
 
-        static Grid CreateBar(string Title, Action<Element> OnBack)
+        /// <summary>
+        /// A back image and the page's title; the tournament details page has the same header.
+        /// </summary>
+        public static Grid CreateBar(string Title, Action<Element> OnBack)
         {
             var imgBack = new Image { Source = "LblBack", WidthRequest = 40, HeightRequest = 40 };
             var ObjBackTap = new TapGestureRecognizer();

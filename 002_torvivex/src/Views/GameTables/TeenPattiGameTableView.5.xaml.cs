@@ -66,6 +66,18 @@ namespace torvivex.Views.GameTables
             lblMainPot = new Label { TextColor = Color.Gold, FontSize = App.DefaultFontSize14, HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, TranslationY = -40 };
             lblMainPot.SetBinding(Label.TextProperty, "PotValue", stringFormat: "Pot: {0}");
             StackLayout TableInfoLayout = new StackLayout { Spacing = 0, VerticalOptions = LayoutOptions.Center, Children = { lblTableName, lblBoot, lblBlinds } };
+            if (IsTourney)
+            {
+                // A tournament table shows its level's blinds, the level's countdown and the
+                // start, break or finish as the server's lines set them.
+                lblBlinds.SetBinding(Label.TextProperty, "Blinds", stringFormat: "Blinds: {0}");
+                lblTournamentRunningTime = new Label { TextColor = Color.White, FontSize = App.DefaultFontSize12, HorizontalOptions = LayoutOptions.Center };
+                lblTournamentRunningTime.SetBinding(Label.TextProperty, "RunningLevelTime", stringFormat: "Level time: {0}");
+                LevelTime = new Label { TextColor = Color.Gold, FontSize = App.DefaultFontSize12, HorizontalOptions = LayoutOptions.Center };
+                LevelTime.SetBinding(Label.TextProperty, "LevelTime");
+                TableInfoLayout.Children.Add(lblTournamentRunningTime);
+                TableInfoLayout.Children.Add(LevelTime);
+            }
             Grid.SetRow(TableInfoLayout, 1);
             MainGridLayout.Children.Add(TableInfoLayout);
             Grid.SetRow(lblMainPot, 1);
@@ -462,7 +474,7 @@ namespace torvivex.Views.GameTables
 
         void OnTourneyStart(object sender, ElapsedEventArgs e)
         {
-            Device.BeginInvokeOnMainThread(() => objGameTablesViewModel.LevelTime = string.Format("Starts in {0}s", Math.Max(--tourneyCounter, 0)));
+            Device.BeginInvokeOnMainThread(() => objGameTablesViewModel.LevelTime = string.Format("Starts in {0}s", Math.Max(--levelChangeCounter, 0)));
         }
 
         void OnTimedEvent(object sender, ElapsedEventArgs e)
@@ -472,7 +484,7 @@ namespace torvivex.Views.GameTables
 
         void OnTourneyBreak(object sender, ElapsedEventArgs e)
         {
-            Device.BeginInvokeOnMainThread(() => objGameTablesViewModel.LevelTime = "Break " + TimeSpan.FromSeconds(Math.Max(--levelChangeCounter, 0)).ToString(@"mm\:ss"));
+            Device.BeginInvokeOnMainThread(() => objGameTablesViewModel.LevelTime = "Break " + TimeSpan.FromSeconds(Math.Max(--tourneyCounter, 0)).ToString(@"mm\:ss"));
         }
 
         async void CloseTableAfterTourneyFinishAsync()

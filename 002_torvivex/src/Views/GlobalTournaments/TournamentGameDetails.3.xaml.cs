@@ -21,7 +21,7 @@ namespace torvivex.Views.GlobalTournaments
         ListView PayoutList, PlayersList, TablesList;
 
         /// <summary>
-        /// The spinner, the PAYOUTS / PLAYERS / TABLES tabs and their lists, bound to the table
+        /// The header with its back image, the spinner, the PAYOUTS / PLAYERS / TABLES tabs and their lists, bound to the table
         /// details loaded (PayoutDetails, PlayerDetails, TableDetails); a table row tapped opens the
         /// game table.
         /// </summary>
@@ -42,7 +42,9 @@ namespace torvivex.Views.GlobalTournaments
             BtnPlayers = NewTabButton("PLAYERS", PlayersList);
             BtnTables = NewTabButton("TABLES", TablesList);
             var TabBar = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0, Children = { BtnPayouts, BtnPlayers, BtnTables } };
-            Content = new StackLayout { Spacing = 0, Children = { TabBar, ProcessingRequests, PayoutList, PlayersList, TablesList } };
+            // The back image leaves for the tournament lobby; the back key stays consumed.
+            var Header = Cashier.CashierNavigationBars.CreateBar(Title, s => { CloseCallrequested = true; Navigation.PopAsync(); });
+            Content = new StackLayout { Spacing = 0, Children = { Header, TabBar, ProcessingRequests, PayoutList, PlayersList, TablesList } };
             ShowTab(PayoutList);
         }
 
