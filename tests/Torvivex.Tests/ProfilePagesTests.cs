@@ -207,7 +207,7 @@ namespace Torvivex.Tests
 
             Do(() => Screen.Tap("Texas Holdem"));
             Assert.True(StandIns.Eventually(() => LastRequest(standIns, "SetCOBO")?.Contains("\"FavName\":\"TexasX-\",\"FavNameClone\":\"Texasx\",\"FavOption1\":\"Q\",\"FavOption2\":\"Q\"") == true));
-            Assert.Equal("TexasX", App.Favlist[0].FavName);
+            Assert.True(StandIns.Eventually(() => App.Favlist[0].FavName == "TexasX"));
             Assert.Equal(1, Opacity(menu, "RB_TexasImageLB"));
 
             int saved = SavedFavourites();
@@ -215,7 +215,7 @@ namespace Torvivex.Tests
             Do(() => Screen.Tap("Omaha"));
             Assert.True(StandIns.Eventually(() => LastRequest(standIns, "SetCOBO")?.Contains("\"FavName\":\"Omaha-\",\"FavNameClone\":\"Omaha\"") == true));
             Assert.Equal(saved + 1, SavedFavourites());
-            Assert.Equal("Omaha", App.Favlist[0].FavNameClone);
+            Assert.True(StandIns.Eventually(() => App.Favlist[0].FavNameClone == "Omaha"));
             Assert.Equal(new[] { "CashGameTexas", "CashGameTexas", "CashGameOmaha" }, keys);
 
             Do(() => Screen.Tap("SNG"));
@@ -241,7 +241,7 @@ namespace Torvivex.Tests
             Assert.False(((Image)Field(menu, "RB_O5Card")).IsEnabled);
             Assert.Equal(0, Opacity(menu, "RB_O5Card"));
             Assert.Equal(0, Opacity(menu, "RB_O5Card1"));
-            Assert.Equal("TexasX", App.Favlist[0].FavName);
+            Assert.True(StandIns.Eventually(() => App.Favlist[0].FavName == "TexasX"));
         }
 
         [Fact]
