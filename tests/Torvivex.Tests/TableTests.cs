@@ -244,6 +244,8 @@ namespace Torvivex.Tests
             Assert.True(StandIns.Eventually(() => Render().Split('\n').Count(l => l.Contains("\"Seat here\"")) == 3));
             TapInside("Player1");
             Assert.True(Received("RESERVE\tplayer@test\t1\t7\t101\t0\tPlayMoney\t10\t1280\t1000"));
+            // The buy-in the server's RESERVED opens is on screen before the next test starts.
+            Assert.True(Shows("== popup CreditForm =="));
         }
     }
 }
