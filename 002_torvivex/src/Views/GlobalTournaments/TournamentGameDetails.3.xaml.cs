@@ -21,9 +21,9 @@ namespace torvivex.Views.GlobalTournaments
         ListView PayoutList, PlayersList, TablesList;
 
         /// <summary>
-        /// The header with its back image, the spinner, the PAYOUTS / PLAYERS / TABLES tabs and their lists, bound to the table
-        /// details loaded (PayoutDetails, PlayerDetails, TableDetails); a table row tapped opens the
-        /// game table.
+        /// The header with its back image, the spinner, the PAYOUTS / PLAYERS / TABLES tabs and
+        /// their lists, bound to the table details loaded (PayoutDetails, PlayerDetails,
+        /// TableDetails); a table row tapped opens the game table.
         /// </summary>
         private void InitializeComponent()
         {
