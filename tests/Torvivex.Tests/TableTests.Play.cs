@@ -262,7 +262,8 @@ namespace Torvivex.Tests
         public void Logout_EndsTheOpenTablesConnections()
         {
             var unsent = new List<string>();
-            standIns.Server.Logged += line => { lock (unsent) unsent.Add(line); };
+            System.Action<string> log = line => { lock (unsent) unsent.Add(line); };
+            standIns.Server.Logged += log;
             Do(() => Screen.Tap("icon_menu.png"));
             Do(() => Screen.Tap("Lobby"));
             Do(() => Screen.Tap("icon_menu"));
@@ -274,6 +275,7 @@ namespace Torvivex.Tests
                 Server("CHAT\thello\t2");
                 lock (unsent) return unsent.Contains("SEND (no client connected) CHAT | hello | 2");
             }));
+            standIns.Server.Logged -= log;
         }
 
         [Fact]

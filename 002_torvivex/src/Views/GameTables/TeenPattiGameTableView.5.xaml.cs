@@ -421,16 +421,18 @@ namespace torvivex.Views.GameTables
         {
             cmdArray = EmojiCommand;
             int FromSeat = Convert.ToInt32(EmojiCommand[4]), ToSeat = Convert.ToInt32(EmojiCommand[2]);
+            // Seats 1 to 3 fly mover 4; each other seat has its own.
+            int MoverNo = Math.Max(FromSeat, 4);
             SenderLocation = new Point(PlayerSeatCoordinate[FromSeat].X, PlayerSeatCoordinate[FromSeat].Y);
-            Image Mover = new[] { EmojiMover1, EmojiMover2, EmojiMover3, EmojiMover4, EmojiMover5, EmojiMover6, EmojiMover7, EmojiMover8, EmojiMover9, EmojiMover10 }[Math.Max(FromSeat, 4) - 1];
+            Image Mover = new[] { EmojiMover1, EmojiMover2, EmojiMover3, EmojiMover4, EmojiMover5, EmojiMover6, EmojiMover7, EmojiMover8, EmojiMover9, EmojiMover10 }[MoverNo - 1];
             Mover.TranslationX = SenderLocation.X;
             Mover.TranslationY = SenderLocation.Y;
             // Set through the mover's binding, which the landing handler blanks.
-            objGameTablesViewModel.GetType().GetProperty("EmojiMoverSrc" + Math.Max(FromSeat, 4)).SetValue(objGameTablesViewModel, TablePopupLayout.EmojiImage(EmojiCommand[3]));
+            objGameTablesViewModel.GetType().GetProperty("EmojiMoverSrc" + MoverNo).SetValue(objGameTablesViewModel, TablePopupLayout.EmojiImage(EmojiCommand[3]));
             Mover.IsVisible = true;
             Task Flight = Mover.TranslateTo(PlayerSeatCoordinate[ToSeat].X, PlayerSeatCoordinate[ToSeat].Y, 500);
             Action<Task>[] OnLanded = { OnEmojiMoverTranlate4Complete, OnEmojiMoverTranlate5Complete, OnEmojiMoverTranlate6Complete, OnEmojiMoverTranlate7Complete, OnEmojiMoverTranlate8Complete, OnEmojiMoverTranlate9Complete, OnEmojiMoverTranlate10Complete };
-            Flight.ContinueWith(t => Device.BeginInvokeOnMainThread(() => OnLanded[Math.Max(FromSeat, 4) - 4](t)));
+            Flight.ContinueWith(t => Device.BeginInvokeOnMainThread(() => OnLanded[MoverNo - 4](t)));
         }
 
         void OnCompleteTipAnimation()
