@@ -1,9 +1,11 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using torvivex;
 using torvivex.Models;
 using torvivex.Utility;
 using torvivex.UtilityClasses;
+using torvivex.ViewModels.Lobby;
 using torvivex.Views.Lobby;
 using TorvivexPhone;
 using TorvivexServer;
@@ -177,6 +179,21 @@ namespace Torvivex.Tests
 
             Assert.Equal(screen, App.CurrentLobby);
             Assert.DoesNotContain(item, Render());
+        }
+
+        [Fact]
+        public void IPhoneMenuClose_IsHeard_AfterTheLobbyIsShownAgain()
+        {
+            var lobby = (NewGameLobby)((NavigationPage)Application.Current.MainPage).RootPage;
+            Phone.Run(() => lobby.Navigation.PushAsync(new ContentPage()));
+            Phone.Flush();
+            Phone.Run(() => lobby.Navigation.PopAsync());
+            Phone.Flush();
+
+            var bar = (ContentView)lobby.GetType().GetField("IPhoneMenuOption", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lobby);
+            Button close = ((StackLayout)bar.Content).Children.OfType<Button>().Single(b => b.Text == "X");
+            Do(() => ((IButtonController)close).SendClicked());
+            Assert.True(((GameLobbyViewModel)lobby.BindingContext).IsMenuVisible);
         }
 
         [Fact]

@@ -127,6 +127,9 @@ namespace Torvivex.Tests
             Assert.True(Shown(prefix));
             string line = Render().Split('\n').First(l => l.Contains(prefix));
             string sid = line.Substring(line.IndexOf("?sid=") + 5).Trim();
+            // The Base64 session goes URL-encoded, so a '+' or '/' in it reaches the server as sent.
+            Assert.DoesNotMatch("[+/=]", sid);
+            sid = System.Net.WebUtility.UrlDecode(sid);
             // The app's own cipher (the server stand-in carries a copy of the class).
             dynamic cipher = Activator.CreateInstance(typeof(ModCommon).Assembly.GetType("torvivex.UtilityClasses.Encryption"));
             string[] session = ((string)cipher.Decrypt(sid)).Split('|');
@@ -224,6 +227,25 @@ namespace Torvivex.Tests
             Do(() => Screen.Tap("MTT"));
             Assert.Equal("Type: MTT", ((Label)Field(menu, "GT_TournamentType")).Text);
             Assert.Equal(0, Opacity(menu, "RB_SNGGTImage"));
+            Assert.True(StandIns.Eventually(() => !Render().Contains("GamePageLoadingPopup")));
+        }
+
+        [Fact]
+        public void CareerMenu_AFreshMenuSavesOmaha_TheRingGameHeaderKeepsTheMenu()
+        {
+            CareerMainMenu menu = OpenMenu(new List<string>());
+            int saved = SavedFavourites();
+            Do(() => Screen.Tap("Omaha"));
+            Assert.True(StandIns.Eventually(() => SavedFavourites() == saved + 1));
+            Assert.Equal(1, Opacity(menu, "RB_OmahaImageLB"));
+            Assert.Equal(0, Opacity(menu, "RB_OmahaImageLB1"));
+
+            Do(() => Screen.Tap("Ring Game"));
+            string screen = Render();
+            Assert.Contains("\"Texas Holdem\"", screen);
+            Assert.DoesNotContain("\"SNG\"", screen);
+            Do(() => Screen.Tap("Tournament"));
+            Assert.Contains("\"SNG\"", Render());
             Assert.True(StandIns.Eventually(() => !Render().Contains("GamePageLoadingPopup")));
         }
 

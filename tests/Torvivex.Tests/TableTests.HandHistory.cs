@@ -20,6 +20,13 @@ namespace Torvivex.Tests
         [Fact]
         public void HandHistory_ListsTheServersHandsNewestFirst_AndAHandsDetails()
         {
+            // A table id that is not a number opens nothing, and the history can be asked for again.
+            SetOfViewModel("tableid", "T101");
+            Do(() => Screen.Tap("IconSlider"));
+            Do(() => Screen.Tap("Hand History"));
+            Assert.DoesNotContain("PlayerHandHistory", Render());
+            SetOfViewModel("tableid", "101");
+
             OpenHandHistory();
             Assert.Contains(standIns.Server.ReceivedLines, l => l.StartsWith("LIKEDHAND\t"));
             Assert.Equal("GetTeenPattiTableHandHistry {\"TableId\":\"101\"}", LastRequest(standIns, "GetTeenPattiTableHandHistry"));

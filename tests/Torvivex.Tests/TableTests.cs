@@ -33,6 +33,19 @@ namespace Torvivex.Tests
 
         bool Received(string line) => StandIns.Eventually(() => standIns.Server.ReceivedLines.Contains(line));
 
+        /// <summary>A field of the table page on top.</summary>
+        static object TableField(string name)
+        {
+            object page = Application.Current.MainPage.Navigation.ModalStack.Last();
+            return page.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+        }
+
+        static void SetOfViewModel(string property, string value)
+        {
+            object vm = TableField("objGameTablesViewModel");
+            vm.GetType().GetProperty(property).SetValue(vm, value);
+        }
+
         /// <summary>A tap on the element on the line after the one naming it (a seat's panel).</summary>
         static void TapInside(string name)
         {
@@ -88,8 +101,15 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void BuyIn_Closed_GivesTheSeatBack_AndSitMinimumNeedsNoPopup()
+        public void BuyIn_ClosedOrTheReserveUnsent_GivesTheSeatBack_AndSitMinimumNeedsNoPopup()
         {
+            // A table whose maximum the RESERVE line cannot read: nothing is sent, and the seat
+            // can be tapped again.
+            SetOfViewModel("MaxLimit", "");
+            TapInside("Player1");
+            Assert.DoesNotContain("CreditForm", Render());
+            SetOfViewModel("MaxLimit", "1000");
+
             TapInside("Player1");
             Assert.True(Shows("== popup CreditForm =="));
             int before = standIns.Server.ReceivedLines.Count(l => l == "UNRESERVE\tplayer@test\t1");

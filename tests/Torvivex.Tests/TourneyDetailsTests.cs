@@ -37,6 +37,14 @@ namespace Torvivex.Tests
 
         static bool Shows(string text) => StandIns.Eventually(() => Render().Contains(text));
 
+        /// <summary>Covers the details page with another and goes back to it.</summary>
+        static void ShowAgain()
+        {
+            Phone.Run(() => Application.Current.MainPage.Navigation.PushAsync(new ContentPage()));
+            Phone.Flush();
+            Phone.Run(() => Application.Current.MainPage.Navigation.PopAsync());
+        }
+
         static void CloseTableView()
         {
             Assert.True(Shows("== popup TournamentTables =="));
@@ -134,7 +142,7 @@ namespace Torvivex.Tests
         }
 
         [Fact]
-        public void ServerWithoutAnswer_KeepsTheSpinner_AndOpensNoTableView()
+        public void ServerWithoutAnswer_HidesTheSpinner_AndOpensNoTableView_NorTheEarlierDetails()
         {
             string empty = Directory.CreateTempSubdirectory().FullName;
             using (var emptyServer = new GameServer(empty, "") { Quiet = true })
@@ -147,9 +155,22 @@ namespace Torvivex.Tests
                 Phone.Flush();
 
                 string screen = Render();
-                Assert.Contains("ActivityIndicator ProcessingRequests", screen);
+                Assert.Contains("NavigationPage > TournamentGameDetails", screen);
+                Assert.DoesNotContain("ProcessingRequests", screen);
                 Assert.DoesNotContain("TournamentTables", screen);
                 Assert.DoesNotContain("NativeViewCell", screen);
+
+                // The page shown again loads and opens the table view; once more, with the server
+                // gone, it does not open the earlier details.
+                ModCommon.WebAPi = standIns.Server.ApiBase;
+                ShowAgain();
+                CloseTableView();
+                ModCommon.WebAPi = emptyServer.ApiBase;
+                ShowAgain();
+                Assert.True(StandIns.Eventually(() => emptyServer.ApiRequests.Count(r => r.StartsWith("GetTableDetails")) == 2));
+                System.Threading.Thread.Sleep(300);
+                Phone.Flush();
+                Assert.DoesNotContain("TournamentTables", Render());
             }
             ModCommon.WebAPi = standIns.Server.ApiBase;
         }

@@ -230,7 +230,8 @@ namespace Torvivex.Tests
             Assert.Equal(new[] { Registration("", "VP"), "CREDITINFO" }, TapOk(2));
 
             // Cash not covering the summed buy-in (2000 + 1000 > 2500): no option is selected and
-            // nothing is sent; the refusal is the ticket one, as the ticket name is the placeholder.
+            // nothing is sent; the refusal is the balance one, though the ticket name is the
+            // placeholder.
             TournamentInfo dear = Sunday();
             dear.BuyIn = "2000-1000";
             dear.AcceptTicket = "N";
@@ -238,7 +239,7 @@ namespace Torvivex.Tests
             Open(dear);
             Assert.Contains("LblAvailableTicket \"Not enough balance to register.\"", Render());
             Assert.Empty(TapOk(0));
-            Assert.True(Shows("\"You don't have any ticket for this tournament\""));
+            Assert.True(Shows("\"Not Enough Balance to register\""));
         }
     }
 }

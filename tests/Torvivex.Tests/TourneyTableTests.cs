@@ -72,6 +72,17 @@ namespace Torvivex.Tests
             Assert.True(Shows("lblTournamentRunningTime \"Level time: 03:5"));
             Server("BREAKTIME\t90");
             Assert.True(Shows("LevelTime \"Break 01:2"));
+
+            // The level's clock waits out the break, and a second break still counts once a second.
+            string level = Line("lblTournamentRunningTime");
+            Server("BREAKTIME\t90");
+            System.Threading.Thread.Sleep(2500);
+            Assert.Equal(level, Line("lblTournamentRunningTime"));
+            Assert.Matches("Break 01:2[7-9]", Line("LevelTime"));
+            Server("LEVELTIME\t120");
+            Assert.True(Shows("lblTournamentRunningTime \"Level time: 01:5"));
         }
+
+        static string Line(string name) => Render().Split('\n').First(l => l.Contains(name + " \""));
     }
 }

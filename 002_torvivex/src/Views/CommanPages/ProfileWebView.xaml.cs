@@ -75,7 +75,7 @@ namespace torvivex.Views.CommanPages
 
                     string sid = objEncryption.Encrypt(qryValue);
 
-                    liveSource.Url = ModCommon.BaseURL + "/myaccount/setSession2.asp?sid=" + sid + "";
+                    liveSource.Url = ModCommon.BaseURL + "/myaccount/setSession2.asp?sid=" + System.Net.WebUtility.UrlEncode(sid) + "";
                     Browser.Source = htmlSource;
 
                     await System.Threading.Tasks.Task.Delay(1000);

@@ -114,8 +114,9 @@ namespace torvivex.Views.GameTables
                         try
                         {
                             // Stored before the command is sent so that the guard above blocks
-                            // further taps even if sending throws; the credit popup and the
-                            // UNRESERVE/LOGIN commands read this seat number.
+                            // further taps while the reservation is pending; the credit popup
+                            // and the UNRESERVE/LOGIN commands read this seat number. A send
+                            // that throws gives the seat back.
                             objGameTablesViewModel.SeatNoForReserve = SeatNo;
 
                             //Reserver Seat
@@ -125,6 +126,7 @@ namespace torvivex.Views.GameTables
                         catch(Exception ex)
                         {
                              ModCommon.TraceLog(string.Format("ERROR CMD CUSTOMCREDIT : {0} STACK STRACE : {1} ", ex.Message, ex.StackTrace));
+                             objGameTablesViewModel.SeatNoForReserve = 0;
 
                         }
                     }

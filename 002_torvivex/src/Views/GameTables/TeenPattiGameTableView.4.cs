@@ -274,8 +274,8 @@ namespace torvivex.Views.GameTables
                             ObjPlayerHandHistory.IsTourney = IsTourney;
                             ObjPlayerHandHistory.HandGameId = objGameTablesViewModel.GameID;
                             // Convert.ToInt32 throws on a table id that is not numeric. That is
-                            // caught below, but IsPageOpen is already true by then and this method
-                            // does not reset it.
+                            // caught below, which resets IsPageOpen so the history can be asked
+                            // for again.
                             ObjPlayerHandHistory.TableID = Convert.ToInt32(objGameTablesViewModel.tableid);
                             ObjPlayerHandHistory.TourneyId = IsTourney ? objGameTablesViewModel.TourneyID : "0";
                             tablePlayerHandList = await GetTeenPattiTableHandHistry();
@@ -290,6 +290,7 @@ namespace torvivex.Views.GameTables
             catch (Exception e)
             {
                 ModCommon.TraceLog("Error OnHandHistory-GetHandData " + e.Message.ToString());
+                ObjPlayerHandHistory.IsPageOpen = false;
             }
         }
 

@@ -190,7 +190,7 @@ namespace torvivex.Views.GameTables
                 Source = "btnTag.png",
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
-                TranslationX = App.ConvertHeightPixelsToDp(115),
+                TranslationX = App.ConvertWidthPixelsToDp(115),
                 TranslationY = App.ConvertHeightPixelsToDp(600),
             };
             // The marker is sized through BiDi with a fixed 64 rather than a converted pixel

@@ -315,8 +315,8 @@ namespace torvivex.Views.GameTables
                         {
                             Objsideshowmodel.Player1Name = cmdArray[1];
                             // Each hand arrives as three card ids separated by '&'. Only the text
-                            // before the first '#' is used as the hand strength. Any parse error
-                            // is silently swallowed, and then no popup is shown.
+                            // before the first '#' is used as the hand strength. A parse error is
+                            // logged, and then no popup is shown.
                             Objsideshowmodel.Player1HS = cmdArray[3].Split('#')[0];
                             Objsideshowmodel.Player1Card1 = ModCommon.GetDeckCard(Convert.ToInt32(cmdArray[2].Split('&')[0]));
                             Objsideshowmodel.Player1Card2 = ModCommon.GetDeckCard(Convert.ToInt32(cmdArray[2].Split('&')[1]));
@@ -333,8 +333,8 @@ namespace torvivex.Views.GameTables
                             objsideshowpanel = new TeenPattiSideShowPopup(Objsideshowmodel);
                             PopupNavigation.Instance.PushAsync(objsideshowpanel);
                         }
-                        catch (Exception)
-                        { }
+                        catch (Exception ex)
+                        { ModCommon.TraceLog("Error SIDESHOWRESULT " + ex.Message); }
                         break;
 
                     case GameTableComamnds.ASK_CREDIT:
@@ -768,11 +768,11 @@ namespace torvivex.Views.GameTables
                         if (TournamentStartTimer == null)
                         {
                             TournamentStartTimer = new System.Timers.Timer(1000);
+                            // Subscribed only when the timer is made; a repeated STARTTOURNAMENT
+                            // reuses the timer and its one OnTourneyStart. levelChangeCounter
+                            // starts at 55.
+                            TournamentStartTimer.Elapsed += OnTourneyStart;
                         }
-                        // Elapsed is subscribed every time this command arrives, and the timer is
-                        // reused when it already exists. A repeated STARTTOURNAMENT therefore
-                        // attaches OnTourneyStart more than once. levelChangeCounter starts at 55.
-                        TournamentStartTimer.Elapsed += OnTourneyStart;
                         TournamentStartTimer.Start();
 
                         break;
@@ -780,8 +780,8 @@ namespace torvivex.Views.GameTables
 
                     case GameTableComamnds.LEVELTIME:
                         // Once level times arrive, the start countdown is torn down and its text
-                        // cleared. OnTimedEvent is attached only when the level timer is first
-                        // created, so it fires once per tick.
+                        // cleared. The level timer, made here or by a BREAKTIME, ends the break's
+                        // OnTourneyBreak and carries OnTimedEvent once, so it fires once per tick.
                         if (TournamentStartTimer != null)
                         {
                             TournamentStartTimer.Stop();
@@ -795,8 +795,10 @@ namespace torvivex.Views.GameTables
                         if (levelChangeTimer == null)
                         {
                             levelChangeTimer = new System.Timers.Timer(1000);
-                            levelChangeTimer.Elapsed += OnTimedEvent;
                         }
+                        levelChangeTimer.Elapsed -= OnTourneyBreak;
+                        levelChangeTimer.Elapsed -= OnTimedEvent;
+                        levelChangeTimer.Elapsed += OnTimedEvent;
 
                         if (levelChangeTimer != null)
                         {
@@ -828,9 +830,10 @@ namespace torvivex.Views.GameTables
                             levelChangeTimer = new System.Timers.Timer(1000);
                         }
 
-                        // This handler is attached to the same timer object as OnTimedEvent, on
-                        // every BREAKTIME. Once a break has been seen, both handlers run on each
-                        // tick.
+                        // The same timer counts the break instead of the level: OnTimedEvent is
+                        // taken off until the next LEVELTIME, and OnTourneyBreak is attached once.
+                        levelChangeTimer.Elapsed -= OnTimedEvent;
+                        levelChangeTimer.Elapsed -= OnTourneyBreak;
                         levelChangeTimer.Elapsed += OnTourneyBreak;
                         if (levelChangeTimer != null)
                         {

@@ -351,7 +351,7 @@ namespace torvivex.Views.GameTables {
 			} catch(Exception ex) {
 				// The exception is only logged and not rethrown, so the caller always gets a page
 				// instance, even a partly built one.
-				ModCommon.TraceLog(string.Format("TeenPattiGameTableView(dynamic TempObj)", ex.Message));
+				ModCommon.TraceLog(string.Format("TeenPattiGameTableView(dynamic TempObj) {0}", ex.Message));
 			}
 		}
 	}

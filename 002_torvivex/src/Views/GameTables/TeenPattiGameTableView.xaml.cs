@@ -50,6 +50,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
+                            ModCommon.TraceLog("Error GameTable MAINLOBBY " + ex.Message);
                         }
                         break;
                     case "SITOUT":
@@ -180,7 +181,7 @@ namespace torvivex.Views.GameTables
                     CustomToast.LongMessageBottom("You'll sitout from next hand.");
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { ModCommon.TraceLog("Error GameTable OnSitOut " + ex.Message); }
         }
 
         /// <summary>
@@ -245,11 +246,10 @@ namespace torvivex.Views.GameTables
                 else
                 {
                     // The view model is not yet available, so this retries every 2 seconds until
-                    // it is. The continuation runs on a thread-pool thread and is not awaited
-                    // here.
+                    // it is. The retry runs on the main thread and is not awaited here.
                     Task.Delay(2000).ContinueWith(t =>
                     {
-                        ChangeHideTopTable();
+                        Device.BeginInvokeOnMainThread(ChangeHideTopTable);
                     });
                 }
             }
@@ -260,7 +260,7 @@ namespace torvivex.Views.GameTables
                 // error recurs.
                 await Task.Delay(2000).ContinueWith(t =>
                 {
-                    ChangeHideTopTable();
+                    Device.BeginInvokeOnMainThread(ChangeHideTopTable);
                 });
             }
         }
@@ -289,7 +289,7 @@ namespace torvivex.Views.GameTables
                 {
                     Task.Delay(2000).ContinueWith(t =>
                     {
-                        ChangeSetTopTable();
+                        Device.BeginInvokeOnMainThread(ChangeSetTopTable);
                     });
                 }
 
@@ -299,7 +299,7 @@ namespace torvivex.Views.GameTables
                 ModCommon.TraceLog("Error ChangeHideTopTable " + ex.Message.ToString() + ex.StackTrace);
                 await Task.Delay(2000).ContinueWith(t =>
                 {
-                    ChangeSetTopTable();
+                    Device.BeginInvokeOnMainThread(ChangeSetTopTable);
                 });
             }
         }

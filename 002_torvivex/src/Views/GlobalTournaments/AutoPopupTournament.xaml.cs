@@ -178,7 +178,7 @@ namespace torvivex.Views.GlobalTournaments
             catch (Exception ex)
             {
                 // On an exception the check falls through and allows the join.
-                TraceLog(String.Format("GameTable - SetTableLimit", ex.Message, ex.StackTrace));
+                TraceLog(String.Format("GameTable - SetTableLimit {0} {1}", ex.Message, ex.StackTrace));
             }
             return true;
         }

@@ -93,8 +93,8 @@ namespace torvivex.Views.GlobalTournaments
         async void GetTableDetailsAsync()
         {
             await GetGameInfoAs();
-            // GetGameInfoAs can set Tabledetails to null when the server gives nothing, and it
-            // leaves the previous value in place when the call throws.
+            // GetGameInfoAs sets Tabledetails to null when the server gives nothing or the call
+            // throws.
             if (Tabledetails == null)
                 return;
             BindingContext = Tabledetails;
@@ -122,8 +122,8 @@ namespace torvivex.Views.GlobalTournaments
                 ProcessingRequests.IsVisible = true;
                 CallApis obj = new CallApis();
                 Tabledetails = await obj.GetTableDetails(_userdetails.Player.PlayerId, IsPlayerSeated); ;
-                // The spinner is hidden only on success; if the call throws, the catch below
-                // leaves it showing.
+                // The spinner is hidden here on success, and by the catch below when the call
+                // throws.
                 ProcessingRequests.IsVisible = false;
                 if (Tabledetails!=null)
                 {
@@ -171,7 +171,9 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception _ex)
             {
-              
+                ModCommon.TraceLog("Error TournamentGameDetails GetGameInfoAs " + _ex.Message);
+                Tabledetails = null;
+                ProcessingRequests.IsVisible = false;
             }
         }
 

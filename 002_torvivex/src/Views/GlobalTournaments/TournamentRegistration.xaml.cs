@@ -455,7 +455,7 @@ namespace torvivex.Views.GlobalTournaments
                             ClosePopup();
                         }
                     }
-                    else if ((string.IsNullOrEmpty(tvm.TicketName) && TournamentType == "TK") || (tvm.TicketName == "Select Ticket" || tvm.TicketName == "No Ticket Found"))
+                    else if (TournamentType == "TK" && (string.IsNullOrEmpty(tvm.TicketName) || tvm.TicketName == "Select Ticket" || tvm.TicketName == "No Ticket Found"))
                     {
                         CustomToast.ShortMessage("You don't have any ticket for this tournament");
                     }

@@ -74,9 +74,6 @@ namespace torvivex.Views.Lobby
                 setFontSize(lblGeastureLable);
 
                 NavigationPage.SetHasNavigationBar(this, false);
-                // This handler is removed in OnDisappearing but added only here. A page that
-                // reappears does not get it back.
-                IPhoneMenuOption.OnIMenuClicked += OnMenuButtonClicked;
                 setFontSize(lblGeastureLable);
             }
             catch (Exception ex){
@@ -494,6 +491,8 @@ namespace torvivex.Views.Lobby
             }
             mDialogNotifer = (IDialogNotifier)this;
             Utility.NavigationService.currOpendIDialog = this;
+            // Added on each appearance, as OnDisappearing removes it.
+            IPhoneMenuOption.OnIMenuClicked += OnMenuButtonClicked;
             if (Utility.PluginPopUp.IsPopupOrToastActiveStatic)
                 PopupNavigation.Instance.PopAllAsync();
             if (App.IpadLoginData != null)

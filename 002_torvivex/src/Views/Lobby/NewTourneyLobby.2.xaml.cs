@@ -161,7 +161,8 @@ namespace torvivex.Views.Lobby
             buyInLabel.Margin = new Thickness(11, -5, -16, 5);
             Grid.SetColumn(buyInLabel, 1);
             Grid.SetRow(buyInLabel, 2);
-            buyInLabel.SetBinding(Label.TextProperty, new Binding("BuyInPts", converterParameter: "CurrencySymbol"));
+            buyInLabel.SetBinding(Label.TextProperty, new Binding("BuyInPts",
+                converter: (IValueConverter)FindStaticResource("CurrencyConverter"), converterParameter: "CurrencySymbol"));
             grid.Children.Add(buyInLabel);
 
             var userImage = new Image

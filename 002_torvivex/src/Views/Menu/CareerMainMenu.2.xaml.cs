@@ -121,40 +121,40 @@ namespace torvivex.Views.Menu
                 Place(LobbyMenu, CreateTapArea(handler), row, 0, 4);
             }
 
-            RB_OmahaImageLB = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_OmahaImageLB1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_OmahaImageLB = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_OmahaImageLB1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(1, RB_OmahaImageLB, RB_OmahaImageLB1, "Omaha", OnCashGameOmahaClick);
 
-            RB_TRIT = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_TRIT1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_TRIT = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_TRIT1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(2, RB_TRIT, RB_TRIT1, "Texas RIT", OnCashGameTexasRITClick);
 
-            RB_ORIT = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_ORIT1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_ORIT = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_ORIT1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(3, RB_ORIT, RB_ORIT1, "Omaha RIT", OnCashGameOmahaRITClick);
 
-            RB_O5Card = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_O5Card1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_O5Card = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_O5Card1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(4, RB_O5Card, RB_O5Card1, "PLO5", OnCashGameOmaha5CardClick);
 
-            RB_ORIT5Card = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_ORIT5Card1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_ORIT5Card = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_ORIT5Card1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(5, RB_ORIT5Card, RB_ORIT5Card1, "PLO5 RIT", OnCashGameOmahaRIT5CardClick);
 
-            RB_O6Card = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_O6Card1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_O6Card = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_O6Card1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(6, RB_O6Card, RB_O6Card1, "PLO6", OnCashGameOmaha6CardClick);
 
-            RB_ORIT6Card = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_ORIT6Card1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_ORIT6Card = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_ORIT6Card1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(7, RB_ORIT6Card, RB_ORIT6Card1, "PLO6 RIT", OnCashGameOmahaRIT6CardClick);
 
-            RB_O7Card = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_O7Card1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_O7Card = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_O7Card1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(8, RB_O7Card, RB_O7Card1, "PLO7", OnCashGameOmaha7CardClick);
 
-            RB_ORIT7Card = CreateRadioImage("RadioBtn1", 1, LayoutOptions.Center);
-            RB_ORIT7Card1 = CreateRadioImage("RadioBtn2", 0, LayoutOptions.Center);
+            RB_ORIT7Card = CreateRadioImage("RadioBtn1", 0, LayoutOptions.Center);
+            RB_ORIT7Card1 = CreateRadioImage("RadioBtn2", 1, LayoutOptions.Center);
             AddLobbyOption(9, RB_ORIT7Card, RB_ORIT7Card1, "PLO7 RIT", OnCashGameOmahaRIT7CardClick);
 
             Place(CareerAllMainMenu, LobbyMenu, 2, 1, 2);
@@ -421,7 +421,7 @@ namespace torvivex.Views.Menu
             if (GlobalMenu.IsVisible == true)
             {
                 LobbyMenu.IsVisible = true;
-                CareerAllMainMenu.IsVisible = false;
+                CareerAllMainMenu.IsVisible = true;
                 GlobalMenu.IsVisible = false;
                 // After this reset no cash variant reads as selected, so the next tap on any
                 // variant passes its "already selected" check and is saved.
@@ -493,13 +493,13 @@ namespace torvivex.Views.Menu
 		}
 
 		/// <summary>
-		/// Shows only the cash-game list. The whole outer grid is hidden along with it.
+		/// Shows only the cash-game list: the tournament list is hidden.
 		/// </summary>
 		public async void OnLobbyClick(object sender, EventArgs e)
 		{
 
 			LobbyMenu.IsVisible = true;
-			CareerAllMainMenu.IsVisible = false;
+			GlobalMenu.IsVisible = false;
 
 		}
         public async void OnCashGameTexasClick(object sender, EventArgs e)
@@ -632,6 +632,7 @@ namespace torvivex.Views.Menu
 				RB_TRIT.Opacity = 1;
 
 				RB_TRIT1.IsEnabled = false;
+				RB_TRIT1.Opacity = 0;
 
 				return;
 			}
@@ -695,6 +696,7 @@ namespace torvivex.Views.Menu
 				RB_ORIT.Opacity = 1;
 
 				RB_ORIT1.IsEnabled = false;
+				RB_ORIT1.Opacity = 0;
 
 				return;
 			}
@@ -817,11 +819,11 @@ namespace torvivex.Views.Menu
 				RB_ORIT5Card.IsEnabled = false;
 				RB_ORIT5Card.Opacity = 0;
 				RB_ORIT5Card1.IsEnabled = false;
-                RB_ORIT5Card.Opacity = 0;
+                RB_ORIT5Card1.Opacity = 0;
 				RB_O5Card.IsEnabled = false;
 				RB_O5Card.Opacity = 0;
 				RB_O5Card1.IsEnabled = false;
-				RB_O5Card.Opacity = 0;
+				RB_O5Card1.Opacity = 0;
 				RB_TRIT.IsEnabled = false;
 				RB_TRIT.Opacity = 0;
 				RB_TRIT1.IsEnabled = false;
@@ -941,11 +943,11 @@ namespace torvivex.Views.Menu
 				RB_O5Card.IsEnabled = false;
 				RB_O5Card.Opacity = 0;
 				RB_O5Card1.IsEnabled = false;
-				RB_O5Card.Opacity = 0;
+				RB_O5Card1.Opacity = 0;
 				RB_ORIT5Card.IsEnabled = false;
 				RB_ORIT5Card.Opacity = 0;
 				RB_ORIT5Card1.IsEnabled = false;
-				RB_ORIT5Card.Opacity = 0;
+				RB_ORIT5Card1.Opacity = 0;
 				RB_TRIT.IsEnabled = false;
 				RB_TRIT.Opacity = 0;
 				RB_TRIT1.IsEnabled = false;
@@ -1064,23 +1066,23 @@ namespace torvivex.Views.Menu
 				RB_O5Card.IsEnabled = false;
 				RB_O5Card.Opacity = 0;
 				RB_O5Card1.IsEnabled = false;
-				RB_O5Card.Opacity = 0;
+				RB_O5Card1.Opacity = 0;
 				RB_ORIT5Card.IsEnabled = false;
 				RB_ORIT5Card.Opacity = 0;
 				RB_ORIT5Card1.IsEnabled = false;
-				RB_ORIT5Card.Opacity = 0;
+				RB_ORIT5Card1.Opacity = 0;
 				RB_ORIT6Card.IsEnabled = false;
 				RB_ORIT6Card.Opacity = 0;
 				RB_ORIT6Card1.IsEnabled = false;
-				RB_ORIT6Card.Opacity = 0;
+				RB_ORIT6Card1.Opacity = 0;
 				RB_ORIT7Card.IsEnabled = false;
 				RB_ORIT7Card.Opacity = 0;
 				RB_ORIT7Card1.IsEnabled = false;
-				RB_ORIT7Card.Opacity = 0;
+				RB_ORIT7Card1.Opacity = 0;
 				RB_O7Card.IsEnabled = false;
 				RB_O7Card.Opacity = 0;
 				RB_O7Card1.IsEnabled = false;
-				RB_O7Card.Opacity = 0;
+				RB_O7Card1.Opacity = 0;
 				RB_TRIT.IsEnabled = false;
 				RB_TRIT.Opacity = 0;
 				RB_TRIT1.IsEnabled = false;
@@ -1199,25 +1201,25 @@ namespace torvivex.Views.Menu
 				RB_O6Card.IsEnabled = false;
 				RB_O6Card.Opacity = 0;
 				RB_O6Card1.IsEnabled = false;
-				RB_O6Card.Opacity = 0;
+				RB_O6Card1.Opacity = 0;
 				RB_ORIT6Card.IsEnabled = false;
 				RB_ORIT6Card.Opacity = 0;
 				RB_O7Card.IsEnabled = false;
 				RB_O7Card.Opacity = 0;
 				RB_O7Card1.IsEnabled = false;
-				RB_O7Card.Opacity = 0;
+				RB_O7Card1.Opacity = 0;
 				RB_ORIT7Card.IsEnabled = false;
 				RB_ORIT7Card.Opacity = 0;
 				RB_ORIT7Card1.IsEnabled = false;
-				RB_ORIT7Card.Opacity = 0;
+				RB_ORIT7Card1.Opacity = 0;
 				RB_O5Card.IsEnabled = false;
 				RB_O5Card.Opacity = 0;
 				RB_O5Card1.IsEnabled = false;
-				RB_O5Card.Opacity = 0;
+				RB_O5Card1.Opacity = 0;
 				RB_ORIT5Card.IsEnabled = false;
 				RB_ORIT5Card.Opacity = 0;
 				RB_ORIT5Card1.IsEnabled = false;
-				RB_ORIT5Card.Opacity = 0;
+				RB_ORIT5Card1.Opacity = 0;
 				RB_TRIT.IsEnabled = false;
 				RB_TRIT.Opacity = 0;
 				RB_TRIT1.IsEnabled = false;
@@ -1333,23 +1335,23 @@ namespace torvivex.Views.Menu
 				RB_O5Card.IsEnabled = false;
 				RB_O5Card.Opacity = 0;
 				RB_O5Card1.IsEnabled = false;
-				RB_O5Card.Opacity = 0;
+				RB_O5Card1.Opacity = 0;
 				RB_ORIT5Card.IsEnabled = false;
 				RB_ORIT5Card.Opacity = 0;
 				RB_ORIT5Card1.IsEnabled = false;
-				RB_ORIT5Card.Opacity = 0;
+				RB_ORIT5Card1.Opacity = 0;
 				RB_O6Card.IsEnabled = false;
 				RB_O6Card.Opacity = 0;
 				RB_O6Card1.IsEnabled = false;
-				RB_O6Card.Opacity = 0;
+				RB_O6Card1.Opacity = 0;
 				RB_ORIT6Card.IsEnabled = false;
 				RB_ORIT6Card.Opacity = 0;
 				RB_ORIT6Card1.IsEnabled = false;
-				RB_ORIT6Card.Opacity = 0;
+				RB_ORIT6Card1.Opacity = 0;
 				RB_ORIT7Card.IsEnabled = false;
 				RB_ORIT7Card.Opacity = 0;
 				RB_ORIT7Card1.IsEnabled = false;
-				RB_ORIT7Card.Opacity = 0;
+				RB_ORIT7Card1.Opacity = 0;
 				RB_TRIT.IsEnabled = false;
 				RB_TRIT.Opacity = 0;
 				RB_TRIT1.IsEnabled = false;
@@ -1467,23 +1469,23 @@ namespace torvivex.Views.Menu
 				RB_O5Card.IsEnabled = false;
 				RB_O5Card.Opacity = 0;
 				RB_O5Card1.IsEnabled = false;
-				RB_O5Card.Opacity = 0;
+				RB_O5Card1.Opacity = 0;
 				RB_ORIT5Card.IsEnabled = false;
 				RB_ORIT5Card.Opacity = 0;
 				RB_ORIT5Card1.IsEnabled = false;
-				RB_ORIT5Card.Opacity = 0;
+				RB_ORIT5Card1.Opacity = 0;
 				RB_O6Card.IsEnabled = false;
 				RB_O6Card.Opacity = 0;
 				RB_O6Card1.IsEnabled = false;
-				RB_O6Card.Opacity = 0;
+				RB_O6Card1.Opacity = 0;
 				RB_ORIT6Card.IsEnabled = false;
 				RB_ORIT6Card.Opacity = 0;
 				RB_ORIT6Card1.IsEnabled = false;
-				RB_ORIT6Card.Opacity = 0;
+				RB_ORIT6Card1.Opacity = 0;
 				RB_O7Card.IsEnabled = false;
 				RB_O7Card.Opacity = 0;
 				RB_O7Card1.IsEnabled = false;
-				RB_O7Card.Opacity = 0;
+				RB_O7Card1.Opacity = 0;
 				RB_TRIT.IsEnabled = false;
 				RB_TRIT.Opacity = 0;
 				RB_TRIT1.IsEnabled = false;
