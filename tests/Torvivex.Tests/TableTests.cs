@@ -33,16 +33,11 @@ namespace Torvivex.Tests
 
         bool Received(string line) => StandIns.Eventually(() => standIns.Server.ReceivedLines.Contains(line));
 
-        /// <summary>A field of the table page on top.</summary>
-        static object TableField(string name)
-        {
-            object page = Application.Current.MainPage.Navigation.ModalStack.Last();
-            return page.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
-        }
-
+        /// <summary>Sets a value of the table on top as its row would bring it.</summary>
         static void SetOfViewModel(string property, string value)
         {
-            object vm = TableField("objGameTablesViewModel");
+            object page = Application.Current.MainPage.Navigation.ModalStack.Last();
+            object vm = page.GetType().GetField("objGameTablesViewModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
             vm.GetType().GetProperty(property).SetValue(vm, value);
         }
 
