@@ -67,6 +67,15 @@ namespace Torvivex.Tests
         }
 
 
+        /// <summary>Covers the page on top with another and goes back to it, so it is shown again.</summary>
+        public static void ShowAgain()
+        {
+            Phone.Run(() => Application.Current.MainPage.Navigation.PushAsync(new ContentPage()));
+            Phone.Flush();
+            Phone.Run(() => Application.Current.MainPage.Navigation.PopAsync());
+            Phone.Flush();
+        }
+
         public static string LastRequest(StandIns standIns, string api)
         {
             return standIns.Server.ApiRequests.LastOrDefault(r => r.StartsWith(api + " "));

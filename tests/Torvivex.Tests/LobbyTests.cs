@@ -185,10 +185,7 @@ namespace Torvivex.Tests
         public void IPhoneMenuClose_IsHeard_AfterTheLobbyIsShownAgain()
         {
             var lobby = (NewGameLobby)((NavigationPage)Application.Current.MainPage).RootPage;
-            Phone.Run(() => lobby.Navigation.PushAsync(new ContentPage()));
-            Phone.Flush();
-            Phone.Run(() => lobby.Navigation.PopAsync());
-            Phone.Flush();
+            ShowAgain();
 
             var bar = (ContentView)lobby.GetType().GetField("IPhoneMenuOption", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lobby);
             Button close = ((StackLayout)bar.Content).Children.OfType<Button>().Single(b => b.Text == "X");

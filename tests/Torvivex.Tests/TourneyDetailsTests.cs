@@ -37,14 +37,6 @@ namespace Torvivex.Tests
 
         static bool Shows(string text) => StandIns.Eventually(() => Render().Contains(text));
 
-        /// <summary>Covers the details page with another and goes back to it.</summary>
-        static void ShowAgain()
-        {
-            Phone.Run(() => Application.Current.MainPage.Navigation.PushAsync(new ContentPage()));
-            Phone.Flush();
-            Phone.Run(() => Application.Current.MainPage.Navigation.PopAsync());
-        }
-
         static void CloseTableView()
         {
             Assert.True(Shows("== popup TournamentTables =="));
