@@ -5,7 +5,7 @@ namespace torvivex.Views.Lobby {
 
     public partial class NewGameLobby : Xamarin.Forms.ContentPage, System.IDisposable {
 
-        private sealed partial class gm {
+        private sealed partial class GameTableRowTemplate {
 
             internal object LoadDataTemplate() {
                 torvivex.NativeControls.RippleViewCell cell = new torvivex.NativeControls.RippleViewCell();

@@ -293,7 +293,7 @@ namespace torvivex.Views.Lobby
             GameTableList.SetBinding(ListView.IsRefreshingProperty, "IsRefreshing");
             GameTableList.SetBinding(ListView.RefreshCommandProperty, "FlowListRefreshCommand");
             GameTableList.ItemTapped += Handle_ItemTapped;
-            var tableItemLoader = new gm { root = this };
+            var tableItemLoader = new GameTableRowTemplate { root = this };
             var tableItemTemplate = new DataTemplate(tableItemLoader.LoadDataTemplate);
             tableItemLoader.parentValues = new object[] { tableItemTemplate, GameTableList, MainGrid, rootLayout, this };
             GameTableList.ItemTemplate = tableItemTemplate;
@@ -311,7 +311,7 @@ namespace torvivex.Views.Lobby
             Grid.SetColumn(GameTableList2, 0);
             Grid.SetColumnSpan(GameTableList2, 3);
             GameTableList2.FlowItemTapped += Handle_ItemTapped;
-            var tableColumnLoader = new gn { root = this };
+            var tableColumnLoader = new GameTableTileTemplate { root = this };
             var tableColumnTemplate = new DataTemplate(tableColumnLoader.LoadDataTemplate);
             tableColumnLoader.parentValues = new object[] { tableColumnTemplate, GameTableList2, MainGrid, rootLayout, this };
             GameTableList2.FlowColumnTemplate = tableColumnTemplate;

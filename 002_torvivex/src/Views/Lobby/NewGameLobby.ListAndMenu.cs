@@ -242,13 +242,13 @@ namespace torvivex.Views.Lobby
             Debug.WriteLine(Message);
         }
 
-        private sealed partial class gm
+        private sealed partial class GameTableRowTemplate
         {
             internal NewGameLobby root;
             internal object[] parentValues;
         }
 
-        private sealed partial class gn
+        private sealed partial class GameTableTileTemplate
         {
             internal NewGameLobby root;
             internal object[] parentValues;

@@ -8,7 +8,7 @@ namespace torvivex.Views.Lobby
 {
     public partial class NewGameLobby : ContentPage, IDisposable
     {
-        private sealed partial class gn
+        private sealed partial class GameTableTileTemplate
         {
             /// <summary>
             /// Builds one lobby tile: a 4x4 grid with the background image under every cell, then
