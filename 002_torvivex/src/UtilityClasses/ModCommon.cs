@@ -303,7 +303,7 @@ namespace torvivex.UtilityClasses
             }
             catch (Exception ex)
             {
-                TraceLog("Error Login-GetMyIPAddress " + ex.Message.ToString());
+                TraceLog("Error Login-GetMyIPAddress " + ex.Message);
             }
         }
 
@@ -336,7 +336,7 @@ namespace torvivex.UtilityClasses
             }
             catch (Exception ex)
             {
-                TraceLog("Error ModCommon-GetGameList " + ex.Message.ToString());
+                TraceLog("Error ModCommon-GetGameList " + ex.Message);
             }
         }
 
@@ -382,7 +382,7 @@ namespace torvivex.UtilityClasses
                 IP_ADDRESS = IPAddr;
                 PORT = 9100;
                 WebAPi = "https://ws.cardsite.example/WebAPI/serviceapi.aspx/";
-                TraceLog("Error ModCommon-LoadDefaults " + ex.Message.ToString());
+                TraceLog("Error ModCommon-LoadDefaults " + ex.Message);
             }
         }
 
@@ -685,7 +685,7 @@ namespace torvivex.UtilityClasses
             }
             catch (Exception ex)
             {
-                TraceLog("Error MainLobby-ShowGamePageLoading " + ex.Message.ToString());
+                TraceLog("Error MainLobby-ShowGamePageLoading " + ex.Message);
             }
         }
 
@@ -709,7 +709,7 @@ namespace torvivex.UtilityClasses
             }
             catch (Exception ex)
             {
-                TraceLog("Error MainLobby-ClosePopupPage " + ex.Message.ToString());
+                TraceLog("Error MainLobby-ClosePopupPage " + ex.Message);
             }
         }
     }

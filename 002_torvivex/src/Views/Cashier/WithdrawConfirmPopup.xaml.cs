@@ -82,7 +82,7 @@ namespace torvivex.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error WithdrawConfirmPopup OnBtnYes " + (ex.Message).ToString());
+                ModCommon.TraceLog("Error WithdrawConfirmPopup OnBtnYes " + ex.Message);
             }
         }
         async void OnBtnNo(VisualElement sender, TouchCompletedEventArgs args)
@@ -95,7 +95,7 @@ namespace torvivex.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error WithdrawConfirmPopup OnBtnNo " + (ex.Message).ToString());
+                ModCommon.TraceLog("Error WithdrawConfirmPopup OnBtnNo " + ex.Message);
             }
         }
         async void OnBtnClosePopup(object sender, EventArgs args)
@@ -108,7 +108,7 @@ namespace torvivex.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error WithdrawConfirmPopup OnBtnClosePopup " + (ex.Message).ToString());
+                ModCommon.TraceLog("Error WithdrawConfirmPopup OnBtnClosePopup " + ex.Message);
             }
         }
         #endregion

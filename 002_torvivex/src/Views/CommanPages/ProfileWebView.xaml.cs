@@ -114,7 +114,7 @@ namespace torvivex.Views.CommanPages
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error  ProfileWebView LoadContent " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error  ProfileWebView LoadContent " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -134,7 +134,7 @@ namespace torvivex.Views.CommanPages
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error  ProfileWebView OnBtnClosePopup " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error  ProfileWebView OnBtnClosePopup " + ex.Message + ex.StackTrace);
             }
         }
 

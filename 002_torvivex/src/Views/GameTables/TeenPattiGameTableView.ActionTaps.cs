@@ -100,7 +100,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception e)
                         {
-                            ModCommon.TraceLog("Error WaitingPlayersPage " + e.Message.ToString() + e.StackTrace);
+                            ModCommon.TraceLog("Error WaitingPlayersPage " + e.Message + e.StackTrace);
                         }
                         break;
                     case "SHOW":
@@ -200,7 +200,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog($"Error ActionControl_OnButtonClickEvent Command = {ActionType} ,Msg={e.Message.ToString()} ,StackTrace={e.StackTrace} ");
+                ModCommon.TraceLog($"Error ActionControl_OnButtonClickEvent Command = {ActionType} ,Msg={e.Message} ,StackTrace={e.StackTrace} ");
             }
         }
 
@@ -226,7 +226,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog("Error OnStatsTapped " + e.Message.ToString() + e.StackTrace);
+                ModCommon.TraceLog("Error OnStatsTapped " + e.Message + e.StackTrace);
             }
         }
 
@@ -289,7 +289,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog("Error OnHandHistory-GetHandData " + e.Message.ToString());
+                ModCommon.TraceLog("Error OnHandHistory-GetHandData " + e.Message);
                 ObjPlayerHandHistory.IsPageOpen = false;
             }
         }
@@ -316,7 +316,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog("Error PlayerHandHistory-SliderOnUpperValueChanged " + e.Message.ToString());
+                ModCommon.TraceLog("Error PlayerHandHistory-SliderOnUpperValueChanged " + e.Message);
             }
         }
 
@@ -339,7 +339,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog("Error TableInfo 8" + e.Message.ToString() + e.StackTrace);
+                ModCommon.TraceLog("Error TableInfo 8" + e.Message + e.StackTrace);
             }
         }
     }

@@ -19,14 +19,14 @@ namespace torvivex.Views.GameTables
         /// real duration. It returns null for a seat outside 1 to 10 or when building fails, so
         /// callers must handle null.
         /// </summary>
-        public Animation GetAnimationObjectNew(int delayCount, int PlayerId, int cardPos,int CardNo)
+        public Animation GetAnimationObjectNew(int delayCount, int SeatNo, int cardPos,int CardNo)
         {
             try
             {
                 // Each seat has its own deck card view and seat view, and cases 2 to 10 repeat
                 // case 1 with those views. A change to one case has to be copied to all ten or
                 // seats will animate differently.
-                switch (PlayerId)
+                switch (SeatNo)
                 {
                     case 1:
                         {
@@ -335,7 +335,7 @@ namespace torvivex.Views.GameTables
                         }
                 }
 
-                // Any PlayerId other than 1 to 10 gets no animation. No seat is touched and the
+                // Any SeatNo other than 1 to 10 gets no animation. No seat is touched and the
                 // caller receives null.
                 return null;
             }

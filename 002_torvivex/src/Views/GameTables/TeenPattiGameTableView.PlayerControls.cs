@@ -147,16 +147,16 @@ namespace torvivex.Views.GameTables
             };
             // Every seat sends its event to the same handler, and the control passes itself as an
             // argument. The handler therefore does not need to know which field raised the event.
-            Player1.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player2.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player3.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player4.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player5.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player6.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player7.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player8.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player9.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
-            Player10.OnSeatHereClicked += (obj, obj2) => { PlayerControl_OnSeatHereClicked(obj, obj2); };
+            Player1.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player2.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player3.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player4.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player5.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player6.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player7.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player8.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player9.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
+            Player10.OnSeatHereClicked += (SeatNo, ActionType) => { PlayerControl_OnSeatHereClicked(SeatNo, ActionType); };
 
             // All ten seats share one "seen cards" handler, so adding an eleventh seat only needs
             // another subscription like these.
@@ -245,7 +245,7 @@ namespace torvivex.Views.GameTables
         /// Adds the chat icon over the main grid. ChatIconRecognizer is subscribed every time this
         /// runs, so calling it twice would open the chat popup twice per tap.
         /// </summary>
-        public void ChatAndMenuIcon()
+        public void ChatIcon()
         {
             try
             {
@@ -281,8 +281,8 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameTable ChatAndMenuIcon : " + ex.Message);
-                ModCommon.ConsoleWriteLine("Error GameTable ChatAndMenuIcon : " + ex.Message);
+                ModCommon.TraceLog("Error GameTable ChatIcon : " + ex.Message);
+                ModCommon.ConsoleWriteLine("Error GameTable ChatIcon : " + ex.Message);
             }
 
         }

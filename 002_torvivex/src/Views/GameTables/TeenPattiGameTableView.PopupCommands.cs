@@ -230,7 +230,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error ONBackStateChanged " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error ONBackStateChanged " + ex.Message + ex.StackTrace);
             }
         }
 

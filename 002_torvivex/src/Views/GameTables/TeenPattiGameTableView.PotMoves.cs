@@ -384,7 +384,7 @@ namespace torvivex.Views.GameTables
         /// Maps seat 1 to 10 onto its player control. Any other seat returns null, so callers have
         /// to check for null.
         /// </summary>
-        private CSTTeenPattiPlayerControl GetPlayerComponent2(int SeatPosition)
+        private CSTTeenPattiPlayerControl GetPlayerControlForSeat(int SeatPosition)
         {
             CSTTeenPattiPlayerControl component = null;
             try

@@ -59,11 +59,11 @@ namespace torvivex.Views.GameTables
                             {
                                 NotificationDelay = Convert.ToInt32(cmdArray[3]);
                             }
-                            TableNotifier.ShowNotificationControl(cmdArray[1].ToString(), NotificationDelay);
+                            TableNotifier.ShowNotificationControl(cmdArray[1], NotificationDelay);
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error TABLENOTIFICATION " + ex.Message.ToString());
+                            ModCommon.TraceLog("Error TABLENOTIFICATION " + ex.Message);
                         }
                         break;
 
@@ -74,7 +74,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error HIDERELOADPANEL " + ex.Message.ToString());
+                            ModCommon.TraceLog("Error HIDERELOADPANEL " + ex.Message);
                         }
                         break;
 
@@ -101,7 +101,7 @@ namespace torvivex.Views.GameTables
                         {
                             // MyReserveSeat must be set before the seat-here handler runs, and the
                             // credit popup is opened after the seat request.
-                            if (GetPlayerComponent2(Convert.ToInt32(cmdArray[2])).PlayerControlState == PlayerState.AVIALABLETOSEAT)
+                            if (GetPlayerControlForSeat(Convert.ToInt32(cmdArray[2])).PlayerControlState == PlayerState.AVIALABLETOSEAT)
                             {
                                 
                                 ActionControl.ControlPNLType = GameActionPanel.HIDEPANEL;
@@ -213,7 +213,7 @@ namespace torvivex.Views.GameTables
                             }
                             catch(Exception ex)
                             {
-                                ModCommon.TraceLog("Error SHUFFLECARDS " + ex.Message.ToString());
+                                ModCommon.TraceLog("Error SHUFFLECARDS " + ex.Message);
                             }
                         });
                         break;
@@ -234,7 +234,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error OnSetTableCommandeAction SPLIPLAYERCHIP " + ex.Message.ToString() + ex.StackTrace);
+                            ModCommon.TraceLog("Error OnSetTableCommandeAction SPLIPLAYERCHIP " + ex.Message + ex.StackTrace);
                         }
                         break;
 
@@ -384,7 +384,7 @@ namespace torvivex.Views.GameTables
                                 }
                                 catch (Exception ex)
                                 {
-                                    ModCommon.TraceLog("Error CMD EMOJI " + ex.Message.ToString() + ex.StackTrace);
+                                    ModCommon.TraceLog("Error CMD EMOJI " + ex.Message + ex.StackTrace);
                                 }
                             }
                         }
@@ -553,7 +553,7 @@ namespace torvivex.Views.GameTables
                             }
                             catch(Exception ex)
                             {
-                                ModCommon.TraceLog("Error TIPTODEALER  " + ex.Message.ToString() + ex.StackTrace);
+                                ModCommon.TraceLog("Error TIPTODEALER  " + ex.Message + ex.StackTrace);
                             }
                         });
                         break;
@@ -611,9 +611,9 @@ namespace torvivex.Views.GameTables
                         try
                         {
                             ObjTournamentRebuyData.HeaderText = "Add on";
-                            ObjTournamentRebuyData.AddOnChips = Convert.ToString(cmdArray[2]);
-                            ObjTournamentRebuyData.AddOnAmount = Convert.ToString(cmdArray[1]);
-                            ObjTournamentRebuyData.TotalTime = Convert.ToString(cmdArray[3]);
+                            ObjTournamentRebuyData.AddOnChips = cmdArray[2];
+                            ObjTournamentRebuyData.AddOnAmount = cmdArray[1];
+                            ObjTournamentRebuyData.TotalTime = cmdArray[3];
                             TourneyAddOnRebuy.LoadTourneyAddonRebuyInfo(ObjTournamentRebuyData);
                             // Running a one-step animation here simply sets IsVisible through the
                             // animation system.
@@ -633,11 +633,11 @@ namespace torvivex.Views.GameTables
                                     levelChangeTimer.Stop();
                                 }
                             }
-                            catch (Exception ex) { ModCommon.TraceLog("Error ADDONCHIPS[INNER] : " + ex.Message.ToString() + ex.StackTrace); }
+                            catch (Exception ex) { ModCommon.TraceLog("Error ADDONCHIPS[INNER] : " + ex.Message + ex.StackTrace); }
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error ADDONCHIPS : " + ex.Message.ToString() + ex.StackTrace);
+                            ModCommon.TraceLog("Error ADDONCHIPS : " + ex.Message + ex.StackTrace);
                         }
                         break;
 
@@ -658,10 +658,10 @@ namespace torvivex.Views.GameTables
                         try
                         {
                             ObjTournamentRebuyData.HeaderText = "Rebuy";
-                            ObjTournamentRebuyData.TotalTime = cmdArray[6].ToString();
+                            ObjTournamentRebuyData.TotalTime = cmdArray[6];
                             ObjTournamentRebuyData.EligibleBalance = App.objMainUserViewModel.PlayerChip.ToString();
-                            ObjTournamentRebuyData.RubuyCost = cmdArray[4].ToString() + " + " + cmdArray[5].ToString();
-                            ObjTournamentRebuyData.ChipsToAdded = cmdArray[3].ToString();
+                            ObjTournamentRebuyData.RubuyCost = cmdArray[4] + " + " + cmdArray[5];
+                            ObjTournamentRebuyData.ChipsToAdded = cmdArray[3];
                             ObjTournamentRebuyData.TotalRebuys = objGameTablesViewModel.RebuyCount;
                             TourneyAddOnRebuy.LoadTourneyAddonRebuyInfo(ObjTournamentRebuyData);
                             TourneyAddOnRebuy.Animate("SHOWREBUYPANEL", new Animation((v) =>
@@ -684,7 +684,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error REBUYBREAK : " + ex.Message.ToString() + ex.StackTrace);
+                            ModCommon.TraceLog("Error REBUYBREAK : " + ex.Message + ex.StackTrace);
                         }
 
                         break;
@@ -712,7 +712,7 @@ namespace torvivex.Views.GameTables
                         // ids are sent in "TourneyID-tableid" form, old first and new second.
                         if (objGameTablesViewModel.tableid != cmdArray[1])
                         {
-                            ObjPlayerCards.TableID = Convert.ToString(objGameTablesViewModel.TourneyID + "-" + cmdArray[1]);
+                            ObjPlayerCards.TableID = objGameTablesViewModel.TourneyID + "-" + cmdArray[1];
                             string[] Changetablerequestdata = { objGameTablesViewModel.TourneyID + "-" + objGameTablesViewModel.tableid, objGameTablesViewModel.TourneyID + "-" + cmdArray[1] };
                             MessagingCenter.Send<App, string[]>((App)Application.Current, "CHANGETABLEID", Changetablerequestdata);
                         }
@@ -723,11 +723,11 @@ namespace torvivex.Views.GameTables
                         // TourneyID.
                         if (IsTourney == false)
                         {
-                            RefererID = Convert.ToString(objGameTablesViewModel.tableid);
+                            RefererID = objGameTablesViewModel.tableid;
                         }
                         else
                         {
-                            RefererID = Convert.ToString(objGameTablesViewModel.TourneyID + "-" + objGameTablesViewModel.tableid);
+                            RefererID = objGameTablesViewModel.TourneyID + "-" + objGameTablesViewModel.tableid;
                         }
                         break;
 
@@ -738,7 +738,7 @@ namespace torvivex.Views.GameTables
                     case GameTableComamnds.TOURNAMENTFINISHED:
                         try
                         {
-                            objGameTablesViewModel.TourenyWinnerName = cmdArray[1].ToString();
+                            objGameTablesViewModel.TourenyWinnerName = cmdArray[1];
                         }
                         catch (Exception ex) { ModCommon.TraceLog(string.Format("Error-TOURNAMENTFINISHED", ex.Message)); }
                         // Both timers are stopped, disposed and set to null, so a later
@@ -781,7 +781,7 @@ namespace torvivex.Views.GameTables
                     case GameTableComamnds.LEVELTIME:
                         // Once level times arrive, the start countdown is torn down and its text
                         // cleared. The level timer, made here or by a BREAKTIME, ends the break's
-                        // OnTourneyBreak and carries OnTimedEvent once, so it fires once per tick.
+                        // OnTourneyBreak and carries OnLevelTimerTick once, so it fires once per tick.
                         if (TournamentStartTimer != null)
                         {
                             TournamentStartTimer.Stop();
@@ -797,8 +797,8 @@ namespace torvivex.Views.GameTables
                             levelChangeTimer = new System.Timers.Timer(1000);
                         }
                         levelChangeTimer.Elapsed -= OnTourneyBreak;
-                        levelChangeTimer.Elapsed -= OnTimedEvent;
-                        levelChangeTimer.Elapsed += OnTimedEvent;
+                        levelChangeTimer.Elapsed -= OnLevelTimerTick;
+                        levelChangeTimer.Elapsed += OnLevelTimerTick;
 
                         if (levelChangeTimer != null)
                         {
@@ -830,9 +830,9 @@ namespace torvivex.Views.GameTables
                             levelChangeTimer = new System.Timers.Timer(1000);
                         }
 
-                        // The same timer counts the break instead of the level: OnTimedEvent is
+                        // The same timer counts the break instead of the level: OnLevelTimerTick is
                         // taken off until the next LEVELTIME, and OnTourneyBreak is attached once.
-                        levelChangeTimer.Elapsed -= OnTimedEvent;
+                        levelChangeTimer.Elapsed -= OnLevelTimerTick;
                         levelChangeTimer.Elapsed -= OnTourneyBreak;
                         levelChangeTimer.Elapsed += OnTourneyBreak;
                         if (levelChangeTimer != null)
@@ -889,7 +889,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error CLEARBREAK - Hide TableNotifier " + ex.Message.ToString());
+                            ModCommon.TraceLog("Error CLEARBREAK - Hide TableNotifier " + ex.Message);
                         }
 
 
@@ -899,7 +899,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error CLEARBREAK - Hide TourneyAddOnRebuy " + ex.Message.ToString());
+                            ModCommon.TraceLog("Error CLEARBREAK - Hide TourneyAddOnRebuy " + ex.Message);
                         }
 
                         try
@@ -908,7 +908,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error CLEARBREAK - Hide TourneyDealView " + ex.Message.ToString());
+                            ModCommon.TraceLog("Error CLEARBREAK - Hide TourneyDealView " + ex.Message);
                         }
                         break;
 
@@ -954,7 +954,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error OnSetJokerCard CMD = " + e.command + ex.Message.ToString() + ex.StackTrace);
+                            ModCommon.TraceLog("Error OnSetJokerCard CMD = " + e.command + ex.Message + ex.StackTrace);
                         }
                         break;
 
@@ -997,7 +997,7 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error OnSetJhanduCard CMD = " + e.command + ex.Message.ToString() + ex.StackTrace);
+                            ModCommon.TraceLog("Error OnSetJhanduCard CMD = " + e.command + ex.Message + ex.StackTrace);
                         }
                         break;
 
@@ -1117,7 +1117,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnSetTableCommandeAction CMD = " + e.command + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error OnSetTableCommandeAction CMD = " + e.command + ex.Message + ex.StackTrace);
             }
 
             // The command is handled synchronously apart from the deferred work above.

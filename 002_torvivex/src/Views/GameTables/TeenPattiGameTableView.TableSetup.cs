@@ -20,7 +20,7 @@ namespace torvivex.Views.GameTables
         /// <summary>
         /// The line of the emoji in flight and the seat it was thrown from, read when it lands.
         /// </summary>
-        string[] cmdArray;
+        string[] FlyingEmojiCommand;
         Point SenderLocation;
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace torvivex.Views.GameTables
 
         CSTTeenPattiPlayerControl GetPlayerComponent(int SeatNo)
         {
-            return GetPlayerComponent2(SeatNo);
+            return GetPlayerControlForSeat(SeatNo);
         }
 
         PlayerChipCoOrdinates GetChipLocation(int SeatNo)
@@ -366,7 +366,7 @@ namespace torvivex.Views.GameTables
         /// </summary>
         void SetTopCard(string[] cards)
         {
-            objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cards[0]), "PLAYERCARDS", "PLAYERCARDS", cards[0], cards[1], "-1", "-1");
+            objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cards[0]), "PLAYERCARDS", "PLAYERCARDS", cards[0], cards[1], GameCardValues.SETTEENPATTIBACKCARD, GameCardValues.SETTEENPATTIBACKCARD);
         }
 
         Task PlayGameTableSound(string SoundName)
@@ -419,7 +419,7 @@ namespace torvivex.Views.GameTables
         /// </summary>
         void PlayOtherPlayerEmoji(string[] EmojiCommand)
         {
-            cmdArray = EmojiCommand;
+            FlyingEmojiCommand = EmojiCommand;
             int FromSeat = Convert.ToInt32(EmojiCommand[4]), ToSeat = Convert.ToInt32(EmojiCommand[2]);
             // Seats 1 to 3 fly mover 4; each other seat has its own.
             int MoverNo = Math.Max(FromSeat, 4);
@@ -479,7 +479,7 @@ namespace torvivex.Views.GameTables
             Device.BeginInvokeOnMainThread(() => objGameTablesViewModel.LevelTime = string.Format("Starts in {0}s", Math.Max(--levelChangeCounter, 0)));
         }
 
-        void OnTimedEvent(object sender, ElapsedEventArgs e)
+        void OnLevelTimerTick(object sender, ElapsedEventArgs e)
         {
             Device.BeginInvokeOnMainThread(() => objGameTablesViewModel.RunningLevelTime = TimeSpan.FromSeconds(Math.Max(--levelChangeCounter, 0)).ToString(@"mm\:ss"));
         }

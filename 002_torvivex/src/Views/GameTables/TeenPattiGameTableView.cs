@@ -315,25 +315,25 @@ namespace torvivex.Views.GameTables {
 		/// failing step leaves the page partly built rather than throwing to the code that opened
 		/// it.
 		/// </summary>
-		public TeenPattiGameTableView(object TempObj) {
+		public TeenPattiGameTableView(object TableData) {
 			try {
 				// Created before any layout step runs, so none of the later steps sees a null card
 				// model.
 				ObjPlayerCards = new Models.PlayerCards();
 				// Kept as a plain object; its shape is not checked here.
-				this.objTable = TempObj;
+				this.objTable = TableData;
 				NavigationPage.SetHasNavigationBar(this, false);
-				// Order matters: MainGridLayout must be assigned by one of these steps before line
-				// 273, otherwise Content is set to null.
+				// Order matters: MainGridLayout must be assigned by one of these steps before
+				// Content = MainGridLayout below, otherwise Content is set to null.
 				TableBackground();
-				DisplayWatingPopup();
+				SubscribeReservedSeatAnswers();
 				PlayerChips();
 				PlayerSidePots();
 				DealerButton();
 				DealCards();
 				AddPlayerControls();
 				SetGameTypeToPlayerControl();
-				ChatAndMenuIcon();
+				ChatIcon();
 				TableInfo();
 				SetJokerCardsAndJhanduCards();
 				EmojiMover();
@@ -351,7 +351,7 @@ namespace torvivex.Views.GameTables {
 			} catch(Exception ex) {
 				// The exception is only logged and not rethrown, so the caller always gets a page
 				// instance, even a partly built one.
-				ModCommon.TraceLog(string.Format("TeenPattiGameTableView(dynamic TempObj) {0}", ex.Message));
+				ModCommon.TraceLog(string.Format("TeenPattiGameTableView(object TableData) {0}", ex.Message));
 			}
 		}
 	}

@@ -40,7 +40,7 @@ namespace torvivex.Views.GlobalTournaments
             catch (Exception ex)
             {
 
-                TraceLog("Error AutoPopupTournament-OnAppearing " + ex.Message.ToString());
+                TraceLog("Error AutoPopupTournament-OnAppearing " + ex.Message);
 
             }
         }
@@ -60,7 +60,7 @@ namespace torvivex.Views.GlobalTournaments
             catch (Exception ex)
             {
 
-                TraceLog("Error AutoPopupTournament-BindRunningTourneyList " + ex.Message.ToString());
+                TraceLog("Error AutoPopupTournament-BindRunningTourneyList " + ex.Message);
 
             }
         }
@@ -94,7 +94,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                TraceLog("Error AutoPopupTournament-Handle_ItemTapped " + ex.Message.ToString());
+                TraceLog("Error AutoPopupTournament-Handle_ItemTapped " + ex.Message);
 
             }
 
@@ -156,7 +156,7 @@ namespace torvivex.Views.GlobalTournaments
             catch (Exception ex)
             {
 
-                TraceLog("Error OnBtnJoinClick " + ex.Message.ToString());
+                TraceLog("Error OnBtnJoinClick " + ex.Message);
 
             }          
 
@@ -197,7 +197,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                TraceLog("Error AutoPopupTournament ClosePopup " + ex.Message.ToString() + ex.StackTrace);
+                TraceLog("Error AutoPopupTournament ClosePopup " + ex.Message + ex.StackTrace);
             }
         }
         /// <summary>

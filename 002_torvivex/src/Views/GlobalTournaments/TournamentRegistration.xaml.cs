@@ -64,7 +64,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnAppearing " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnAppearing " + ex.Message);
             }
         }
         public async void GetTourRegStatus(long TourID)
@@ -75,7 +75,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration GetTourRegStatus " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration GetTourRegStatus " + ex.Message);
             }
         }
         public async void GetTourTicketList()
@@ -109,7 +109,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration GetTourTicketList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration GetTourTicketList " + ex.Message);
             }
         }
         private void SetRegistrationList()
@@ -236,7 +236,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration SetRegistrationList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration SetRegistrationList " + ex.Message);
             }
         }
         public void OnPayCash(object sender, EventArgs args)
@@ -247,7 +247,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnPayCash " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnPayCash " + ex.Message);
             }
         }
         public void OnPayTourneyChips(object sender, EventArgs args)
@@ -258,7 +258,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnPayTourneyChips " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnPayTourneyChips " + ex.Message);
             }
         }
         public void OnPayVIPPoints(object sender, EventArgs args)
@@ -269,7 +269,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnPayVIPPoints " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnPayVIPPoints " + ex.Message);
             }
         }
         public void OnUseTickets(object sender, EventArgs args)
@@ -280,7 +280,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnUseTickets " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnUseTickets " + ex.Message);
             }
         }
         public void OnTapSelectTicket(object sender, EventArgs args)
@@ -297,7 +297,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnTapSelectTicket " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnTapSelectTicket " + ex.Message);
             }
         }
         private void SetTab(string RegisterOn)
@@ -373,7 +373,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration SetTab " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration SetTab " + ex.Message);
             }
         }
         private void OnBtnClosePopup(object sender, EventArgs args)
@@ -479,7 +479,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnOK " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnOK " + ex.Message);
             }
         }
         private void OnBtnCancel(VisualElement sender, TouchEffect.EventArgs.TouchCompletedEventArgs args)
@@ -491,7 +491,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnCancel " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnCancel " + ex.Message);
             }
         }
         private void OnBtnDepositClick(VisualElement sender, TouchEffect.EventArgs.TouchCompletedEventArgs args)
@@ -521,7 +521,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration OnDeposit " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration OnDeposit " + ex.Message);
             }
         }
         private void TicketPicker_SelectedIndexChanged(object sender, EventArgs e)
@@ -538,7 +538,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TournamentRegistration TicketPicker_SelectedIndexChanged " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TournamentRegistration TicketPicker_SelectedIndexChanged " + ex.Message);
             }
         }
         public async void ClosePopup()

@@ -33,7 +33,7 @@ namespace torvivex.Views.Lobby {
       }
                     catch (Exception ex)
                     {
-                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView LoadValuesAfterLogin :" + ex.Message.ToString());
+                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView LoadValuesAfterLogin :" + ex.Message);
                     }
                 });
                 MessagingCenter.Subscribe<App>(Application.Current, "SetCahierViewCashierPage", (sender) =>
@@ -46,7 +46,7 @@ namespace torvivex.Views.Lobby {
                     }
                     catch (Exception ex)
                     {
-                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView SetCahierViewCashierPage :" + ex.Message.ToString());
+                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView SetCahierViewCashierPage :" + ex.Message);
                     }
                 });
                 MessagingCenter.Subscribe<App>(Application.Current, "SetCahierViewProfilePage", (sender) =>
@@ -59,7 +59,7 @@ namespace torvivex.Views.Lobby {
                     }
                     catch (Exception ex)
                     {
-                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView SetCahierViewProfilePage :" + ex.Message.ToString());
+                        UtilityClasses.ModCommon.TraceLog("Error HomePage-CashierWebView SetCahierViewProfilePage :" + ex.Message);
                     }
                 });
         }

@@ -16,7 +16,7 @@ namespace torvivex.Views.Menu
         /// </summary>
         public event CareerMenuDelegate ClubItemClicked;
 
-        // The views InitializeComponent (CareerMainMenu.Layout.cs) builds and its handlers read back.
+        // The views InitializeComponent (CareerMainMenu.LayoutAndHandlers.cs) builds and its handlers read back.
         Grid CareerAllMainMenu, LobbyMenu, GlobalMenu;
         Image UpLG, DownLG, UpGT, DownGT;
         RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView tornament;

@@ -39,7 +39,7 @@ namespace torvivex.Views.Menu
                 ColorTapped(e.Item);
             }
             catch (Exception ex) {
-                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message);
             }
         }
 
@@ -71,7 +71,7 @@ namespace torvivex.Views.Menu
                 }
             }
             catch (Exception ex) {
-                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message);
             }
         }
 

@@ -84,7 +84,7 @@ namespace torvivex.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error DropDownMenu-Handle_ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error DropDownMenu-Handle_ItemTapped " + ex.Message);
                 return;
             }
         }

@@ -33,7 +33,7 @@ namespace torvivex.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Menus-OnItemDisableClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Menus-OnItemDisableClick " + ex.Message);
             }
         }
 
@@ -48,7 +48,7 @@ namespace torvivex.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Menus-OnItemMinClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Menus-OnItemMinClick " + ex.Message);
             }
         }
 
@@ -63,7 +63,7 @@ namespace torvivex.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Menus-OnItemBigBlindClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Menus-OnItemBigBlindClick " + ex.Message);
             }
         }
 
@@ -96,7 +96,7 @@ namespace torvivex.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Menus-UpdatePreflop " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Menus-UpdatePreflop " + ex.Message);
             }
         }
     }

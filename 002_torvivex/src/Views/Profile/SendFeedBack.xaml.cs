@@ -90,7 +90,7 @@ namespace torvivex.Views.Profile
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error EditClub-ClubNotice_TextChanged " + ex.Message.ToString());
+				ModCommon.TraceLog("Error EditClub-ClubNotice_TextChanged " + ex.Message);
 			}
 		}
 		async public void Handle_TouchCompleted(VisualElement sender, TouchCompletedEventArgs args)
@@ -139,7 +139,7 @@ namespace torvivex.Views.Profile
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error Feedback-OnBtnClosePopup " + ex.Message.ToString());
+				ModCommon.TraceLog("Error Feedback-OnBtnClosePopup " + ex.Message);
 			}
 
 		}

@@ -26,7 +26,7 @@ namespace torvivex.Views.GameTables.SubViews
                 this.ClosePopup();
             }
             catch (Exception e) {
-                UtilityClasses.ModCommon.TraceLog("Error CloseGameTableView OnBtnClosePopup "+ e.Message.ToString()+ e.StackTrace);
+                UtilityClasses.ModCommon.TraceLog("Error CloseGameTableView OnBtnClosePopup "+ e.Message+ e.StackTrace);
             }
         }
 
@@ -50,7 +50,7 @@ namespace torvivex.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                UtilityClasses.ModCommon.TraceLog("Error CloseGameTableView-ClosePopup "+ex.Message.ToString());
+                UtilityClasses.ModCommon.TraceLog("Error CloseGameTableView-ClosePopup "+ex.Message);
             }
         }
     }

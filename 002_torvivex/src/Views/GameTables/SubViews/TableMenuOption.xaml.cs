@@ -40,7 +40,7 @@ namespace torvivex.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message);
             }
         }
 
@@ -52,7 +52,7 @@ namespace torvivex.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message);
             }
         }
 
@@ -64,7 +64,7 @@ namespace torvivex.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message);
             }
         }
 
@@ -76,7 +76,7 @@ namespace torvivex.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnSettingsClick_Tapped " + ex.Message);
             }
         }
     }

@@ -43,14 +43,13 @@ namespace torvivex.Views.GameTables.SubViews
             BindWaitingPlayerList();
         }
 
-        public async Task<List<WaitingPlayerListDetails>> ShowWaitingPlayerList()
+        public async Task<List<WaitingPlayerListDetails>> FetchWaitingPlayerList()
         {
             try
             {
                 var filter = new AuthorisedFilter() { TableId = TableID };
                 var result = await WebServiceCall.GetDataFromAPI("GetWaitingPlayersList", filter);
-                var web_return = JsonConvert.DeserializeObject<List<WaitingPlayerListDetails>>(result);
-                return web_return;
+                return JsonConvert.DeserializeObject<List<WaitingPlayerListDetails>>(result);
             }
             catch (Exception ex)
             {
@@ -66,7 +65,7 @@ namespace torvivex.Views.GameTables.SubViews
             try
             {
 
-                var result = await ShowWaitingPlayerList();
+                var result = await FetchWaitingPlayerList();
 
                 WaitingPlayerList.ItemsSource = result;
 

@@ -21,14 +21,13 @@ namespace torvivex.Views.GameTables
                 double start = 0.0;
                 double end = 0.0;
 
-                int currCardNo = 1;
                 var animation = new Animation();
 
                 foreach (string userCard in playerCardArray.ToArray())
                 {
                     if (userCard.Contains('&'))
                     {
-                        string[] cards = Convert.ToString(userCard).Split('&');
+                        string[] cards = userCard.Split('&');
                         start = end;
                         end += delta;
                         // Each slice is widened by half a slice on both sides and clamped to 0–1,
@@ -38,7 +37,6 @@ namespace torvivex.Views.GameTables
                         double effectiveEnd = (end + overlap) > 1.0 ? 1.0 : (end + overlap);
 
                         animation.Add(effectiveStart, effectiveEnd, GetAnimationObjectNew(0, Convert.ToInt32(cards[0]), cardIndex, Convert.ToInt32(cards[cardIndex])));
-                        currCardNo++;
                         // The values -1 and -2 never set the top card.
                         if (cardIndex == 1 && cards[cardIndex] != "-1" && cards[cardIndex] != "-2")
                         {

@@ -131,14 +131,14 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error PlayerMenuControl_OnClicked " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error PlayerMenuControl_OnClicked " + ex.Message + ex.StackTrace);
             }
         }
         /// <summary>
         /// Registers handlers for the reserved-seat answer. Both handlers act on the seat held in
         /// MyReserveSeat.
         /// </summary>
-        public void DisplayWatingPopup()
+        public void SubscribeReservedSeatAnswers()
         {
             try
             {
@@ -159,7 +159,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog(string.Format("ERROR DisplayWatingPopup {0} {1}", ex.Message, ex.StackTrace));
+                ModCommon.TraceLog(string.Format("ERROR SubscribeReservedSeatAnswers {0} {1}", ex.Message, ex.StackTrace));
             }
         }
         private void OnCallTime()
@@ -255,7 +255,7 @@ namespace torvivex.Views.GameTables
             }
             catch(Exception ex)
             {
-                ModCommon.TraceLog("Error ChangeHideTopTable " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error ChangeHideTopTable " + ex.Message + ex.StackTrace);
                 // After an error this also retries in 2 seconds. That repeats for as long as the
                 // error recurs.
                 await Task.Delay(2000).ContinueWith(t =>
@@ -296,7 +296,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error ChangeHideTopTable " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error ChangeHideTopTable " + ex.Message + ex.StackTrace);
                 await Task.Delay(2000).ContinueWith(t =>
                 {
                     Device.BeginInvokeOnMainThread(ChangeSetTopTable);

@@ -67,14 +67,14 @@ namespace torvivex.Views.GameTables
                         }
                         catch (Exception ex)
                         {
-                            ModCommon.TraceLog("Error OnHandHistory-GetSelfCardsDetails  " + ex.Message.ToString());
+                            ModCommon.TraceLog("Error OnHandHistory-GetSelfCardsDetails  " + ex.Message);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HandHistory-GetHandData " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HandHistory-GetHandData " + ex.Message);
             }
             return tablePlayerHandResult;
         }
@@ -89,7 +89,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TeenPattiGameTableView-GetTeenPattiHandHistoryReview " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TeenPattiGameTableView-GetTeenPattiHandHistoryReview " + ex.Message);
             }
             return Result;
         }
@@ -246,7 +246,7 @@ namespace torvivex.Views.GameTables
             }
             catch(Exception ex)
             {
-                ModCommon.TraceLog("Error ShowMenuControl " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error ShowMenuControl " + ex.Message + ex.StackTrace);
             }
         }
     }

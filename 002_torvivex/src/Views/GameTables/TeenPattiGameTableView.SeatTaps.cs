@@ -76,11 +76,11 @@ namespace torvivex.Views.GameTables
         /// Sends the same action to every player control; seat 0 and a one-element array holding an
         /// empty string are passed as the arguments.
         /// </summary>
-        public async void OnSetAllPlayerAction(string obj)
+        public async void OnSetAllPlayerAction(string Command)
         {
             try
             {
-                objBaseGameTable?.NotifyPlayerControl(0, obj, new string[] { "" });
+                objBaseGameTable?.NotifyPlayerControl(0, Command, new string[] { "" });
             }
             catch (Exception Ex)
             {
@@ -109,8 +109,8 @@ namespace torvivex.Views.GameTables
                     if (ActionType == "SEATONTABLE")
                     {
                         objGameTablesViewModel.TopUpPlayerCredit = objGameTablesViewModel.MoneyType == "R"
-                                ? Convert.ToDouble(App.objMainUserViewModel.PlayerChip)
-                                : Convert.ToDouble(App.objMainUserViewModel.PlayerPlayChip);
+                                ? App.objMainUserViewModel.PlayerChip
+                                : App.objMainUserViewModel.PlayerPlayChip;
                         try
                         {
                             // Stored before the command is sent so that the guard above blocks

@@ -21,18 +21,18 @@ namespace torvivex.Views.GameTables
             try
             {
                 IsActionTaken = true;
-                string Actionvalues = string.Empty;
+                string ServerCommand = string.Empty;
                 switch (ActionType)
                 {
                     case "PACK":
-                        Actionvalues = $"FOLD\t{App.objMainUserViewModel.UserEmail}\t{objGameTablesViewModel.tableid}\n";
+                        ServerCommand = $"FOLD\t{App.objMainUserViewModel.UserEmail}\t{objGameTablesViewModel.tableid}\n";
                         break;
                     case "BLIND":
                         double RemainingBetBlind = GetPlayerComponent(objGameTablesViewModel.MySeatNo).PlayerCredit - Actionvalue;
                         if (RemainingBetBlind < 1) //We will sen full value to leave some credit margin , so that next player can play with higher bet
                             Actionvalue += RemainingBetBlind;
                         
-                        Actionvalues = $"SAVEBETVALUE\t{Actionvalue}\n" +
+                        ServerCommand = $"SAVEBETVALUE\t{Actionvalue}\n" +
                              $"{"BET"}\t{App.objMainUserViewModel.UserEmail}\t{Actionvalue}\n";
                         break;
                     case "CHAAL":
@@ -40,23 +40,23 @@ namespace torvivex.Views.GameTables
                         if (RemainingBetChall < 1) //We will sen full value to leave some credit margin , so that next player can play with higher bet
                             Actionvalue += RemainingBetChall;
 
-                        Actionvalues = $"CHAAL\t{App.objMainUserViewModel.UserEmail}\t{Actionvalue}\n";
+                        ServerCommand = $"CHAAL\t{App.objMainUserViewModel.UserEmail}\t{Actionvalue}\n";
                         break;
                     case "SHOW":
-                        Actionvalues = $"SHOWCARD\t{App.objMainUserViewModel.UserEmail}\n";
+                        ServerCommand = $"SHOWCARD\t{App.objMainUserViewModel.UserEmail}\n";
                         break;
                     case "SIDESHOW":
-                        Actionvalues = $"SIDESHOW\t{App.objMainUserViewModel.UserEmail}\n";
+                        ServerCommand = $"SIDESHOW\t{App.objMainUserViewModel.UserEmail}\n";
                         break;
                     default:
                         break;
                 }
                
-                if (!string.IsNullOrWhiteSpace(Actionvalues))
+                if (!string.IsNullOrWhiteSpace(ServerCommand))
                 {
                     if (objGameTablesViewModel.objAsyncSocketClient.SendCommand != null)
                     {
-                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(Actionvalues);
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(ServerCommand);
 
                         objBaseGameTableAction?.NotifyPlayerControl(0, "HIDECONTROL", new string[] { ""});
                         objBaseGameTablePrePlayeAction?.NotifyPlayerControl(0, "HIDEPREPLAY", new string[] { ""});
@@ -65,7 +65,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnButtonClickEvent " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error OnButtonClickEvent " + ex.Message + ex.StackTrace);
             }
 
         }
@@ -136,7 +136,7 @@ namespace torvivex.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnExitTable Catch Main " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error OnExitTable Catch Main " + ex.Message + ex.StackTrace);
 
                 if (FromTable)
                 {
