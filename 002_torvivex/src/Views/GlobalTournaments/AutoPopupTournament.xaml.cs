@@ -121,7 +121,7 @@ namespace torvivex.Views.GlobalTournaments
 
                 if (checkboxlist.Count>0)
                 {
-                    if (SetOpenTableLimit(checkboxlist.Count))
+                    if (CanOpenTable(checkboxlist.Count))
                     {
                         // The popup is removed before the loading page is sent and the tourney
                         // data is requested for each ticked id.
@@ -165,7 +165,7 @@ namespace torvivex.Views.GlobalTournaments
         /// Returns false when open games plus the new ones exceed MaxTableOpenCount. With 2 open
         /// and a limit of 3, joining 1 is allowed (3) and joining 2 is refused (4).
         /// </summary>
-        public bool SetOpenTableLimit(int tableCount)
+        public bool CanOpenTable(int tableCount)
         {
             try
             {

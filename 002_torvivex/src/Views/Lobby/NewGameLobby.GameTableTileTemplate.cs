@@ -19,29 +19,28 @@ namespace torvivex.Views.Lobby
             internal object LoadDataTemplate()
             {
                 {
-                    var _gridCT = new Grid();
-                    var nameScope = new Xamarin.Forms.Internals.NameScope();
-                    Xamarin.Forms.Internals.NameScope.SetNameScope(_gridCT, nameScope);
-                    _gridCT.Margin = new Thickness(0, 0, 0, 0);
-                    _gridCT.Padding = new Thickness(0, 0, 0, 0);
-                    _gridCT.RowSpacing = 0;
-                    _gridCT.ColumnSpacing = 0;
+                    var tileGrid = new Grid();
+                    Xamarin.Forms.Internals.NameScope.SetNameScope(tileGrid, new Xamarin.Forms.Internals.NameScope());
+                    tileGrid.Margin = new Thickness(0, 0, 0, 0);
+                    tileGrid.Padding = new Thickness(0, 0, 0, 0);
+                    tileGrid.RowSpacing = 0;
+                    tileGrid.ColumnSpacing = 0;
                     {
                         var _rowdefinition1 = new RowDefinition();
                         // The four rows are a fixed 67.5 each, giving 270 in total. That matches
                         // the 270 height given to the background image, so the picture exactly
                         // fills the tile height.
                         _rowdefinition1.SetValue(BiDi.RowHeightProperty, new GridLengthTypeConverter().ConvertFromInvariantString("67.5"));
-                        _gridCT.RowDefinitions.Add(_rowdefinition1);
+                        tileGrid.RowDefinitions.Add(_rowdefinition1);
                         var _rowdefinition2 = new RowDefinition();
                         _rowdefinition2.SetValue(BiDi.RowHeightProperty, new GridLengthTypeConverter().ConvertFromInvariantString("67.5"));
-                        _gridCT.RowDefinitions.Add(_rowdefinition2);
+                        tileGrid.RowDefinitions.Add(_rowdefinition2);
                         var _rowdefinition3 = new RowDefinition();
                         _rowdefinition3.SetValue(BiDi.RowHeightProperty, new GridLengthTypeConverter().ConvertFromInvariantString("67.5"));
-                        _gridCT.RowDefinitions.Add(_rowdefinition3);
+                        tileGrid.RowDefinitions.Add(_rowdefinition3);
                         var _rowdefinition4 = new RowDefinition();
                         _rowdefinition4.SetValue(BiDi.RowHeightProperty, new GridLengthTypeConverter().ConvertFromInvariantString("67.5"));
-                        _gridCT.RowDefinitions.Add(_rowdefinition4);
+                        tileGrid.RowDefinitions.Add(_rowdefinition4);
                     }
                     {
                         var _columndefinition1 = new ColumnDefinition();
@@ -49,136 +48,136 @@ namespace torvivex.Views.Lobby
                         // together take 60% of the width, and that span holds the name, boot and
                         // variant icon.
                         _columndefinition1.SetValue(ColumnDefinition.WidthProperty, new GridLengthTypeConverter().ConvertFromInvariantString("20*"));
-                        _gridCT.ColumnDefinitions.Add(_columndefinition1);
+                        tileGrid.ColumnDefinitions.Add(_columndefinition1);
                         var _columndefinition2 = new ColumnDefinition();
                         _columndefinition2.SetValue(ColumnDefinition.WidthProperty, new GridLengthTypeConverter().ConvertFromInvariantString("20*"));
-                        _gridCT.ColumnDefinitions.Add(_columndefinition2);
+                        tileGrid.ColumnDefinitions.Add(_columndefinition2);
                         var _columndefinition3 = new ColumnDefinition();
                         _columndefinition3.SetValue(ColumnDefinition.WidthProperty, new GridLengthTypeConverter().ConvertFromInvariantString("40*"));
-                        _gridCT.ColumnDefinitions.Add(_columndefinition3);
+                        tileGrid.ColumnDefinitions.Add(_columndefinition3);
                         var _columndefinition4 = new ColumnDefinition();
                         _columndefinition4.SetValue(ColumnDefinition.WidthProperty, new GridLengthTypeConverter().ConvertFromInvariantString("20*"));
-                        _gridCT.ColumnDefinitions.Add(_columndefinition4);
+                        tileGrid.ColumnDefinitions.Add(_columndefinition4);
                     }
                     {
-                        var _image1 = new Image();
-                        _image1.SetValue(Grid.RowProperty, 0);
+                        var background = new Image();
+                        background.SetValue(Grid.RowProperty, 0);
                         // Spanning all four rows and columns and being added first keeps the
                         // background behind every later child. Grid children are drawn in the
                         // order they are added.
-                        _image1.SetValue(Grid.RowSpanProperty, 4);
-                        _image1.SetValue(Grid.ColumnProperty, 0);
-                        _image1.SetValue(Grid.ColumnSpanProperty, 4);
-                        _image1.SetBinding(Image.SourceProperty, new Binding("GameID",
+                        background.SetValue(Grid.RowSpanProperty, 4);
+                        background.SetValue(Grid.ColumnProperty, 0);
+                        background.SetValue(Grid.ColumnSpanProperty, 4);
+                        background.SetBinding(Image.SourceProperty, new Binding("GameID",
                             converter: (IValueConverter)FindResource("GameIDToGameBGImageConverter")));
                         // The width and height of 492 by 270 are requests on the image, and the
                         // grid cells still decide the final size.
-                        _image1.SetValue(BiDi.WidthProperty, (double)(int)(492));
-                        _image1.SetValue(BiDi.HeightProperty, (double)(int)(270));
-                        _gridCT.Children.Add(_image1);
+                        background.SetValue(BiDi.WidthProperty, 492d);
+                        background.SetValue(BiDi.HeightProperty, 270d);
+                        tileGrid.Children.Add(background);
                     }
                     {
-                        var _label2 = new Label();
-                        _label2.SetValue(Grid.RowProperty, 0);
-                        _label2.SetValue(Grid.ColumnProperty, 1);
-                        _label2.SetValue(Grid.ColumnSpanProperty, 2);
-                        _label2.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
-                        _label2.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                        var tableNameLabel = new Label();
+                        tableNameLabel.SetValue(Grid.RowProperty, 0);
+                        tableNameLabel.SetValue(Grid.ColumnProperty, 1);
+                        tableNameLabel.SetValue(Grid.ColumnSpanProperty, 2);
+                        tableNameLabel.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                        tableNameLabel.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
                         // Tail truncation keeps a long table name on one line within the two
                         // middle columns.
-                        _label2.SetValue(Label.LineBreakModeProperty, LineBreakMode.TailTruncation);
-                        _label2.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
-                        _label2.SetValue(View.VerticalOptionsProperty, LayoutOptions.End);
+                        tableNameLabel.SetValue(Label.LineBreakModeProperty, LineBreakMode.TailTruncation);
+                        tableNameLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+                        tableNameLabel.SetValue(View.VerticalOptionsProperty, LayoutOptions.End);
                         // The name is pinned to the bottom of row 0 and then shifted down 15,
                         // which puts it close to the boot line. The boot line in turn is shifted
                         // down 7.
-                        _label2.SetValue(BiDi.TranslationYProperty, (double)(int)(15));
-                        _label2.SetValue(Label.PaddingProperty, new Thickness(0, 0, 0, 0));
-                        _label2.SetValue(View.MarginProperty, new Thickness(0, 0, 0, 0));
+                        tableNameLabel.SetValue(BiDi.TranslationYProperty, 15d);
+                        tableNameLabel.SetValue(Label.PaddingProperty, new Thickness(0, 0, 0, 0));
+                        tableNameLabel.SetValue(View.MarginProperty, new Thickness(0, 0, 0, 0));
                         {
-                            var _span1 = new Span();
-                            _span1.SetValue(Span.FontFamilyProperty, "RobotoRegular");
-                            _span1.SetBinding(Span.TextProperty, new Binding("TableName"));
-                            _span1.SetValue(Span.FontSizeProperty, (double)App.DefaultFontSize16);
-                            _span1.SetValue(Span.TextColorProperty, Color.White);
-                            var _formattedstring1 = new FormattedString();
-                            _formattedstring1.Spans.Add(_span1);
-                            _label2.SetValue(Label.FormattedTextProperty, _formattedstring1);
+                            var tableNameSpan = new Span();
+                            tableNameSpan.SetValue(Span.FontFamilyProperty, "RobotoRegular");
+                            tableNameSpan.SetBinding(Span.TextProperty, new Binding("TableName"));
+                            tableNameSpan.SetValue(Span.FontSizeProperty, App.DefaultFontSize16);
+                            tableNameSpan.SetValue(Span.TextColorProperty, Color.White);
+                            var tableNameText = new FormattedString();
+                            tableNameText.Spans.Add(tableNameSpan);
+                            tableNameLabel.SetValue(Label.FormattedTextProperty, tableNameText);
                         }
-                        _gridCT.Children.Add(_label2);
+                        tileGrid.Children.Add(tableNameLabel);
                     }
                     {
-                        var _label3 = new Label();
-                        _label3.SetValue(Grid.RowProperty, 1);
-                        _label3.SetValue(Grid.ColumnProperty, 1);
-                        _label3.SetValue(Grid.ColumnSpanProperty, 2);
-                        _label3.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
-                        _label3.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
-                        _label3.SetValue(BiDi.TranslationYProperty, (double)(int)(7));
-                        _label3.SetValue(Label.TextColorProperty, Color.White);
+                        var bootLabel = new Label();
+                        bootLabel.SetValue(Grid.RowProperty, 1);
+                        bootLabel.SetValue(Grid.ColumnProperty, 1);
+                        bootLabel.SetValue(Grid.ColumnSpanProperty, 2);
+                        bootLabel.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                        bootLabel.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                        bootLabel.SetValue(BiDi.TranslationYProperty, 7d);
+                        bootLabel.SetValue(Label.TextColorProperty, Color.White);
                         // Blinds goes through the K/M/B converter first, and the converted result
                         // is then inserted into "Boot : {0}".
-                        _label3.SetBinding(Label.TextProperty, new Binding("Blinds",
+                        bootLabel.SetBinding(Label.TextProperty, new Binding("Blinds",
                             converter: (IValueConverter)FindResource("BigNumberToKMBConverter"),
                             stringFormat: "Boot : {0}"));
-                        _label3.SetValue(Label.FontSizeProperty, (double)App.DefaultFontSize13);
-                        _gridCT.Children.Add(_label3);
+                        bootLabel.SetValue(Label.FontSizeProperty, App.DefaultFontSize13);
+                        tileGrid.Children.Add(bootLabel);
                     }
                     {
-                        var _image2 = new Image();
-                        _image2.SetValue(Grid.RowProperty, 2);
-                        _image2.SetValue(Grid.ColumnProperty, 1);
+                        var playerIcon = new Image();
+                        playerIcon.SetValue(Grid.RowProperty, 2);
+                        playerIcon.SetValue(Grid.ColumnProperty, 1);
                         // This binding has a Source and no Path, so it binds directly to the
                         // shared user image object rather than to the tile's item. The player icon
                         // is therefore the same for every tile.
-                        _image2.SetBinding(Image.SourceProperty, new Binding
+                        playerIcon.SetBinding(Image.SourceProperty, new Binding
                         {
                             Source = UtilityClasses.AnimationCLS.Image_User1,
                         });
                         // The icon is pushed to the right edge of column 1 and the count to the
                         // left edge of column 2, so the two sit side by side at the column
                         // boundary.
-                        _image2.SetValue(View.HorizontalOptionsProperty, LayoutOptions.End);
-                        _image2.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
-                        _image2.SetValue(BiDi.WidthProperty, (double)(int)(36));
-                        _image2.SetValue(BiDi.HeightProperty, (double)(int)(36));
-                        _gridCT.Children.Add(_image2);
+                        playerIcon.SetValue(View.HorizontalOptionsProperty, LayoutOptions.End);
+                        playerIcon.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
+                        playerIcon.SetValue(BiDi.WidthProperty, 36d);
+                        playerIcon.SetValue(BiDi.HeightProperty, 36d);
+                        tileGrid.Children.Add(playerIcon);
                     }
                     {
-                        var _label4 = new Label();
-                        _label4.SetValue(Grid.RowProperty, 2);
-                        _label4.SetValue(Grid.ColumnProperty, 2);
-                        _label4.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
-                        _label4.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
-                        _label4.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Start);
-                        _label4.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
+                        var playersLabel = new Label();
+                        playersLabel.SetValue(Grid.RowProperty, 2);
+                        playersLabel.SetValue(Grid.ColumnProperty, 2);
+                        playersLabel.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                        playersLabel.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                        playersLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Start);
+                        playersLabel.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
                         // The colour components are given as fractions from 0 to 1, and the last
                         // value, 1, means fully opaque.
-                        _label4.SetValue(Label.TextColorProperty, new Color(0.3803921639919281, 1, 0, 1));
-                        _label4.SetBinding(Label.TextProperty, new Binding("AvlPlayers"));
-                        _label4.SetValue(Label.FontSizeProperty, (double)App.DefaultFontSize12);
+                        playersLabel.SetValue(Label.TextColorProperty, new Color(0.3803921639919281, 1, 0, 1));
+                        playersLabel.SetBinding(Label.TextProperty, new Binding("AvlPlayers"));
+                        playersLabel.SetValue(Label.FontSizeProperty, App.DefaultFontSize12);
                         // The count is shifted 20 to the right, which leaves a gap after the icon.
-                        _label4.SetValue(BiDi.TranslationXProperty, (double)(int)(20));
-                        _gridCT.Children.Add(_label4);
+                        playersLabel.SetValue(BiDi.TranslationXProperty, 20d);
+                        tileGrid.Children.Add(playersLabel);
                     }
                     {
-                        var _image = new Image();
-                        _image.SetValue(Grid.RowProperty, 3);
-                        _image.SetValue(Grid.ColumnProperty, 1);
-                        _image.SetValue(Grid.ColumnSpanProperty, 2);
-                        _image.SetBinding(Image.SourceProperty, new Binding("GameVariant",
+                        var gameTypeIcon = new Image();
+                        gameTypeIcon.SetValue(Grid.RowProperty, 3);
+                        gameTypeIcon.SetValue(Grid.ColumnProperty, 1);
+                        gameTypeIcon.SetValue(Grid.ColumnSpanProperty, 2);
+                        gameTypeIcon.SetBinding(Image.SourceProperty, new Binding("GameVariant",
                             converter: (IValueConverter)FindResource("GameVariantNameToGameTypeIconConverter")));
-                        _image.SetValue(View.HorizontalOptionsProperty, LayoutOptions.CenterAndExpand);
-                        _image.SetValue(View.VerticalOptionsProperty, LayoutOptions.StartAndExpand);
-                        _image.SetValue(BiDi.HeightProperty, (double)47.30);
-                        _image.SetValue(BiDi.WidthProperty, (double)117);
+                        gameTypeIcon.SetValue(View.HorizontalOptionsProperty, LayoutOptions.CenterAndExpand);
+                        gameTypeIcon.SetValue(View.VerticalOptionsProperty, LayoutOptions.StartAndExpand);
+                        gameTypeIcon.SetValue(BiDi.HeightProperty, 47.30);
+                        gameTypeIcon.SetValue(BiDi.WidthProperty, (double)117);
                         // The variant icon is 47.3 high, taller than the spare space when it is
                         // aligned to the top of row 3. Lifting it by 10 lets it overlap upward
                         // into row 2 instead of being clipped at the bottom.
-                        _image.SetValue(BiDi.TranslationYProperty, (double)(-10));
-                        _gridCT.Children.Add(_image);
+                        gameTypeIcon.SetValue(BiDi.TranslationYProperty, (double)(-10));
+                        tileGrid.Children.Add(gameTypeIcon);
                     }
-                    return _gridCT;
+                    return tileGrid;
                 }
             }
 

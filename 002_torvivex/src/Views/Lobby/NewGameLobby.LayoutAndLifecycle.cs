@@ -54,8 +54,8 @@ namespace torvivex.Views.Lobby
         Image BtnFilterGames;
         ListView GameTableList;
         FlowListView GameTableList2;
-        BoxView FrameTest;
-        Image lblGameLobbyNoDataFound;
+        BoxView BGFrame;
+        Image ImgNoDataFound;
         MainLobbyFilters FilterOption;
         MenuOption MenuOption;
         IPhoneMenuOption IPhoneMenuOption;
@@ -317,18 +317,18 @@ namespace torvivex.Views.Lobby
             GameTableList2.FlowColumnTemplate = tableColumnTemplate;
             MainGrid.Children.Add(GameTableList2);
 
-            FrameTest = new BoxView
+            BGFrame = new BoxView
             {
                 BackgroundColor = Color.FromHex("#9907080A")
             };
-            FrameTest.SetBinding(VisualElement.IsVisibleProperty, "IsBGFrameVisible");
-            Grid.SetRow(FrameTest, 0);
-            Grid.SetColumn(FrameTest, 0);
-            Grid.SetColumnSpan(FrameTest, 3);
-            Grid.SetRowSpan(FrameTest, 4);
-            MainGrid.Children.Add(FrameTest);
+            BGFrame.SetBinding(VisualElement.IsVisibleProperty, "IsBGFrameVisible");
+            Grid.SetRow(BGFrame, 0);
+            Grid.SetColumn(BGFrame, 0);
+            Grid.SetColumnSpan(BGFrame, 3);
+            Grid.SetRowSpan(BGFrame, 4);
+            MainGrid.Children.Add(BGFrame);
 
-            lblGameLobbyNoDataFound = new Image
+            ImgNoDataFound = new Image
             {
                 Source = "NoDataFound",
                 WidthRequest = 218,
@@ -336,11 +336,11 @@ namespace torvivex.Views.Lobby
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center
             };
-            Grid.SetRow(lblGameLobbyNoDataFound, 3);
-            Grid.SetColumn(lblGameLobbyNoDataFound, 0);
-            Grid.SetColumnSpan(lblGameLobbyNoDataFound, 3);
-            lblGameLobbyNoDataFound.SetBinding(VisualElement.IsVisibleProperty, "IsShowNoDataFoundIcon");
-            MainGrid.Children.Add(lblGameLobbyNoDataFound);
+            Grid.SetRow(ImgNoDataFound, 3);
+            Grid.SetColumn(ImgNoDataFound, 0);
+            Grid.SetColumnSpan(ImgNoDataFound, 3);
+            ImgNoDataFound.SetBinding(VisualElement.IsVisibleProperty, "IsShowNoDataFoundIcon");
+            MainGrid.Children.Add(ImgNoDataFound);
 
             FilterOption = new MainLobbyFilters
             {
@@ -434,7 +434,7 @@ namespace torvivex.Views.Lobby
 
         /// <summary>
         /// Builds one variant button and appends it to the scroll bar. commandParameter is the key
-        /// passed to OnQuickTeenPattiFilterClick. The width grows with the label length, and the
+        /// passed to OnQuickActionClick. The width grows with the label length, and the
         /// height is fixed at 90.
         /// </summary>
         private SubmitImage AddGameTypeButton(StackLayout container, string sourcePath, string labelText, string commandParameter, double width)
@@ -489,7 +489,7 @@ namespace torvivex.Views.Lobby
                 this.Padding = new Thickness(0, 0, 0, 0);
                 SafeAreaPadding = new Thickness(0, 20, 0, 0);
             }
-            mDialogNotifer = (IDialogNotifier)this;
+            mDialogNotifer = this;
             Utility.NavigationService.currOpendIDialog = this;
             // Added on each appearance, as OnDisappearing removes it.
             IPhoneMenuOption.OnIMenuClicked += OnMenuButtonClicked;
@@ -646,8 +646,7 @@ namespace torvivex.Views.Lobby
                 // last-call value starts at 0, so the first sized layout always calls unless the
                 // tick count is still below 20000. For example, a call at tick 100000 blocks
                 // further calls until the tick passes 120000.
-                var isNeedCallAPI = (Utility.Utils.GetCurrentTick() - SyncCoinAndTicketLastCall) > 20000;
-                if (isNeedCallAPI)
+                if ((Utility.Utils.GetCurrentTick() - SyncCoinAndTicketLastCall) > 20000)
                 {
                     SyncCoinAndTicketLastCall = Utility.Utils.GetCurrentTick();
                     App.OnWoozerTicketHOD(false);
@@ -681,7 +680,7 @@ namespace torvivex.Views.Lobby
 
                         });
 
-                    }, null, 50, (int)interval);
+                    }, null, 50, interval);
                 }
                 else
                 {

@@ -16,17 +16,17 @@ namespace torvivex.Views.Lobby
         {
             try
             {
-                if (SetOpenTableLimit(ObjLobbyData.tableid.ToString()))
+                if (CanOpenTable(ObjLobbyData.tableid.ToString()))
                 {
                     if (ObjLobbyData.IsPassword)
                     {
                         PasswordProtectedPanel objDlg = new PasswordProtectedPanel(ObjLobbyData.Password);
-                        objDlg.ProtectedTableCommand += GetProtectedCommand;
+                        objDlg.ProtectedTableCommand += OnProtectedTableCommand;
                         await PopupNavigation.Instance.PushAsync(objDlg);
                     }
                     else
                     {
-                        GetProtectedCommand(true);
+                        OnProtectedTableCommand(true);
                     }
 
                 }
@@ -44,7 +44,7 @@ namespace torvivex.Views.Lobby
                 ModCommon.TraceLog("Error Lobby-Handle_ItemTapped [INNER]" + ex.Message);
             }
         }
-        private async Task GetProtectedCommand(bool IsPasswordOK)
+        private async Task OnProtectedTableCommand(bool IsPasswordOK)
         {
             try
             {
@@ -65,11 +65,11 @@ namespace torvivex.Views.Lobby
             catch (Exception ex)
             {
                 IsTapped = false;
-                ModCommon.TraceLog("Error Lobby-GetProtectedCommand " + ex.Message);
+                ModCommon.TraceLog("Error Lobby-OnProtectedTableCommand " + ex.Message);
             }
         }
 
-        public bool SetOpenTableLimit(string TableId)
+        public bool CanOpenTable(string TableId)
         {
             try
             {

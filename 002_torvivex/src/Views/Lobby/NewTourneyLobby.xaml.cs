@@ -377,17 +377,17 @@ namespace torvivex.Views.Lobby
         {
             await GetEligiblePlan();
             await GetTourneyTemplates_InLobby();
-             string[] sArr = dataP.currentMenu.Split(',');
+             string[] menuParts = dataP.currentMenu.Split(',');
              // A currentMenu with more than two comma-separated parts is treated as a club menu.
              // For example, "a,b,c" gives 3 parts.
-             if (sArr.Length > 2)
+             if (menuParts.Length > 2)
                 await AccessMenuView_Club(MainLayout, this, dataP.currentMenu);
              else if (dataP.currentMenu == typeof(torvivex.Views.Activity.VideoView).FullName)
                  await AccessMenuView_Video(MainLayout, this, dataP.currentMenu);
 
             // The popup needs both a message object and a non-null msgID. Club menus and the
             // rate-us menu are the only cases that can show it.
-            if ((sArr.Length > 2 || dataP.currentMenu == typeof(torvivex.Views.Activity.RateUsApp).FullName) && dataP.clubPopUpMessage != null && dataP.clubPopUpMessage.msgID != null)
+            if ((menuParts.Length > 2 || dataP.currentMenu == typeof(torvivex.Views.Activity.RateUsApp).FullName) && dataP.clubPopUpMessage != null && dataP.clubPopUpMessage.msgID != null)
                 ShowClubMenuPopUp(dataP.clubPopUpMessage);
         }
 

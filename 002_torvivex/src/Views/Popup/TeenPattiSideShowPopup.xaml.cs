@@ -13,13 +13,13 @@ namespace torvivex.Views.Popup
     public partial class TeenPattiSideShowPopup : PopupPage
     {
         TeenPattiSideShowViewModel vm;
-        public TeenPattiSideShowPopup(object objGameTableVm)
+        public TeenPattiSideShowPopup(object sideShowVm)
         {
             try
             {
                 // The argument must be a TeenPattiSideShowViewModel; any other type throws here,
                 // is only logged, and leaves the page without a binding context or loaded layout.
-                vm = (TeenPattiSideShowViewModel)objGameTableVm;
+                vm = (TeenPattiSideShowViewModel)sideShowVm;
                 BindingContext = vm;
                 // BindingContext is set before InitializeComponent, so the XAML bindings resolve
                 // against vm as soon as the layout loads.
