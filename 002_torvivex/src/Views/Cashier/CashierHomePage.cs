@@ -104,7 +104,7 @@ namespace torvivex.Views.Cashier
             DepositGatewayMenu.ItemDataSource = Enum.GetValues(typeof(PaymentType)).Cast<PaymentType>()
                 .Select(t => new ItemDataSource { DisplayString = t.ToString(), Value = ((int)t).ToString() }).ToList();
             DepositGatewayMenu.BindingContext = DepositGatewayMenu.ItemDataSource;
-            DepositGatewayMenu.ListItemClicked += (s, e) => SelectDeposiBank(((ItemTappedEventArgs)e).Item);
+            DepositGatewayMenu.ListItemClicked += (s, e) => SelectDepositGateway(((ItemTappedEventArgs)e).Item);
             return new StackLayout { Padding = 10, Children = { Caption("Deposit Amount"), txtDepositAmount, Caption("Payment Gateway"), DepositGatewayMenu, ActionButton("Deposit", OnDepositClick) } };
         }
 
@@ -122,7 +122,7 @@ namespace torvivex.Views.Cashier
             {
                 var ObjBank = (ItemDataSource)((ItemTappedEventArgs)e).Item;
                 SelectedBank = ObjBank;
-                WithdrawBankMenu(new List<string> { ObjBank.BankName, ObjBank.AccountNumber, ObjBank.FirstName + " " + ObjBank.LastName });
+                ShowWithdrawBank(new List<string> { ObjBank.BankName, ObjBank.AccountNumber, ObjBank.FirstName + " " + ObjBank.LastName });
             };
             var BankDetailsList = new ListView
             {
@@ -162,21 +162,21 @@ namespace torvivex.Views.Cashier
         /// <summary>
         /// The gateway ticked for the deposit.
         /// </summary>
-        void SelectDeposiBank(object objBank)
+        void SelectDepositGateway(object objGateway)
         {
-            SelectedGateway = (ItemDataSource)objBank;
+            SelectedGateway = (ItemDataSource)objGateway;
         }
 
         /// <summary>
         /// Shows the ticked account's bank, number and holder, and takes it for withdrawals.
         /// </summary>
-        void WithdrawBankMenu(List<string> ObjBankDetails)
+        void ShowWithdrawBank(List<string> BankDetails)
         {
             this.ObjBankDetails.Clear();
-            this.ObjBankDetails.Add(new WithdrawData { DisplayKey = "Bank Name", DisplayValue = ObjBankDetails[0] });
-            this.ObjBankDetails.Add(new WithdrawData { DisplayKey = "Account Number", DisplayValue = ObjBankDetails[1] });
-            this.ObjBankDetails.Add(new WithdrawData { DisplayKey = "Account Holder", DisplayValue = ObjBankDetails[2] });
-            lblWithdrawBank.Text = "To: " + ObjBankDetails[0] + " " + ObjBankDetails[1];
+            this.ObjBankDetails.Add(new WithdrawData { DisplayKey = "Bank Name", DisplayValue = BankDetails[0] });
+            this.ObjBankDetails.Add(new WithdrawData { DisplayKey = "Account Number", DisplayValue = BankDetails[1] });
+            this.ObjBankDetails.Add(new WithdrawData { DisplayKey = "Account Holder", DisplayValue = BankDetails[2] });
+            lblWithdrawBank.Text = "To: " + BankDetails[0] + " " + BankDetails[1];
         }
 
         /// <summary>

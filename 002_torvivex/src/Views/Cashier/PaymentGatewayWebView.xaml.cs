@@ -36,29 +36,29 @@ namespace torvivex.Views.Cashier
         }
 
 
-        public async void MakePayment(string temp)
+        public async void MakePayment(string GatewayMessage)
         {
             try
             {
-                var ObjGatewayResponse = temp.Split('|');
-                var Temp2 = new OnSuccesCall
+                var ObjGatewayResponse = GatewayMessage.Split('|');
+                var ObjMessageKind = new OnSuccesCall
                 {
                     Message = ObjGatewayResponse[0],
                 };
 
-                if (Temp2.Message.Trim() == "TransID")
+                if (ObjMessageKind.Message.Trim() == "TransID")
                 {
-                    var Temp1 = new UpdatePayUTxnid
+                    var ObjTxnUpdate = new UpdatePayUTxnid
                     {
                         OrderId = ObjGatewayResponse[2],
                         TxnId = ObjGatewayResponse[1],
                         hash = ObjGatewayResponse[3]
                     };
 
-                    var UpdateTran = await WebServiceCall.GetDataFromAPI("UpdateTransaction", Temp1);
+                    var UpdateTran = await WebServiceCall.GetDataFromAPI("UpdateTransaction", ObjTxnUpdate);
                     var Result = Newtonsoft.Json.JsonConvert.DeserializeObject<PayGatewayDetails>(UpdateTran);
                 }
-                else if (Temp2.Message.Trim().ToLower() == "success")
+                else if (ObjMessageKind.Message.Trim().ToLower() == "success")
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {
@@ -89,7 +89,7 @@ namespace torvivex.Views.Cashier
                         }
                     });
                 }
-                else if (Temp2.Message.Trim().ToLower() == "failure")
+                else if (ObjMessageKind.Message.Trim().ToLower() == "failure")
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {

@@ -187,7 +187,7 @@ namespace torvivex.Views.Cashier
             Grid.SetColumn(KYCDocument1, 0);
             Grid.SetColumnSpan(KYCDocument1, 2);
             var document1Tap = new TapGestureRecognizer();
-            document1Tap.Tapped += OnImageClick;
+            document1Tap.Tapped += OnKYCDocument1;
             KYCDocument1.GestureRecognizers.Add(document1Tap);
             contentGrid.Children.Add(KYCDocument1);
 
@@ -405,7 +405,7 @@ namespace torvivex.Views.Cashier
         {
             // ProvideValue is called with a null service provider, so TranslateExtension must not
             // depend on it; the cast assumes a string result.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         #region Event handlers
@@ -415,7 +415,7 @@ namespace torvivex.Views.Cashier
             upldkycvm.SubmitBtnClick();
         }
 
-        private void OnImageClick(object sender, EventArgs e)
+        private void OnKYCDocument1(object sender, EventArgs e)
         {
             // The string "1" or "2" picks the document slot; the same keys go to DeleteCommand, so
             // the two commands must agree on them.

@@ -47,11 +47,10 @@ namespace torvivex.Views.Cashier
                 lblAccumVIP.Text = "Accumulated VIP : " + ObjWithdrawData.AccumVIP;
                 lblTDS.Text = "TDS Amount : " + ObjWithdrawData.TDSAmount;
 
-                double TaxDeduction;
                 // Winnings are total withdrawal minus total deposit, e.g. 1500 - 1000 = 500. The
                 // result can be negative when deposits exceed withdrawals.
-                TaxDeduction = Convert.ToDouble(ObjWithdrawData.TotalWithdrawal) - Convert.ToDouble(ObjWithdrawData.TotalDeposit);
-                lblFormulaValues.Text = string.Format("{0} = {1} - {2} ", TaxDeduction, ObjWithdrawData.TotalWithdrawal, ObjWithdrawData.TotalDeposit);
+                double Winnings = Convert.ToDouble(ObjWithdrawData.TotalWithdrawal) - Convert.ToDouble(ObjWithdrawData.TotalDeposit);
+                lblFormulaValues.Text = string.Format("{0} = {1} - {2} ", Winnings, ObjWithdrawData.TotalWithdrawal, ObjWithdrawData.TotalDeposit);
             }
             catch (Exception ex)
             {

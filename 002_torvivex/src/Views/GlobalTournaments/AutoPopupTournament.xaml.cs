@@ -117,11 +117,11 @@ namespace torvivex.Views.GlobalTournaments
 
                 // Only ticked rows are joined; an empty selection shows a toast and leaves the
                 // popup open.
-                List<string> checkboxlist = ModCommon.RunningTourneyList.Where(m => m.IsTourneyChecked == true).Select(m => m.TournamentId).ToList();
+                List<string> CheckedTourneyIds = ModCommon.RunningTourneyList.Where(m => m.IsTourneyChecked == true).Select(m => m.TournamentId).ToList();
 
-                if (checkboxlist.Count>0)
+                if (CheckedTourneyIds.Count>0)
                 {
-                    if (CanOpenTable(checkboxlist.Count))
+                    if (CanOpenTable(CheckedTourneyIds.Count))
                     {
                         // The popup is removed before the loading page is sent and the tourney
                         // data is requested for each ticked id.
@@ -129,9 +129,9 @@ namespace torvivex.Views.GlobalTournaments
                                              
                         MessagingCenter.Send((App)Application.Current, "AddGameLoadingPage");
                         
-                        for (int i = 0; i < checkboxlist.Count; i++)
+                        for (int i = 0; i < CheckedTourneyIds.Count; i++)
                         {
-                            vm.GetRunningTourneyData(checkboxlist[i].ToString());
+                            vm.GetRunningTourneyData(CheckedTourneyIds[i].ToString());
                         }                        
 
                         // Pops a modal page only when one is on the stack, because PopModalAsync

@@ -23,15 +23,15 @@ namespace torvivex.Views.GlobalTournaments
         int TSeatNo;
         int ByPlayerSeatNo;
         string NumberOfChips;
-        Page mpage;
+        Page HostPage;
         #endregion
 
 
         /// <summary>
-        /// _Tpage supplies the Navigation used to push the table view, so it must not be null when
+        /// _HostPage supplies the Navigation used to push the table view, so it must not be null when
         /// the load finishes.
         /// </summary>
-        public TournamentGameDetails (bool _IsPlayerSeated, int _TSeatNo, int _ByPlayerSeatNo, string _NumberOfChip, Page _Tpage)
+        public TournamentGameDetails (bool _IsPlayerSeated, int _TSeatNo, int _ByPlayerSeatNo, string _NumberOfChip, Page _HostPage)
 		{
             try
             {
@@ -40,7 +40,7 @@ namespace torvivex.Views.GlobalTournaments
                 TSeatNo = _TSeatNo;
                 ByPlayerSeatNo = _ByPlayerSeatNo;
                 NumberOfChips = _NumberOfChip;
-                mpage = _Tpage;
+                HostPage = _HostPage;
             }catch(Exception ex)
             {
                 
@@ -92,36 +92,35 @@ namespace torvivex.Views.GlobalTournaments
         /// </summary>
         async void GetTableDetailsAsync()
         {
-            await GetGameInfoAs();
-            // GetGameInfoAs sets Tabledetails to null when the server gives nothing or the call
+            await GetGameInfoAsync();
+            // GetGameInfoAsync sets Tabledetails to null when the server gives nothing or the call
             // throws.
             if (Tabledetails == null)
                 return;
             BindingContext = Tabledetails;
-            var mproperty = new CellModel
+            var Players = new CellModel
             {
                 CellItems = Tabledetails.PlayerDetails
             };
             
-            // Opens the table view after GetGameInfoAs has returned, unless back was pressed or
-            // the callback in GetGameInfoAs (StatusId 1) has already opened it.
+            // Opens the table view after GetGameInfoAsync has returned, unless back was pressed or
+            // the callback in GetGameInfoAsync (StatusId 1) has already opened it.
             if(!CloseCallrequested && !Common.OpeningPopup)
             {
                 // RunningPlayerCount is read as "running - total" with spaces allowed; only the
                 // part before the first '-' is kept, so "12 - 40" gives 12. With no '-' the whole
                 // string is used.
-                int Cnt= Tabledetails.RunningPlayerCount.Replace(" ","").Split('-')[0].ToInt();
-                Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID,Cnt ,IsPlayerSeated, mproperty, TSeatNo, ByPlayerSeatNo,Tabledetails.CurrentLevel,Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table , mpage.Navigation);
+                int RunningPlayerCount = Tabledetails.RunningPlayerCount.Replace(" ","").Split('-')[0].ToInt();
+                Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID,RunningPlayerCount,IsPlayerSeated, Players, TSeatNo, ByPlayerSeatNo,Tabledetails.CurrentLevel,Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table , HostPage.Navigation);
             }
         }
 
-        private async System.Threading.Tasks.Task GetGameInfoAs()
+        private async System.Threading.Tasks.Task GetGameInfoAsync()
         {
             try
             {
                 ProcessingRequests.IsVisible = true;
-                CallApis obj = new CallApis();
-                Tabledetails = await obj.GetTableDetails(_userdetails.Player.PlayerId, IsPlayerSeated); ;
+                Tabledetails = await new CallApis().GetTableDetails(_userdetails.Player.PlayerId, IsPlayerSeated); ;
                 // The spinner is hidden here on success, and by the catch below when the call
                 // throws.
                 ProcessingRequests.IsVisible = false;
@@ -154,12 +153,12 @@ namespace torvivex.Views.GlobalTournaments
                                             // that arrives while this one is still running sees
                                             // the flag and opens no second table view.
                                             Common.OpeningPopup = true;
-                                            var mproperty = new CellModel
+                                            var Players = new CellModel
                                             {
                                                 CellItems = Tabledetails.PlayerDetails
                                             };
-                                            int Cnt = Tabledetails.RunningPlayerCount.Replace(" ", "").Split('-')[0].ToInt();
-                                            Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID, Cnt,IsPlayerSeated, mproperty, TSeatNo, ByPlayerSeatNo, Tabledetails.CurrentLevel, Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table, mpage.Navigation);
+                                            int RunningPlayerCount = Tabledetails.RunningPlayerCount.Replace(" ", "").Split('-')[0].ToInt();
+                                            Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID, RunningPlayerCount,IsPlayerSeated, Players, TSeatNo, ByPlayerSeatNo, Tabledetails.CurrentLevel, Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table, HostPage.Navigation);
                                         }
                                     }
                                     catch { }
@@ -171,7 +170,7 @@ namespace torvivex.Views.GlobalTournaments
             }
             catch (Exception _ex)
             {
-                ModCommon.TraceLog("Error TournamentGameDetails GetGameInfoAs " + _ex.Message);
+                ModCommon.TraceLog("Error TournamentGameDetails GetGameInfoAsync " + _ex.Message);
                 Tabledetails = null;
                 ProcessingRequests.IsVisible = false;
             }

@@ -413,10 +413,10 @@ namespace torvivex.Views.GlobalTournaments
                 // value other than "Y" is reported as already registered.
                 if (tvm.playerRegStatus.REGALWD == "Y")
                 {
-                    string stream = string.Empty;
+                    string RegisterMessage = string.Empty;
                     if (Convert.ToDouble(tvm.playerRegStatus.MinLimit) == 0 && tvm.WithOutTicket == "true")
                     {
-                        stream = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "FREEROLLTICKET" + '\t' + "R" + '\t' + "{2}" + '\t' + 'O' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
+                        RegisterMessage = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "FREEROLLTICKET" + '\t' + "R" + '\t' + "{2}" + '\t' + 'O' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
                     else if (Convert.ToDouble(tvm.playerRegStatus.MinLimit) >= 0 && TournamentType == "R" && App.objMainUserViewModel.PlayerChip >= Convert.ToDouble(tvm.playerRegStatus.MinLimit))
                     {
@@ -424,33 +424,33 @@ namespace torvivex.Views.GlobalTournaments
                         // number (empty here), "R", IP, payment code, device, and it ends with a
                         // newline. The payment code here is "RM", joined from two chars. Cash
                         // checks the balance against the server's MinLimit, not TourFeeTotal.
-                        stream = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "" + '\t' + "R" + '\t' + "{2}" + '\t' + 'R' + 'M' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
+                        RegisterMessage = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "" + '\t' + "R" + '\t' + "{2}" + '\t' + 'R' + 'M' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
                     else if (TournamentType == "TC" && App.objMainUserViewModel.PlayerTourneyChips >= Convert.ToDouble(tvm.playerRegStatus.MinLimit))
                     {
-                        stream = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "" + '\t' + "R" + '\t' + "{2}" + '\t' + 'T' + 'C' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
+                        RegisterMessage = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "" + '\t' + "R" + '\t' + "{2}" + '\t' + 'T' + 'C' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
                     else if (TournamentType == "VP" && App.objMainUserViewModel.VIPChips >= Convert.ToDouble(tvm.playerRegStatus.MinLimit))
                     {
-                        stream = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "" + '\t' + "R" + '\t' + "{2}" + '\t' + 'V' + 'P' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
+                        RegisterMessage = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "" + '\t' + "R" + '\t' + "{2}" + '\t' + 'V' + 'P' + '\t' + "{3}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
                     else if (TournamentType == "TK" && !(tvm.TicketName == "Select Ticket" || tvm.TicketName == "No Ticket Found") && !string.IsNullOrEmpty(tvm.TicketName))
                     {
                         // A picker entry may carry text after a '|'. Only the part before the
                         // first '|' is sent, trimmed, e.g. "12345 | Weekly" gives "12345".
-                        string ticketno = tvm.TicketName.Split('|')[0].ToString().Trim();
-                        stream = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "{2}" + '\t' + "R" + '\t' + "{3}" + '\t' + 'T' + 'K' + '\t' + "{4}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ticketno, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
+                        string ticketno = tvm.TicketName.Split('|')[0].Trim();
+                        RegisterMessage = string.Format("REGISTERPLAYER" + '\t' + "{0}" + '\t' + "{1}" + '\t' + "{2}" + '\t' + "R" + '\t' + "{3}" + '\t' + 'T' + 'K' + '\t' + "{4}" + '\n', tvm.TourID, App.objMainUserViewModel.UserEmail, ticketno, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
-                    if (!string.IsNullOrWhiteSpace(stream))
+                    if (!string.IsNullOrWhiteSpace(RegisterMessage))
                     {
                         // When SendCommand is null nothing is sent, no message is shown and the
                         // popup stays open.
                         if (App.objMainUserViewModel.objAsyncSocketClient.SendCommand != null)
                         {
-                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(stream);
+                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(RegisterMessage);
                             // Credit info is requested straight after registering so the shown
                             // balances pick up the deduction.
-                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO\n"));
+                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                             TournyRegisterCommand?.Invoke();
                             ClosePopup();
                         }

@@ -185,10 +185,10 @@ namespace torvivex.Views.Menu
 
             Place(CareerAllMainMenu, CreateLabel("Tournament", 15, LayoutOptions.Start, new Thickness(5, 0, 0, 0)), 3, 2);
 
-            tornament = CreateSeparator(LayoutOptions.End);
-            tornament.Margin = new Thickness(1, 0, 1, 10);
-            tornament.IsVisible = false;
-            Place(CareerAllMainMenu, tornament, 3, 0, 4);
+            tournamentSeparator = CreateSeparator(LayoutOptions.End);
+            tournamentSeparator.Margin = new Thickness(1, 0, 1, 10);
+            tournamentSeparator.IsVisible = false;
+            Place(CareerAllMainMenu, tournamentSeparator, 3, 0, 4);
 
             Place(CareerAllMainMenu, CreateTapArea(OnGlobalClick), 3, 1, 4);
 
@@ -340,13 +340,13 @@ namespace torvivex.Views.Menu
 			}
 		}
         /// <summary>
-        /// A nonzero locale keeps the stored gtIndex and only refreshes the arrows. Index 0 hides
+        /// A nonzero keepIndex keeps the stored gtIndex and only refreshes the arrows. Index 0 hides
         /// the down arrow, index 2 hides the up arrow, and index 1 shows both.
         /// </summary>
-        public async void UpdateGT(int gtindex = 0, int locale = 0)
+        public async void UpdateGT(int gtindex = 0, int keepIndex = 0)
         {
             //gtIndex = 0 is latest, 1 is current, 2 is past 
-            if (locale == 0)
+            if (keepIndex == 0)
                 gtIndex = gtindex;                       
             
             // Both arrows start disabled, so a tap is not taken while the state is updated. Each

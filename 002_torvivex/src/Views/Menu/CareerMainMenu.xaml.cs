@@ -19,7 +19,7 @@ namespace torvivex.Views.Menu
         // The views InitializeComponent (CareerMainMenu.LayoutAndHandlers.cs) builds and its handlers read back.
         Grid CareerAllMainMenu, LobbyMenu, GlobalMenu;
         Image UpLG, DownLG, UpGT, DownGT;
-        RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView tornament;
+        RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView tournamentSeparator;
         Image RB_TexasImageLB, RB_TexasImageLB1, RB_OmahaImageLB, RB_OmahaImageLB1;
         Image RB_TRIT, RB_TRIT1, RB_ORIT, RB_ORIT1;
         Image RB_O5Card, RB_O5Card1, RB_ORIT5Card, RB_ORIT5Card1;

@@ -54,7 +54,7 @@ namespace torvivex.Views.Menu
                 // type without ImageOpacity2 throws at run time and is caught below.
                 ObjTemp.ImageOpacity2 = 1;
 
-                List<string> SDPlayer = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1)
+                List<string> TickedIds = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1)
                    .Select(x => x.SoundID)
                    .ToList();
 
@@ -64,8 +64,7 @@ namespace torvivex.Views.Menu
 
                 // Only the first match is used; with one tick set, SoundID and BackColor lists
                 // line up at index zero.
-                if (SDPlayer.Count > 0) {
-                    string SDPlayerStr = SDPlayer[0];
+                if (TickedIds.Count > 0) {
                     vm.SelectedDealerColor = BackColor[0];
                     DealerColorCommand?.Invoke(vm.SelectedDealerColor);
                 }

@@ -103,7 +103,7 @@ namespace torvivex.Views.Profile
             ColorPickerSlide3.IsVisible = false;
         }
 
-        void FontSizeCommand(object objCommandParameter)
+        void OnFontSizeCommand(object objCommandParameter)
         {
             vm.ChatFontSizeText = (string)objCommandParameter;
             FontSizeSLide.IsVisible = false;

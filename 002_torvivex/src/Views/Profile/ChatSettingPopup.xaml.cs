@@ -244,7 +244,7 @@ namespace torvivex.Views.Profile {
             Grid.SetRowSpan(fontSizeSlide, 4);
             Grid.SetColumn(fontSizeSlide, 1);
             Grid.SetColumnSpan(fontSizeSlide, 2);
-            fontSizeSlide.FontSizeCommand += FontSizeCommand;
+            fontSizeSlide.FontSizeCommand += OnFontSizeCommand;
             settingsGrid.Children.Add(fontSizeSlide);
 
             scrollView.Content = settingsGrid;
@@ -328,7 +328,7 @@ namespace torvivex.Views.Profile {
         /// lookup must not depend on XAML context; the result is cast to string.
         /// </summary>
         private static string Translate(string key) {
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         private static void AddTap(View view, EventHandler handler) {

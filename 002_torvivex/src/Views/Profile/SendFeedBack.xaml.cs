@@ -48,13 +48,13 @@ namespace torvivex.Views.Profile
 			}
 		}
 
-		private void CSTRadioButton_OnCheckedChanged(string arg1, bool arg2)
+		private void CSTRadioButton_OnCheckedChanged(string CheckID, bool IsChecked)
 		{
 			try
 			{
 				// The two radio buttons are kept mutually exclusive here: checking one unchecks
 				// the other and sets FeedbackType to "B" or "S".
-				switch (arg1)
+				switch (CheckID)
 				{
 					case "Bug":
 						vm.FeedbackType = "B";

@@ -17,14 +17,14 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
         /// </summary>
         private object LoadHandTemplate()
         {
-            var NativeViewCell = new NativeViewCell();
+            var cell = new NativeViewCell();
 
             Grid ClubGrid = new Grid() { StyleId = "ClubGrid", ColumnSpacing = 0, RowSpacing = 0, Padding = new Thickness(0) };
             // The name scope is attached to the cell rather than the grid, so the "ClubGrid" name
             // resolves per row. Two rows registering the same name do not collide because each has
             // its own scope.
             var nameScope = new NameScope();
-            NameScope.SetNameScope(NativeViewCell, nameScope);
+            NameScope.SetNameScope(cell, nameScope);
             ((INameScope)nameScope).RegisterName("ClubGrid", ClubGrid);
 
             // The star widths add up to 100 (2 + 18.2 + 18.2 + 4 + 5 × 11.12 + 2), so each value
@@ -328,16 +328,16 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             // The heart likes or unlikes the row's hand through the table (LIKEHANDDATA).
             var LikeHand = new Image { StyleId = "LikeHand", Source = "Icon_LikeHand", WidthRequest = 24, HeightRequest = 24, VerticalOptions = LayoutOptions.Start, HorizontalOptions = LayoutOptions.End, Margin = new Thickness(0, 5, 10, 0) };
             var LikeTap = new TapGestureRecognizer();
-            LikeTap.Tapped += (s, e) => PopupCommand?.Invoke(new[] { "LIKEHANDDATA", ((LastHandDetailsList)NativeViewCell.BindingContext).HandNumber.ToString(), "true" });
+            LikeTap.Tapped += (s, e) => PopupCommand?.Invoke(new[] { "LIKEHANDDATA", ((LastHandDetailsList)cell.BindingContext).HandNumber.ToString(), "true" });
             LikeHand.GestureRecognizers.Add(LikeTap);
             Grid.SetColumnSpan(LikeHand, 10);
             ClubGrid.Children.Add(LikeHand);
 
             // The cell's content is set only after all children are added, and the method returns
             // the cell typed as object.
-            NativeViewCell.View = ClubGrid;
+            cell.View = ClubGrid;
 
-            return NativeViewCell;
+            return cell;
         }
     }
 }

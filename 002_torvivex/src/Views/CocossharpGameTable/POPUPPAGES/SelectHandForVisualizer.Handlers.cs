@@ -97,11 +97,11 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             ShowCalendar(true, ToDate, FromDate, DateTime.Today);
         }
 
-        private void ShowCalendar(bool EndDate, DateTime Selected, DateTime? MinDate, DateTime MaxDate)
+        private void ShowCalendar(bool IsEndDate, DateTime Selected, DateTime? MinDate, DateTime MaxDate)
         {
             try
             {
-                IsEndDateCalendar = EndDate;
+                IsEndDateCalendar = IsEndDate;
                 ObjGameTypeList.IsVisible = false;
                 CalendarCtrl.MinDate = MinDate;
                 CalendarCtrl.MaxDate = MaxDate;
@@ -119,7 +119,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
         /// A date picked in the calendar becomes the from or the to date, whichever calendar was
         /// opened, and the calendar closes.
         /// </summary>
-        private void StartDate_DateClicked(object sender, DateTimeEventArgs e)
+        private void CalendarCtrl_DateClicked(object sender, DateTimeEventArgs e)
         {
             try
             {
@@ -137,7 +137,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SelectHandForVisualizer StartDate_DateClicked " + ex.Message);
+                ModCommon.TraceLog("Error SelectHandForVisualizer CalendarCtrl_DateClicked " + ex.Message);
             }
         }
 

@@ -497,7 +497,7 @@ namespace torvivex.Views.CocossharpGameTable.POPUPPAGES
             CalendarCtrl.SetValue(Calendar.DisabledFontSizeProperty, 10d);
             CalendarCtrl.SetValue(Calendar.DisabledTextColorProperty, calendarDimTextColor);
             CalendarCtrl.SetValue(Calendar.DatesTextColorOutsideMonthProperty, calendarDimTextColor);
-            CalendarCtrl.DateClicked += StartDate_DateClicked;
+            CalendarCtrl.DateClicked += CalendarCtrl_DateClicked;
             bodyGrid.Children.Add(CalendarCtrl);
 
             ActPageLoder = new ActivityIndicator
