@@ -129,7 +129,7 @@ namespace torvivex
         /// <summary>
         /// Closes the popup on top (the KYC upload).
         /// </summary>
-        public static async void RemoveAnimationAsync()
+        public static async void CloseTopPopup()
         {
             try
             {
@@ -137,7 +137,7 @@ namespace torvivex
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error App-RemoveAnimationAsync " + ex.Message);
+                ModCommon.TraceLog("Error App-CloseTopPopup " + ex.Message);
             }
         }
 

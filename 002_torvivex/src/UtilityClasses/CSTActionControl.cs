@@ -19,7 +19,7 @@ namespace torvivex
         /// One wait-list button shared by every table's action control; it sits in the control that
         /// last placed it on a wait-list panel, and its taps go to that control.
         /// </summary>
-        public static CSTCustomActButton BtnWaitList = new CSTCustomActButton();
+        public static CSTWaitListButton BtnWaitList = new CSTWaitListButton();
         static CSTActionControl WaitListOwner;
 
         public event ButtonClickDelegate OnButtonClickEvent;
@@ -135,7 +135,7 @@ namespace torvivex
         /// Shows (true) or removes (false) the shared wait-list button on the unjoin (wait rank)
         /// panel.
         /// </summary>
-        public void OnDisableUnjoinPanel(bool IsShowWaitList)
+        public void ShowWaitListButtonOnUnjoinPanel(bool IsShowWaitList)
         {
             PlaceWaitListButton(WaitRankButtons, IsShowWaitList);
         }
@@ -143,7 +143,7 @@ namespace torvivex
         /// <summary>
         /// Shows (true) or removes (false) the shared wait-list button on the join panel.
         /// </summary>
-        public void OnDisablejoinPanel(bool IsShowWaitList)
+        public void ShowWaitListButtonOnJoinPanel(bool IsShowWaitList)
         {
             PlaceWaitListButton(JoinWaitListButtons, IsShowWaitList);
         }

@@ -16,7 +16,7 @@ namespace torvivex.UtilityClasses
         /// <summary>
         /// The pages opened with a push animation.
         /// </summary>
-        public enum AnimationPagesForLeaderboard
+        public enum PushAnimationPage
         {
             GameDetails_Table
         }
@@ -30,7 +30,7 @@ namespace torvivex.UtilityClasses
         /// The popup slides in from the right onto the popup stack, which lies over the pages of
         /// every navigation; OpeningPopup is set until it closes.
         /// </summary>
-        public static async Task OpenFixedPopupWithPushAnimation(PopupPage ObjPopup, AnimationPagesForLeaderboard Page, INavigation Navigation)
+        public static async Task OpenFixedPopupWithPushAnimation(PopupPage ObjPopup, PushAnimationPage Page, INavigation Navigation)
         {
             try
             {

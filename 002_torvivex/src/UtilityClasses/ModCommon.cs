@@ -149,18 +149,15 @@ namespace torvivex.UtilityClasses
             // 1234567 gives "1.235M".
             if (number >= 1000000000)
             {
-                var result = number / 1000000000;
-                return result.ToString("0.###", CultureInfo.InvariantCulture) + "B";
+                return (number / 1000000000).ToString("0.###", CultureInfo.InvariantCulture) + "B";
             }
             else if (number >= 1000000)
             {
-                var result = number / 1000000;
-                return result.ToString("0.###", CultureInfo.InvariantCulture) + "M";
+                return (number / 1000000).ToString("0.###", CultureInfo.InvariantCulture) + "M";
             }
             else if (number >= 1000)
             {
-                var result = number / 1000;
-                return result.ToString("0.###", CultureInfo.InvariantCulture) + "K";
+                return (number / 1000).ToString("0.###", CultureInfo.InvariantCulture) + "K";
             } else
                 return number.ToString(CultureInfo.InvariantCulture);
         }
@@ -196,10 +193,9 @@ namespace torvivex.UtilityClasses
         {
             // Set first, since TraceLog prefixes every message with CurrentDevice.
             CurrentDevice = GetCurrentDevice();
-            DateTime date = DateTime.Now;
             // IsDST is read once so both checks below agree; daylightTime is only filled when DST
             // applies, and the sum below depends on that.
-            bool IsDST = TimeZoneInfo.Local.IsDaylightSavingTime(date);
+            bool IsDST = TimeZoneInfo.Local.IsDaylightSavingTime(DateTime.Now);
 
             if (IsDST)
             {
@@ -309,20 +305,20 @@ namespace torvivex.UtilityClasses
 
         public static string GetCurrentDevice()
         {
-            string CurrentDevice = "";
+            string PlatformName = "";
             // OS is set as a side effect; on any other platform the result is "" and OS keeps its
             // previous value.
             if (Device.RuntimePlatform == "Android")
             {
-                CurrentDevice = "ANDROID";
+                PlatformName = "ANDROID";
                 OS = "A";
             }
             else if (Device.RuntimePlatform == "iOS")
             {
-                CurrentDevice = "iOS";
+                PlatformName = "iOS";
                 OS = "I";
             }
-            return CurrentDevice;
+            return PlatformName;
         }
 
         public static async Task GetGameList()
@@ -348,13 +344,12 @@ namespace torvivex.UtilityClasses
 
                 // The token is "1|<skin>|<random>", e.g. "1|TORVIVEX|k3j9xq2mz0a"; the random part
                 // makes each encrypted token differ.
-                string EncObj = ObjEncrypt.Encrypt("1" + "|" + SkinName + "|" + GetRandomString());
-                ClientVerion ObjClient = new ClientVerion() { ClientToken = EncObj };
+                ClientVerion ObjClient = new ClientVerion() { ClientToken = ObjEncrypt.Encrypt("1" + "|" + SkinName + "|" + GetRandomString()) };
 
                 string ObjResponse = await WebServiceCall.GetDataDefaultAPI("GetClientDetails/" + SkinName, ObjClient);
-                object ObjResultCredits = JsonConvert.DeserializeObject<object>(ObjResponse);
+                object ObjClientDetails = JsonConvert.DeserializeObject<object>(ObjResponse);
         
-                if (ObjResultCredits != null && ObjResultCredits.ToString() != "")
+                if (ObjClientDetails != null && ObjClientDetails.ToString() != "")
                 {
                     // The flag is set before the reply is parsed, so it stays true even if a later
                     // field fails to parse.
@@ -362,7 +357,7 @@ namespace torvivex.UtilityClasses
                     // Fields are taken by position after decrypting and splitting on '|', so the
                     // reply needs at least 11 fields (indexes 0 to 10); fewer throws and drops
                     // into the catch, with any field already assigned kept.
-                    string[] Data = ObjEncrypt.Decrypt(ObjResultCredits.ToString()).Split('|');
+                    string[] Data = ObjEncrypt.Decrypt(ObjClientDetails.ToString()).Split('|');
                     IP_ADDRESS = Data[0];
 
                     PORT = Convert.ToInt32(Data[1]);

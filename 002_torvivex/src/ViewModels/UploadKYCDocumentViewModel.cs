@@ -120,7 +120,7 @@ namespace torvivex.ViewModels
                 CustomToast.ShortMessage(ObjResult.Message);
                 if (ObjResult.Status == 1)
                 {
-                    App.RemoveAnimationAsync();
+                    App.CloseTopPopup();
                     App.Instance.UploadKYCPopup = null;
                 }
             }

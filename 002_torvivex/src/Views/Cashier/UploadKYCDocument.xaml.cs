@@ -440,8 +440,8 @@ namespace torvivex.Views.Cashier
         public void OnBtnClosePopup(Object sender, EventArgs a)
         {
             // This clears the app-level popup reference and the expiry text; the call to
-            // RemoveAnimationAsync is not awaited.
-            torvivex.App.RemoveAnimationAsync();
+            // CloseTopPopup is not awaited.
+            torvivex.App.CloseTopPopup();
             torvivex.App.Instance.UploadKYCPopup = null;
             torvivex.App.Near_Expiry_Date = "";
         }

@@ -95,7 +95,7 @@ namespace torvivex.Views.GameTables
                             ActionControl.ControlPNLType = GameActionPanel.WAITRANKPANEL;
                             objWaitingPlayersPage.TableID = Convert.ToString(objTable.tableid);
                             PopupNavigation.Instance.PushAsync(objWaitingPlayersPage, true);
-                            ActionControl.OnDisableUnjoinPanel(true); 
+                            ActionControl.ShowWaitListButtonOnUnjoinPanel(true); 
                             return;
                         }
                         catch (Exception e)

@@ -116,7 +116,7 @@ namespace torvivex.Views.GameTables
                     case GameTableComamnds.WAITRANK:
                         ActionControl.JoinWaitListText = ($"You are at #{cmdArray[1]} position.");
                         ActionControl.ControlPNLType = GameActionPanel.WAITRANKPANEL;
-                        ActionControl.OnDisableUnjoinPanel(true);
+                        ActionControl.ShowWaitListButtonOnUnjoinPanel(true);
                         CSTActionControl.BtnWaitList.ButtonValue = objGameTablesViewModel.WaitListCount;
                         
                         // A request for the current wait-list count is sent straight after
@@ -130,7 +130,7 @@ namespace torvivex.Views.GameTables
                         if (cmdArray[1].Trim() == App.objMainUserViewModel.UserEmail && cmdArray[2].ToUpper().Trim() == "YES")
                         {
                             ActionControl.ControlPNLType = GameActionPanel.JOINWAITLISTPANEL;
-                            ActionControl.OnDisablejoinPanel(true);
+                            ActionControl.ShowWaitListButtonOnJoinPanel(true);
                             CSTActionControl.BtnWaitList.ButtonValue = objGameTablesViewModel.WaitListCount;
 
                             if (objGameTablesViewModel.WaitListCount == 0)

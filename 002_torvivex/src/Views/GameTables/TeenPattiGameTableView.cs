@@ -194,7 +194,7 @@ namespace torvivex.Views.GameTables {
 		/// Static, so one wait-list button is shared by every open table page rather than held per
 		/// page.
 		/// </summary>
-		public static CSTCustomActButton BtnWaitList;
+		public static CSTWaitListButton BtnWaitList;
 		private RunningTourneyInfo ObjrunningTourneyInfo;
 		private ShowOwnProfileData ObjShowOwnProfileData;
 		private Popup.DealerChoicePanel SelectGameVarint;

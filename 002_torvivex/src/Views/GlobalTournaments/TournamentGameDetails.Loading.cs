@@ -111,7 +111,7 @@ namespace torvivex.Views.GlobalTournaments
                 // part before the first '-' is kept, so "12 - 40" gives 12. With no '-' the whole
                 // string is used.
                 int RunningPlayerCount = Tabledetails.RunningPlayerCount.Replace(" ","").Split('-')[0].ToInt();
-                Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID,RunningPlayerCount,IsPlayerSeated, Players, TSeatNo, ByPlayerSeatNo,Tabledetails.CurrentLevel,Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table , HostPage.Navigation);
+                Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID,RunningPlayerCount,IsPlayerSeated, Players, TSeatNo, ByPlayerSeatNo,Tabledetails.CurrentLevel,Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.PushAnimationPage.GameDetails_Table , HostPage.Navigation);
             }
         }
 
@@ -158,7 +158,7 @@ namespace torvivex.Views.GlobalTournaments
                                                 CellItems = Tabledetails.PlayerDetails
                                             };
                                             int RunningPlayerCount = Tabledetails.RunningPlayerCount.Replace(" ", "").Split('-')[0].ToInt();
-                                            Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID, RunningPlayerCount,IsPlayerSeated, Players, TSeatNo, ByPlayerSeatNo, Tabledetails.CurrentLevel, Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.AnimationPagesForLeaderboard.GameDetails_Table, HostPage.Navigation);
+                                            Common.OpenFixedPopupWithPushAnimation(new TournamentTables(Tabledetails.TableID, RunningPlayerCount,IsPlayerSeated, Players, TSeatNo, ByPlayerSeatNo, Tabledetails.CurrentLevel, Tabledetails.NextLevel, Tabledetails.SmallBlind, Tabledetails.BigBlind, Tabledetails.Cnt), Common.PushAnimationPage.GameDetails_Table, HostPage.Navigation);
                                         }
                                     }
                                     catch { }

@@ -112,7 +112,7 @@ namespace torvivex.Views.Lobby
             Resources = new ResourceDictionary();
             Resources.Add("TourneyNameColor", new GameLobbyColorConverter());
             Resources.Add("AssignStarImage", new VIPStarImgConverter());
-            Resources.Add("AssignRImage", new ConvertTourmentRImage());
+            Resources.Add("AssignRImage", new PositiveCountToVisibleConverter());
             Resources.Add("UTCTimeConverter", new UTCDateTimeToDeviceDateTimeConverterClubMTT());
             Resources.Add("AssignLate", new ConvertTourmentLateImage());
             Resources.Add("DSFValueConvert", dsfValueConvert);

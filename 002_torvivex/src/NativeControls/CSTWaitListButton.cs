@@ -8,7 +8,7 @@ namespace torvivex.NativeControls
     /// The wait-list button: shows "Wait List (n)" with the number of players waiting
     /// (ButtonValue) and raises Clicked when tapped.
     /// </summary>
-    public class CSTCustomActButton : ContentView
+    public class CSTWaitListButton : ContentView
     {
         public event EventHandler Clicked;
 
@@ -25,7 +25,7 @@ namespace torvivex.NativeControls
             }
         }
 
-        public CSTCustomActButton()
+        public CSTWaitListButton()
         {
             WaitListButton.Completed += (s, e) => Clicked?.Invoke(this, EventArgs.Empty);
             Content = WaitListButton;

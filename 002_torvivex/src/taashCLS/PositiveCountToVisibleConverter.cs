@@ -9,7 +9,7 @@ namespace torvivex.taashCLS
     /// Whether a tournament's rebuy (or add-on) icon shows: when it allows one or more, e.g. "2";
     /// not for "0" or none.
     /// </summary>
-    public class ConvertTourmentRImage : IValueConverter
+    public class PositiveCountToVisibleConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
