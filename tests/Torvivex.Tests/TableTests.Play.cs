@@ -123,10 +123,10 @@ namespace Torvivex.Tests
                 Do(() => Screen.Tap("IconChat"));
                 Server("CHAT\tgood luck\t2");
                 Server("CHAT\tWelcome\t0");
-                AdminMessage[] lines = null;
+                ChatLine[] lines = null;
                 Assert.True(StandIns.Eventually(() =>
                 {
-                    Phone.Run(() => lines = ((IEnumerable<AdminMessage>)((StackLayout)PopupNavigation.Instance.PopupStack.OfType<ChatBox>().Single().Content).Children.OfType<ListView>().Single().ItemsSource).ToArray());
+                    Phone.Run(() => lines = ((IEnumerable<ChatLine>)((StackLayout)PopupNavigation.Instance.PopupStack.OfType<ChatBox>().Single().Content).Children.OfType<ListView>().Single().ItemsSource).ToArray());
                     return lines.Length == 2;
                 }));
                 Assert.Equal(Color.FromHex("#FF0000"), lines[0].TextColor);

@@ -6,7 +6,7 @@ namespace torvivex.Models
     /// </summary>
     public class RecdTourneyListFinalList
     {
-        public TourneyList1 objTourneyListTopInfo { get; set; }
+        public TourneyListTopInfo objTourneyListTopInfo { get; set; }
         public TourneyListRanking objTourneyListRanking { get; set; }
         public TourneyListPrize objTourneyListPrize { get; set; }
         public TourneyListTables objTourneyListTables { get; set; }

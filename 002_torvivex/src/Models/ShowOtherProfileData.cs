@@ -14,7 +14,7 @@ namespace torvivex.Models
         public event PopupCommandDelegate PopupCommand;
         public bool IsPageOpen { get; set; }
         /// <summary>Seat the profile was opened from.</summary>
-        public int objEmoji { get; set; }
+        public int OpenedFromSeatNo { get; set; }
         public int PlayerID { get; set; }
         public string PlayerName { get; set; }
         public int SeatNo { get; set; }

@@ -13,7 +13,7 @@ namespace torvivex.Models
         public event PopupCommandDelegate PopupCommand;
         public bool IsPageOpen { get; set; }
         /// <summary>Seat the profile was opened from.</summary>
-        public int objEmoji { get; set; }
+        public int SeatNo { get; set; }
         public int PlayerID { get; set; }
         public string PlayerName { get; set; }
         public int EmojiLeft { get; set; }
@@ -35,7 +35,7 @@ namespace torvivex.Models
         async void OnEmoji(int EmojiNo)
         {
             await TablePopupLayout.ClosePopup(this);
-            PopupCommand?.Invoke(new[] { "EMOJI", EmojiNo.ToString(), objEmoji.ToString(), "ISOWNEMOJI" });
+            PopupCommand?.Invoke(new[] { "EMOJI", EmojiNo.ToString(), SeatNo.ToString(), "ISOWNEMOJI" });
         }
 
         protected override void OnAppearing()

@@ -11,7 +11,7 @@ namespace torvivex.Utility
         /// <summary>
         /// The lobby page on screen, which the table-list refresh updates.
         /// </summary>
-        public static NewGameLobby currOpendIDialog;
+        public static NewGameLobby CurrentLobbyPage;
 
         public static void NavigateModal(Page ObjPage)
         {

@@ -42,7 +42,7 @@ namespace torvivex.Utility
         /// <summary>
         /// Exceptions are reported to the game server's client log.
         /// </summary>
-        public static void LogExceptionUsingFirebase(string PageName, string MethodName, string Exception, string Extra)
+        public static void LogException(string PageName, string MethodName, string Exception, string Extra)
         {
             ModCommon.TraceLog("Error " + PageName + "-" + MethodName + " " + Exception + " " + Extra);
         }

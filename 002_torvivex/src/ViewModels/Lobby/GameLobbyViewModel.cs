@@ -24,13 +24,13 @@ namespace torvivex.ViewModels.Lobby
         public Action UpdateActiveTableLobby;
 
         /// <summary>
-        /// These fields are public and writable directly. Writing _Password, _count or
+        /// These fields are public and writable directly. Writing _Password, _ActiveTableCount or
         /// _BadgePosition skips the change notification that the matching properties raise through
         /// SetProperty.
         /// </summary>
         public MTTTables MTTListObj = new MTTTables();
         public string _Password = "";
-        public int _count = 0;
+        public int _ActiveTableCount = 0;
         /// <summary>
         /// Initial badge position before anything sets BadgePosition.
         /// </summary>
@@ -59,11 +59,11 @@ namespace torvivex.ViewModels.Lobby
         {
             set
             {
-                SetProperty(ref _count, value, "ActiveTableCount");
+                SetProperty(ref _ActiveTableCount, value, "ActiveTableCount");
             }
             get
             {
-                return _count;
+                return _ActiveTableCount;
             }
         }
 
@@ -493,12 +493,12 @@ namespace torvivex.ViewModels.Lobby
 
                 string strretVal = await WebServiceCall.GetDataFromAPI("ActiveTblListCount", ObjFilter);
 
-                var myDeserializedObj2 = JsonConvert.DeserializeObject<object>(strretVal);
+                var ObjCount = JsonConvert.DeserializeObject<object>(strretVal);
                 // A null result leaves the previous count untouched. Only a thrown exception
                 // resets it to 0.
-                if (myDeserializedObj2 != null)
+                if (ObjCount != null)
                 {
-                    ActiveTableCount = Convert.ToInt32(myDeserializedObj2);
+                    ActiveTableCount = Convert.ToInt32(ObjCount);
                     ActiveTableCount += TourneyWatchers.Count;
                 }
             }
@@ -522,8 +522,7 @@ namespace torvivex.ViewModels.Lobby
                 ObjCommonFilter.SkinId = App.objMainUserViewModel.SkinID;
                 string res = await WebServiceCall.GetDataFromAPI("GetRewards", ObjCommonFilter);
 
-                RewardDetails spinDetail = JsonConvert.DeserializeObject<RewardDetails>(res);
-                return spinDetail;
+                return JsonConvert.DeserializeObject<RewardDetails>(res);
             }
             catch (Exception ex)
             {

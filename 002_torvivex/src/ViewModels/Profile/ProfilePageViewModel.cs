@@ -42,10 +42,10 @@ namespace torvivex.ViewModels.Profile
         public string ChatFontSizeText { get => _ChatFontSizeText; set => SetProperty(ref _ChatFontSizeText, value); }
 
         /// <summary>
-        /// The colours a chat-colour picker offers, filled by ShowDealerColorList; the ticked one has
+        /// The colours a chat-colour picker offers, filled by LoadChatColors; the ticked one has
         /// ImageOpacity2 1.
         /// </summary>
-        public List<AllSoundType> _ChooseDealerColor = new List<AllSoundType>();
+        public List<ChatColorChoice> ChatColors = new List<ChatColorChoice>();
 
         /// <summary>
         /// Sends the typed feedback with its type; the server's answer is shown, and the popup closes
@@ -107,32 +107,32 @@ namespace torvivex.ViewModels.Profile
         }
 
         /// <summary>
-        /// Fills _ChooseDealerColor with the chat colours, none ticked.
+        /// Fills ChatColors with the chat colours, none ticked.
         /// </summary>
-        public Task ShowDealerColorList()
+        public Task LoadChatColors()
         {
-            _ChooseDealerColor = new List<AllSoundType>
+            ChatColors = new List<ChatColorChoice>
             {
-                new AllSoundType { SoundID = "White", BackColor = "#FFFFFF" },
-                new AllSoundType { SoundID = "Gold", BackColor = "#FFD700" },
-                new AllSoundType { SoundID = "Orange", BackColor = "#FFA500" },
-                new AllSoundType { SoundID = "Red", BackColor = "#FF4040" },
-                new AllSoundType { SoundID = "Pink", BackColor = "#FF69B4" },
-                new AllSoundType { SoundID = "Green", BackColor = "#00FF00" },
-                new AllSoundType { SoundID = "Cyan", BackColor = "#00FFFF" },
-                new AllSoundType { SoundID = "Blue", BackColor = "#1E90FF" },
-                new AllSoundType { SoundID = "Violet", BackColor = "#EE82EE" },
+                new ChatColorChoice { ColorName = "White", BackColor = "#FFFFFF" },
+                new ChatColorChoice { ColorName = "Gold", BackColor = "#FFD700" },
+                new ChatColorChoice { ColorName = "Orange", BackColor = "#FFA500" },
+                new ChatColorChoice { ColorName = "Red", BackColor = "#FF4040" },
+                new ChatColorChoice { ColorName = "Pink", BackColor = "#FF69B4" },
+                new ChatColorChoice { ColorName = "Green", BackColor = "#00FF00" },
+                new ChatColorChoice { ColorName = "Cyan", BackColor = "#00FFFF" },
+                new ChatColorChoice { ColorName = "Blue", BackColor = "#1E90FF" },
+                new ChatColorChoice { ColorName = "Violet", BackColor = "#EE82EE" },
             };
             return Task.CompletedTask;
         }
 
         /// <summary>
-        /// One choice of a picker list: its name (SoundID), the colour it shows (#RRGGBB) and its
+        /// One choice of a picker list: its name (ColorName), the colour it shows (#RRGGBB) and its
         /// tick's opacity (1 ticked, 0 not).
         /// </summary>
-        public class AllSoundType : ChangePropertyClass
+        public class ChatColorChoice : ChangePropertyClass
         {
-            public string SoundID { get; set; }
+            public string ColorName { get; set; }
             public string BackColor { get; set; }
 
             double _ImageOpacity2;

@@ -56,7 +56,7 @@ namespace torvivex.ViewModels.Tournament
         {
             try
             {
-                ListOfParameteres ObjFilter = new ListOfParameteres();
+                TournamentRegStatusFilter ObjFilter = new TournamentRegStatusFilter();
                 ObjFilter.SkinID = App.objMainUserViewModel.SkinID;
                 ObjFilter.TourID = Convert.ToInt32(TourID);
                 ObjFilter.PlayerName = App.objMainUserViewModel.UserEmail;

@@ -5,5 +5,5 @@ namespace torvivex.Views.Chat
     /// <summary>
     /// Returns a Task so the caller can await the add.
     /// </summary>
-    public delegate Task ChatAddDelegate(AdminMessage ChatCommand);
+    public delegate Task ChatAddDelegate(ChatLine ChatCommand);
 }

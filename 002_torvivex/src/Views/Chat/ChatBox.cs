@@ -17,7 +17,7 @@ namespace torvivex.Views.Chat
     {
         public event ChatCommandDelegate PopupCommand;
 
-        readonly ObservableCollection<AdminMessage> ChatLines = new ObservableCollection<AdminMessage>();
+        readonly ObservableCollection<ChatLine> ChatLines = new ObservableCollection<ChatLine>();
         readonly Entry ChatEntry = new Entry { Placeholder = "Type a message", TextColor = Color.White, WidthRequest = 300 };
 
         public ChatBox()
@@ -30,11 +30,11 @@ namespace torvivex.Views.Chat
                 ItemTemplate = new DataTemplate(() =>
                 {
                     var LblName = new Label { TextColor = Color.Gold, FontSize = App.DefaultFontSize10 };
-                    LblName.SetBinding(Label.TextProperty, nameof(AdminMessage.PlayerName));
+                    LblName.SetBinding(Label.TextProperty, nameof(ChatLine.PlayerName));
                     var LblMessage = new Label();
-                    LblMessage.SetBinding(Label.TextProperty, nameof(AdminMessage.Message));
-                    LblMessage.SetBinding(Label.TextColorProperty, nameof(AdminMessage.TextColor));
-                    LblMessage.SetBinding(Label.FontSizeProperty, nameof(AdminMessage.FontSize));
+                    LblMessage.SetBinding(Label.TextProperty, nameof(ChatLine.Message));
+                    LblMessage.SetBinding(Label.TextColorProperty, nameof(ChatLine.TextColor));
+                    LblMessage.SetBinding(Label.FontSizeProperty, nameof(ChatLine.FontSize));
                     return new ViewCell { View = new StackLayout { Spacing = 0, Children = { LblName, LblMessage } } };
                 })
             };
@@ -58,7 +58,7 @@ namespace torvivex.Views.Chat
         /// A line said at the table joins the chat (a ChatAddDelegate), in the colour and size of
         /// the chat settings: the dealer's colour for the dealer, the players' colour otherwise.
         /// </summary>
-        public Task AddChat(AdminMessage ChatCommand)
+        public Task AddChat(ChatLine ChatCommand)
         {
             ChatCommand.TextColor = Color.FromHex(ChatCommand.PlayerName == "Dealer" ? SettingsImplementationChanges.DealerChatColor : SettingsImplementationChanges.PlayerChatColor);
             ChatCommand.FontSize = Device.GetNamedSize((NamedSize)Enum.Parse(typeof(NamedSize), SettingsImplementationChanges.ChatFontSize), typeof(Label));

@@ -151,7 +151,7 @@ namespace torvivex.Views.GameTables
                                 int PlayerID = GetPlayerComponent(SeatNo).PlayerId;
 
                                 ObjShowOtherProfileData.IsPageOpen = true;
-                                ObjShowOtherProfileData.objEmoji = SeatNo;
+                                ObjShowOtherProfileData.OpenedFromSeatNo = SeatNo;
                                 ObjShowOtherProfileData.PlayerID = PlayerID;
                                 ObjShowOtherProfileData.PlayerName = DisplayName;
                                 ObjShowOtherProfileData.SeatNo = SeatNo;
@@ -168,7 +168,7 @@ namespace torvivex.Views.GameTables
                                 int EmojiLeft = GetPlayerComponent(objGameTablesViewModel.MySeatNo).PlayerEmojiCount;
                                 int TimeBankLeft = GetPlayerComponent(objGameTablesViewModel.MySeatNo).PlayerTimeBankCount;
                                 ObjShowOwnProfileData.IsPageOpen = true;
-                                ObjShowOwnProfileData.objEmoji = SeatNo;
+                                ObjShowOwnProfileData.SeatNo = SeatNo;
                                 ObjShowOwnProfileData.PlayerID = PlayerID;
                                 ObjShowOwnProfileData.PlayerName = DisplayName;
                                 ObjShowOwnProfileData.EmojiLeft = EmojiLeft;

@@ -235,7 +235,7 @@ namespace torvivex.Views.GameTables
             objGameTablesViewModel.UpdateGameTableAllCommands += e =>
             {
                 if (e.command == "CHAT")
-                    return ObjChatBox.AddChat(new AdminMessage { PlayerName = e.objCommandDetails[2] == "0" ? "Dealer" : GetPlayerComponent(Convert.ToInt32(e.objCommandDetails[2])).PlayerDisplayName, Message = e.objCommandDetails[1] });
+                    return ObjChatBox.AddChat(new ChatLine { PlayerName = e.objCommandDetails[2] == "0" ? "Dealer" : GetPlayerComponent(Convert.ToInt32(e.objCommandDetails[2])).PlayerDisplayName, Message = e.objCommandDetails[1] });
                 return Task.CompletedTask;
             };
             objGameTablesViewModel.PropertyChanged += (sender, e) =>

@@ -70,14 +70,14 @@ namespace torvivex.Views.Lobby
                 InitializeComponent();
                 BindingContext = vm;
                 vm.UpdateGameLobby = LoadLobbydata;
-                Utility.NavigationService.currOpendIDialog = this;
+                Utility.NavigationService.CurrentLobbyPage = this;
                 setFontSize(lblGeastureLable);
 
                 NavigationPage.SetHasNavigationBar(this, false);
                 setFontSize(lblGeastureLable);
             }
             catch (Exception ex){
-                Utility.Utils.LogExceptionUsingFirebase("NewGameLobby", "NewGameLobby", ex.ToString(), "");
+                Utility.Utils.LogException("NewGameLobby", "NewGameLobby", ex.ToString(), "");
             }
         }
 
@@ -490,7 +490,7 @@ namespace torvivex.Views.Lobby
                 SafeAreaPadding = new Thickness(0, 20, 0, 0);
             }
             mDialogNotifer = this;
-            Utility.NavigationService.currOpendIDialog = this;
+            Utility.NavigationService.CurrentLobbyPage = this;
             // Added on each appearance, as OnDisappearing removes it.
             IPhoneMenuOption.OnIMenuClicked += OnMenuButtonClicked;
             if (Utility.PluginPopUp.IsPopupOrToastActiveStatic)

@@ -79,7 +79,7 @@ namespace torvivex.Views.Lobby
         /// </summary>
         public static void FetchandUpdateGameTablesList(bool IsShowLoader)
         {
-            NewGameLobby ObjLobby = Utility.NavigationService.currOpendIDialog;
+            NewGameLobby ObjLobby = Utility.NavigationService.CurrentLobbyPage;
             if (ObjLobby == null)
                 return;
             if (IsShowLoader)

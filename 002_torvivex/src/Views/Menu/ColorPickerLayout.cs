@@ -9,7 +9,7 @@ namespace torvivex.Views.Menu
 {
     /// <summary>
     /// The layout DealerColorPicker.xaml draws, for the player and winning-text pickers: a dark box
-    /// with the colours of ShowDealerColorList in three columns, each with its tick (IconTick3 at
+    /// with the colours of LoadChatColors in three columns, each with its tick (IconTick3 at
     /// ImageOpacity2). A tap ticks one colour and hands it to ColorPicked.
     /// </summary>
     public abstract class ColorPickerLayout : ContentView
@@ -45,8 +45,8 @@ namespace torvivex.Views.Menu
 
         public async void GetColorList()
         {
-            await vm.ShowDealerColorList();
-            ColorItemList.FlowItemsSource = vm._ChooseDealerColor;
+            await vm.LoadChatColors();
+            ColorItemList.FlowItemsSource = vm.ChatColors;
         }
 
         /// <summary>
@@ -58,9 +58,9 @@ namespace torvivex.Views.Menu
         {
             try
             {
-                if (!(e.Item is ProfilePageViewModel.AllSoundType ObjColor))
+                if (!(e.Item is ProfilePageViewModel.ChatColorChoice ObjColor))
                     return;
-                foreach (ProfilePageViewModel.AllSoundType I in vm._ChooseDealerColor)
+                foreach (ProfilePageViewModel.ChatColorChoice I in vm.ChatColors)
                     I.ImageOpacity2 = 0;
                 ObjColor.ImageOpacity2 = 1;
                 ColorPicked(ObjColor.BackColor);

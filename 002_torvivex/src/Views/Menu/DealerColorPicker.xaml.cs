@@ -26,8 +26,8 @@ namespace torvivex.Views.Menu
         /// and its exceptions are not observed here.
         /// </summary>
         public async void GetDColorList() {
-            await vm.ShowDealerColorList();
-            ColorItemList.FlowItemsSource = vm._ChooseDealerColor;
+            await vm.LoadChatColors();
+            ColorItemList.FlowItemsSource = vm.ChatColors;
         }
 
 
@@ -47,22 +47,22 @@ namespace torvivex.Views.Menu
             try {
                 // Clearing every tick first keeps at most one item at opacity 1, so the filters
                 // below find only the tapped colour.
-                foreach (ProfilePageViewModel.AllSoundType I in vm._ChooseDealerColor) {
+                foreach (ProfilePageViewModel.ChatColorChoice I in vm.ChatColors) {
                     I.ImageOpacity2 = 0;
                 }
                 // Dynamic dispatch sets the property on whatever item type the list delivered; a
                 // type without ImageOpacity2 throws at run time and is caught below.
                 ObjTemp.ImageOpacity2 = 1;
 
-                List<string> TickedIds = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1)
-                   .Select(x => x.SoundID)
+                List<string> TickedIds = vm.ChatColors.Where(x => x.ImageOpacity2 == 1)
+                   .Select(x => x.ColorName)
                    .ToList();
 
-                List<string> BackColor = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1)
+                List<string> BackColor = vm.ChatColors.Where(x => x.ImageOpacity2 == 1)
                    .Select(x => x.BackColor)
                    .ToList();
 
-                // Only the first match is used; with one tick set, SoundID and BackColor lists
+                // Only the first match is used; with one tick set, ColorName and BackColor lists
                 // line up at index zero.
                 if (TickedIds.Count > 0) {
                     vm.SelectedDealerColor = BackColor[0];

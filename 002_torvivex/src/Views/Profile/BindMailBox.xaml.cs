@@ -13,7 +13,7 @@ namespace torvivex.Views.Profile
     {
         public event PopupCloseDelegate PopupClose;
         public bool IsPageOpen = false;
-        private LoginViewModel vm = new LoginViewModel();
+        private BindMailViewModel vm = new BindMailViewModel();
         public BindMailBox()
         {
             // The context is set before the XAML loads, so the initial bindings read this view

@@ -13,7 +13,7 @@ namespace torvivex.ViewModels
     /// Binds an e-mail address to the player's account: SendEmailOTPEmailBinding sends a
     /// verification code to RegUserEmailId, OnVerifyAndBindMail checks EmailOTP against it.
     /// </summary>
-    public class LoginViewModel : ChangePropertyClass
+    public class BindMailViewModel : ChangePropertyClass
     {
         /// <summary>
         /// Asks the page to show or hide a loader by name: "SENDEMAILOTP" while the code is being
@@ -32,7 +32,7 @@ namespace torvivex.ViewModels
 
         public ICommand SendEmailOTPEmailBinding { get; }
 
-        public LoginViewModel()
+        public BindMailViewModel()
         {
             SendEmailOTPEmailBinding = new Command(async () => await SendEmailOTP());
         }
@@ -59,7 +59,7 @@ namespace torvivex.ViewModels
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoginViewModel-SendEmailOTP " + ex.Message);
+                ModCommon.TraceLog("Error BindMailViewModel-SendEmailOTP " + ex.Message);
             }
             finally
             {
@@ -107,7 +107,7 @@ namespace torvivex.ViewModels
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoginViewModel-OnVerifyAndBindMail " + ex.Message);
+                ModCommon.TraceLog("Error BindMailViewModel-OnVerifyAndBindMail " + ex.Message);
             }
         }
     }

@@ -3,7 +3,7 @@ namespace torvivex.Models
     /// <summary>
     /// The top summary block of the running tournament info. Every field is a string for display.
     /// </summary>
-    public class RunningTourneyInfoList1
+    public class RunningTourneyTopInfo
     {
         public string GameID { get; set; }
         public string TourneyID { get; set; }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace torvivex.Models
 {
-    public class TourneyList1 : List<RunningTourneyInfoList1>
+    public class TourneyListTopInfo : List<RunningTourneyTopInfo>
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace torvivex.Models
 {
-    public class ListOfParameteres
+    public class TournamentRegStatusFilter
     {
         public int SkinID { get; set; }
         public int TourID { get; set; }

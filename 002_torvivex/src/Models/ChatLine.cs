@@ -5,7 +5,7 @@ namespace torvivex.Models
     /// <summary>
     /// One line of the table's chat: who said it and what, in the colour and size it is shown in.
     /// </summary>
-    public class AdminMessage
+    public class ChatLine
     {
         public string PlayerName { get; set; }
         public string Message { get; set; }
