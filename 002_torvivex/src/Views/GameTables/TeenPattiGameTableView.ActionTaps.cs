@@ -63,7 +63,7 @@ namespace torvivex.Views.GameTables
                             // watching, so there is no seat to leave and nothing is sent.
                             if (objGameTablesViewModel.MySeatNo > 0)
                             {
-                                objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CHANGESEAT\n"));
+                                objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("CHANGESEAT\n");
                                 objGameTablesViewModel.isStandup = true;
                                 objBaseGameTable?.NotifyPlayerControl(0, "STANDUP", new string[] { "" });
                                 // SITBACKPANEL is one of the two panels the reset after the switch
@@ -79,12 +79,12 @@ namespace torvivex.Views.GameTables
                         objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("UNJOINWAIT\t{0}\t{1}\n", App.objMainUserViewModel.UserEmail, objGameTablesViewModel.tableid));
                         // The wait-list count is requested again straight after joining or
                         // leaving, so the shown count follows the change.
-                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("JOINCOUNT\n"));
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("JOINCOUNT\n");
 
                         break;
                     case "JOINWAITLIST":
                         objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("JOINWAIT\t{0}\t{1}\n", App.objMainUserViewModel.UserEmail, objGameTablesViewModel.tableid));
-                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("JOINCOUNT\n"));
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("JOINCOUNT\n");
                         break;
                     case "WAITINGLIST":
                         // This case returns before the panel reset, so WAITRANKPANEL stays shown
@@ -112,10 +112,10 @@ namespace torvivex.Views.GameTables
                         objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("MUCKCARDS\t{0}\t{1}\n", App.objMainUserViewModel.UserEmail, ShowMuckOtherUserName));
                         break;
                     case "ACCEPT":
-                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("RUNITTWICEACCEPT\n"));
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("RUNITTWICEACCEPT\n");
                         break;
                     case "REJECT":
-                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("RUNITTWICEREJECT\n"));
+                        objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("RUNITTWICEREJECT\n");
                         break;
                     case "BACK":
                         try
@@ -326,7 +326,7 @@ namespace torvivex.Views.GameTables
             {
                 // After the table is started, the start controls are hidden: the waiting-player
                 // info if it exists, otherwise the start button.
-                objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("STARTTABLE\n"));
+                objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("STARTTABLE\n");
                 objGameTablesViewModel.IsStartPlayerVisible = false;
                 if (StartTableWaitingPlayerInfo != null)
                 {

@@ -225,14 +225,14 @@ namespace torvivex.Views.GameTables
                     // seat-0 control is hidden, then the button set is requested again. Sending
                     // SEENRESENDBTNS before SEEMYCARDS could return the buttons for a player who
                     // has not seen cards yet.
-                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("SEEMYCARDS\n"));
+                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("SEEMYCARDS\n");
                     // The null-conditional means a missing table action object only skips hiding
                     // the control; both socket commands are still sent. The empty-string array
                     // fills the argument slot, since HIDECONTROL takes no data.
                     objBaseGameTableAction?.NotifyPlayerControl(0, "HIDECONTROL", new string[] { "" });
                     // Each command ends in a newline because the socket client sends raw text, and
                     // the line break is what ends one command.
-                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("SEENRESENDBTNS\n"));
+                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("SEENRESENDBTNS\n");
                 }
             }
             catch (Exception ex)

@@ -103,11 +103,11 @@ namespace torvivex.Views.GameTables
                                 // slide-up picks a count of 2; otherwise the count is 1.
                                 if (slideUp.IsRebuy2)
                                 {
-                                    message += string.Format("REBUY\tY\t2\n");
+                                    message += "REBUY\tY\t2\n";
                                 }
                                 else
                                 {
-                                    message += string.Format("REBUY\tY\t1\n");
+                                    message += "REBUY\tY\t1\n";
                                 }
 
                                 // Guards against a socket client whose SendCommand has not been
@@ -167,7 +167,7 @@ namespace torvivex.Views.GameTables
             try
             {
                 // Asks the server for extra time on the current turn. Send errors are swallowed.
-                objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("STARTCALLTIME\n"));
+                objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute("STARTCALLTIME\n");
             }
             catch (Exception ex) { }
         }

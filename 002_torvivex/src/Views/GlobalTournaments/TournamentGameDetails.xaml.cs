@@ -26,7 +26,7 @@ namespace torvivex.Views.GlobalTournaments
                 // Cleared on failure too, so an error never leaves the tap guard set and blocking
                 // later taps.
                 IsTapped = false;
-                ModCommon.TraceLog("Error TourneyGameLobby-GetProtectedCommand[INNER] " + ex.Message);
+                ModCommon.TraceLog("Error TournamentGameDetails-OpenGameTable " + ex.Message);
             }
         }
     }

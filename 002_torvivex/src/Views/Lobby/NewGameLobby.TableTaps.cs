@@ -176,7 +176,7 @@ namespace torvivex.Views.Lobby {
             catch (Exception ex) {
                 IsTapped = false;
                 vm.IsBusy = false;
-                ModCommon.TraceLog("Error Lobby-GetProtectedCommand[INNER] " + ex.Message);
+                ModCommon.TraceLog("Error Lobby-OpenMultiTable " + ex.Message);
 
             }
         }
